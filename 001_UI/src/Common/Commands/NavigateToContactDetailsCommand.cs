@@ -1,0 +1,28 @@
+using System.Threading.Tasks;
+using System.Windows.Input;
+using UI.Common.AsyncCommand;
+using UI.ContactDetails;
+
+namespace UI.Common.Commands
+{
+    public interface INavigateToContactDetailsCommand : ICommand
+    { }
+
+    public sealed class NavigateToContactDetailsCommand : AsyncCommand<bool>, INavigateToContactDetailsCommand
+    {
+        public NavigateToContactDetailsCommand()
+            : base(ShowContactDetailsAsync)
+        {}
+
+        /// <summary>
+        /// The parameter must implement IContactDetailsNavigationSource. The tapped user is passed
+        /// to ContactDetailsPageModel when it is pushed.
+        /// </summary>
+        private static async Task<bool> ShowContactDetailsAsync(object o)
+        {
+            var navigationSource = (IContactDetailsNavigationSource)o;
+            await navigationSource.CoreMethods.PushPageModel<ContactDetailsPageModel>(navigationSource.TappedUser);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace UI.Common.CustomElements
+{
+	public static class ObservableCollectionExtensions
+	{
+		/// <summary>
+		/// Sorts in place using Move so bound views get move notifications rather than a reset.
+		/// </summary>
+		public static void Sort<T>(this ObservableCollection<T> collection, Comparison<T> comparison)
+        {
+            var sortableList = new List<T>(collection);
+            sortableList.Sort(comparison);
+
+            for (int i = 0; i < sortableList.Count; i++)
+            {
+                // Uses IndexOf, so with duplicate items it moves the first match, and each pass
+                // costs O(n) time.
+                collection.Move(collection.IndexOf(sortableList[i]), i);
+            }
+        }
+	}
+}

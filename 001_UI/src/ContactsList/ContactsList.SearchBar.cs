@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace UI.ContactsList
+{
+    /// <summary>
+    /// SearchBar without the cancel button
+    /// </summary>
+    public sealed class SearchBarNoCancel : SearchBar { }
+}

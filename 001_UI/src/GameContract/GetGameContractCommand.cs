@@ -1,0 +1,29 @@
+using Library.Games;
+using System;
+using System.Threading.Tasks;
+using UI.Common.AsyncCommand;
+using Xamarin.Forms;
+
+namespace UI.GameContract
+{
+    public sealed class GetGameContractCommand : AsyncCommand<bool>, IGetGameContractCommand
+    {
+        public GetGameContractCommand(IGameService gameService) : base(o => GetGameContractAsync(gameService, o))
+        {
+        }
+
+        /// <summary>
+        /// Sets Html on the existing source object instead of assigning a new one, so the WebView
+        /// binding sees the change through the source object itself and no property notification is
+        /// raised here.
+        /// </summary>
+        private static async Task<bool> GetGameContractAsync(IGameService gameService, object o)
+        {
+            var targetModel = (IGameContractPageModel)o;
+            var htmlWebViewSource = targetModel.GameContract; // Reference type
+            var html = await gameService.GetGameContract(targetModel.TargetGame);
+            htmlWebViewSource.Html = html;
+            return true;
+        }
+    }
+}

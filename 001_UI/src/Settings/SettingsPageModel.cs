@@ -1,0 +1,115 @@
+using Library.Accounts;
+using Library.Common;
+using Library.Contacts;
+using Library.Inbox;
+using Library.Users;
+using System;
+using UI.Common;
+using UI.Common.Wrappers;
+using UI.iCal;
+using UI.Schedule;
+using Xamarin.Forms;
+
+namespace UI.Settings
+{
+    /// <summary>
+    /// Page model for the settings screen; most commands are injected, while logout, privacy policy
+    /// and map reset are built here.
+    /// </summary>
+    public sealed class SettingsPageModel : BasePageModel
+    {
+        public INavigateToBiometricSettingsCommand NavigateToBiometricCommand { get; }
+        public INavigateToNotificationsSettingsCommand NavigateToNotificationsCommand { get; }
+        public INavigateToiCalPageCommand NavigateToiCalPageCommand { get; }
+        public IOpenFeedbackCommand OpenFeedbackCommand { get; }
+        public Command LogoutCommand { get; }
+
+        Command openPrivacyPolicyCommand;
+        public Command OpenPrivacyPolicyCommand
+        {
+            get => openPrivacyPolicyCommand;
+            // Skips reassignment and the change notification when the same command instance is set
+            // again.
+            set
+            {
+                if (openPrivacyPolicyCommand == value)
+                {
+                    return;
+                }
+
+                openPrivacyPolicyCommand = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        Command clearMapAppPreference;
+        public Command ClearMapAppPreference
+        {
+            get => clearMapAppPreference;
+            set
+            {
+                if (clearMapAppPreference == value)
+                {
+                    return;
+                }
+
+                clearMapAppPreference = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        public SettingsPageModel(ILogoutCommand innerLogoutCommand,
+                                 IOpenFeedbackCommand openFeedbackCommand,
+                                 INavigateToiCalPageCommand navigateToiCalPageCommand,
+                                 INavigateToNotificationsSettingsCommand navigateToNotificationsCommand,
+                                 INavigateToBiometricSettingsCommand navigateToBiometricCommand,
+                                 IInboxService inboxService,
+                                 IUserService userService,
+                                 IGetScheduleCommand getScheduleCommand,
+                                 IScheduleService scheduleService,
+                                 IContactService contactService,
+                                 IAccountService accountService,
+                                 IDeviceWrapper deviceWrapper,
+                                 IPersistentStorage persistentStorage,
+                                 IAnalytics analytics) : base(analytics)
+        {
+            NavigateToBiometricCommand = navigateToBiometricCommand;
+            NavigateToNotificationsCommand = navigateToNotificationsCommand;
+            NavigateToiCalPageCommand = navigateToiCalPageCommand;
+            OpenFeedbackCommand = openFeedbackCommand;
+
+            // Every cached service is cleared before the inner logout runs, so no cached inbox,
+            // user, schedule, contact or account data remains once sign-out proceeds.
+            LogoutCommand = new Command(() =>
+            {
+                inboxService.ClearCache();
+                userService.ClearCache();
+                getScheduleCommand.ClearCache();
+                contactService.ClearCache();
+                accountService.ClearCache();
+                scheduleService.ClearCache();
+                // The event is logged before signing out, while the analytics context still
+                // belongs to the signed-in user.
+                analytics.LogUserAction("User Event: Login", "User manually logged out");
+
+                // Passes this page model as the parameter to the injected logout command.
+                innerLogoutCommand.Execute(this);
+            });
+
+            OpenPrivacyPolicyCommand = new Command(() =>
+            {
+                deviceWrapper.OpenUri("http://www.refereeapp.example/privacy-policy/");
+            });
+
+            // The button for this command is shown only on iOS, as set in the page XAML.
+            ClearMapAppPreference = new Command(async () =>
+            {
+                // Removing the stored key means the map-app choice is asked for again on the next
+                // directions request, as the alert tells the user.
+                persistentStorage.RemoveData("mapPreference");
+                await CoreMethods.DisplayAlert("Success", "Your preference has been reset. " +
+                                              "You will be asked for your map preference the next time you request directions.", "OK");
+            });
+        }
+    }
+}

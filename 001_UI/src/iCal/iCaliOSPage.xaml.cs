@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+using UI.Common.CustomElements;
+
+namespace UI.iCal
+{
+    public partial class iCaliOSPage : BaseContentPage
+    {
+        public iCaliOSPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+
+using AutoMapper;
+
+using Library.Accounts.TransactionHistory;
+using Library.Accounts.Transfers;
+
+namespace Library.Accounts
+{
+    #region Using Directives
+
+    #endregion
+
+    /// <summary>
+    /// Translates between wallet and debit-card data and the service's transfer formats. Fixed
+    /// request values are set here, so callers never supply them.
+    /// </summary>
+    public sealed class AccountsMapperProfile : Profile
+    {
+        #region Public Methods
+
+        #region Overrides of Profile
+
+        protected override void Configure()
+        {
+            base.Configure();
+
+            CreateMap<ZalroVoAccountBalanceDto, ZalroVoAccount>();
+            // The converter calls the static Mapper, so the element map above must be registered
+            // in the global configuration for the list to map.
+            CreateMap<ZalroVoBalancesDto, IEnumerable<ZalroVoAccount>>().ConvertUsing(dto => Mapper.Map<IEnumerable<ZalroVoAccount>>(dto.ZalroVoBalances));
+
+            // ZalroVoAccountNumber is ignored so configuration validation passes; the caller must
+            // set it after mapping.
+            CreateMap<DebitCardBalanceDto, DebitCard>()
+                .ForMember(d => d.Balance, m => m.MapFrom(s => s.AvailableBalance))
+                .ForMember(d => d.ZalroVoAccountNumber, m => m.Ignore());
+
+            // Every request asks for the first page of 50 with filter "all", so only the first 50
+            // entries come back.
+            CreateMap<AccountHistoryRequest, AccountHistoryRequestDto>()
+                .ForMember(d => d.Quantity, m => m.UseValue("50"))
+                .ForMember(d => d.Filter, m => m.UseValue("all"))
+                .ForMember(d => d.Page, m => m.UseValue("1"));
+
+            CreateMap<ZalroVoTransactionDto, Transaction>()
+                .ForMember(d => d.Id, m => m.MapFrom(s => s.TransactionId))
+                .ForMember(d => d.Date, m => m.MapFrom(s => s.ExecutionDate))
+                .ForMember(d => d.Status, m => m.MapFrom(s => s.TransactionStatus))
+                .ForMember(d => d.Type, m => m.MapFrom(s => s.TransactionType))
+                .ForMember(d => d.Amount, m => m.MapFrom(s => s.Amount));
+
+            CreateMap<ZalroVoAccountHistoryDto, IEnumerable<Transaction>>().ConvertUsing(dto => Mapper.Map<IEnumerable<Transaction>>(dto.Transactions));
+
+            // The 1900–2100 range spans every date. Unlike the wallet request, the record count
+            // here is a number, not a string.
+            CreateMap<DebitCardHistoryRequest, DebitCardHistoryRequestDto>()
+                .ForMember(d => d.AccountNumber, m => m.MapFrom(s => s.ZalroVoAccountNumber))
+                .ForMember(d => d.NumberOfRecords, m => m.UseValue(50))
+                .ForMember(d => d.FromDate, m => m.UseValue("1900-01-01"))
+                .ForMember(d => d.ToDate, m => m.UseValue("2100-01-01"))
+                .ForMember(d => d.Filter, m => m.UseValue("all"));
+
+            CreateMap<DebitCardTransactionDto, Transaction>()
+                .ForMember(d => d.Id, m => m.MapFrom(s => s.ReferenceNumber))
+                .ForMember(d => d.Status, m => m.MapFrom(s => s.TransactionStatus))
+                .ForMember(d => d.Type, m => m.MapFrom(s => s.TransactionType))
+                .ForMember(d => d.Amount, m => m.MapFrom(s => s.TransactionType));
+
+            CreateMap<DebitCardHistoryDto, IEnumerable<Transaction>>().ConvertUsing(dto => Mapper.Map<IEnumerable<Transaction>>(dto.Transactions));
+
+            // Every transfer request is sent with NoFee set to true.
+            CreateMap<TransferRequest, TransferRequestDto>()
+                .ForMember(d => d.NoFee, m => m.UseValue(true));
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

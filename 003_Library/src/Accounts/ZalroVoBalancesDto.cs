@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Library.Common;
+
+namespace Library.Accounts
+{
+    public sealed class ZalroVoAccountBalanceDto
+    {
+        public string AccountNumber { get; set; }
+        public decimal Balance { get; set; }
+    }
+
+    public sealed class ZalroVoBalancesDto : CyretixResponseDto
+    {
+        public IEnumerable<ZalroVoAccountBalanceDto> ZalroVoBalances { get; set; }
+
+        /// <summary>
+        /// Starts with an empty list so a response without balances gives no accounts rather than
+        /// null.
+        /// </summary>
+        public ZalroVoBalancesDto()
+        {
+            ZalroVoBalances = new List<ZalroVoAccountBalanceDto>();
+        }
+    }
+}

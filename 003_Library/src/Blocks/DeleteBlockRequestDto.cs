@@ -1,0 +1,7 @@
+namespace Library.Blocks
+{
+    public sealed class DeleteBlockRequestDto
+    {
+        public string BlockIds { get; set; }
+    }
+}

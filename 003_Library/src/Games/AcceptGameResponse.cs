@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Library.Games
+{
+    public sealed class AcceptGameResponse
+    {
+        public IEnumerable<LinkedGameResponse> AcceptedGameLinks { get; set; }
+    }
+}

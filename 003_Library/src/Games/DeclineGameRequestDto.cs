@@ -1,0 +1,7 @@
+namespace Library.Games
+{
+    public sealed class DeclineGameRequestDto
+    {
+        public string Reason { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Library.Common;
+
+namespace Library.Games
+{
+    public sealed class DeclineGameResponseDto : CyretixResponseDto
+    {
+    }
+}

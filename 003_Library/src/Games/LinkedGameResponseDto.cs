@@ -1,0 +1,17 @@
+namespace Library.Games
+{
+
+    public sealed class LinkedGameResponseDto
+    {
+        public string RowId { get; set; }
+        public string UniqueGameId { get; set; }
+        public string GroupId { get; set; }
+        public string GameId { get; set; }
+        public string GameLinkId { get; set; }
+        public string GameStatus { get; set; }
+        public string SlotStatus { get; set; }
+        public string UniqueSlotId { get; set; }
+        public string PositionId { get; set; }
+        public string OfficialId { get; set; }
+    }
+}
