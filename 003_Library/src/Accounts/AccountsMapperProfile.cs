@@ -21,14 +21,12 @@ namespace Library.Accounts
 
         #region Overrides of Profile
 
-        protected override void Configure()
+        public AccountsMapperProfile()
         {
-            base.Configure();
-
             CreateMap<ZalroVoAccountBalanceDto, ZalroVoAccount>();
-            // The converter calls the static Mapper, so the element map above must be registered
-            // in the global configuration for the list to map.
-            CreateMap<ZalroVoBalancesDto, IEnumerable<ZalroVoAccount>>().ConvertUsing(dto => Mapper.Map<IEnumerable<ZalroVoAccount>>(dto.ZalroVoBalances));
+            // The converter calls the context's mapper, so the element map above must be registered
+            // in the same configuration for the list to map.
+            CreateMap<ZalroVoBalancesDto, IEnumerable<ZalroVoAccount>>().ConvertUsing((dto, _, ctx) => ctx.Mapper.Map<IEnumerable<ZalroVoAccount>>(dto.ZalroVoBalances));
 
             // ZalroVoAccountNumber is ignored so configuration validation passes; the caller must
             // set it after mapping.
@@ -39,9 +37,9 @@ namespace Library.Accounts
             // Every request asks for the first page of 50 with filter "all", so only the first 50
             // entries come back.
             CreateMap<AccountHistoryRequest, AccountHistoryRequestDto>()
-                .ForMember(d => d.Quantity, m => m.UseValue("50"))
-                .ForMember(d => d.Filter, m => m.UseValue("all"))
-                .ForMember(d => d.Page, m => m.UseValue("1"));
+                .ForMember(d => d.Quantity, m => m.MapFrom(_ => "50"))
+                .ForMember(d => d.Filter, m => m.MapFrom(_ => "all"))
+                .ForMember(d => d.Page, m => m.MapFrom(_ => "1"));
 
             CreateMap<ZalroVoTransactionDto, Transaction>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.TransactionId))
@@ -50,28 +48,28 @@ namespace Library.Accounts
                 .ForMember(d => d.Type, m => m.MapFrom(s => s.TransactionType))
                 .ForMember(d => d.Amount, m => m.MapFrom(s => s.Amount));
 
-            CreateMap<ZalroVoAccountHistoryDto, IEnumerable<Transaction>>().ConvertUsing(dto => Mapper.Map<IEnumerable<Transaction>>(dto.Transactions));
+            CreateMap<ZalroVoAccountHistoryDto, IEnumerable<Transaction>>().ConvertUsing((dto, _, ctx) => ctx.Mapper.Map<IEnumerable<Transaction>>(dto.Transactions));
 
             // The 1900–2100 range spans every date. Unlike the wallet request, the record count
             // here is a number, not a string.
             CreateMap<DebitCardHistoryRequest, DebitCardHistoryRequestDto>()
                 .ForMember(d => d.AccountNumber, m => m.MapFrom(s => s.ZalroVoAccountNumber))
-                .ForMember(d => d.NumberOfRecords, m => m.UseValue(50))
-                .ForMember(d => d.FromDate, m => m.UseValue("1900-01-01"))
-                .ForMember(d => d.ToDate, m => m.UseValue("2100-01-01"))
-                .ForMember(d => d.Filter, m => m.UseValue("all"));
+                .ForMember(d => d.NumberOfRecords, m => m.MapFrom(_ => 50))
+                .ForMember(d => d.FromDate, m => m.MapFrom(_ => "1900-01-01"))
+                .ForMember(d => d.ToDate, m => m.MapFrom(_ => "2100-01-01"))
+                .ForMember(d => d.Filter, m => m.MapFrom(_ => "all"));
 
             CreateMap<DebitCardTransactionDto, Transaction>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.ReferenceNumber))
                 .ForMember(d => d.Status, m => m.MapFrom(s => s.TransactionStatus))
                 .ForMember(d => d.Type, m => m.MapFrom(s => s.TransactionType))
-                .ForMember(d => d.Amount, m => m.MapFrom(s => s.TransactionType));
+                .ForMember(d => d.Amount, m => m.MapFrom(s => s.Amount));
 
-            CreateMap<DebitCardHistoryDto, IEnumerable<Transaction>>().ConvertUsing(dto => Mapper.Map<IEnumerable<Transaction>>(dto.Transactions));
+            CreateMap<DebitCardHistoryDto, IEnumerable<Transaction>>().ConvertUsing((dto, _, ctx) => ctx.Mapper.Map<IEnumerable<Transaction>>(dto.Transactions));
 
             // Every transfer request is sent with NoFee set to true.
             CreateMap<TransferRequest, TransferRequestDto>()
-                .ForMember(d => d.NoFee, m => m.UseValue(true));
+                .ForMember(d => d.NoFee, m => m.MapFrom(_ => true));
         }
 
         #endregion

@@ -5,10 +5,9 @@ namespace Library.Authentication
 {
     public sealed class TokenDataMapperProfile : Profile
     {
-        protected override void Configure()
+        public TokenDataMapperProfile()
         {
-            base.Configure();
-            Mapper.CreateMap<AuthenticationResponseDto, TokenData>()
+            CreateMap<AuthenticationResponseDto, TokenData>()
                   .ForMember(s => s.ExpiresAt, m => m.Ignore())
                   .ForMember(s => s.RefreshToken, m => m.Ignore())
                   .ForMember(s => s.Token, m => m.Ignore())

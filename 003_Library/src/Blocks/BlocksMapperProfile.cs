@@ -14,18 +14,16 @@ namespace Library.Blocks
         /// </summary>
         private static readonly string BlockIdSeparator = ",";
 
-        protected override void Configure()
+        public BlocksMapperProfile()
         {
-            base.Configure();
-
-            Mapper.CreateMap<BlocksListDto, BlocksList>()
+            CreateMap<BlocksListDto, BlocksList>()
                 .ForMember(d => d.Blocks, m => m.MapFrom(s => s.Blocks));
 
-            Mapper.CreateMap<BlockSearchCriteria, BlockSearchCriteriaDto>()
+            CreateMap<BlockSearchCriteria, BlockSearchCriteriaDto>()
                 .ForMember(d => d.StartDate, m => m.MapFrom(s => s.StartDate))
                 .ForMember(d => d.EndDate, m => m.MapFrom(s => s.EndDate));
 
-            Mapper.CreateMap<BlockOverviewDto, BlockOverview>()
+            CreateMap<BlockOverviewDto, BlockOverview>()
                 .ForMember(d => d.StartTime, m => m.MapFrom(s => s.StartTime))
                 .ForMember(d => d.EndTime, m => m.MapFrom(s => s.EndTime))
                 .ForMember(d => d.Note, m => m.MapFrom(s => s.Note))
@@ -33,36 +31,36 @@ namespace Library.Blocks
                 .ForMember(d => d.IsFirm, m => m.MapFrom(s => s.Firm))
                 .ForMember(d => d.IsReadOnly, m => m.MapFrom(s => s.ReadOnly));
 
-            Mapper.CreateMap<BlockGroupAssociationDto, BlockGroupAssociation>();
+            CreateMap<BlockGroupAssociationDto, BlockGroupAssociation>();
 
-            Mapper.CreateMap<BlockGroupAssociation, BlockGroupAssociationDto>();
+            CreateMap<BlockGroupAssociation, BlockGroupAssociationDto>();
 
-            Mapper.CreateMap<SaveBlockRequest, SaveBlockRequestDto>()
+            CreateMap<SaveBlockRequest, SaveBlockRequestDto>()
                 .ForMember(d => d.Firm, m => m.MapFrom(s => s.IsFirm))
                 .ForMember(d => d.Note, m => m.MapFrom(s => s.Note == "Note (visible to all assigners)" ? "" : s.Note))
                 .ForMember(d => d.StartDate, m =>
                 {
-                    // ResolveUsing is used because start, end and group links depend on several
+                    // A function is mapped from because start, end and group links depend on several
                     // source fields at once.
-                    m.ResolveUsing(s => GetStartDate(s));
+                    m.MapFrom(s => GetStartDate(s));
                 })
                 .ForMember(d => d.EndDate, m =>
                 {
-                    m.ResolveUsing(s => GetEndDate(s));
+                    m.MapFrom(s => GetEndDate(s));
                 })
                 .ForMember(d => d.BlockAndGroupIds, m =>
                 {
-                    m.ResolveUsing(MapExistingGroupAssociationsAndNewAssociations);
+                    m.MapFrom((s, d, _, ctx) => MapExistingGroupAssociationsAndNewAssociations(s, ctx.Mapper));
                 });
 
-            Mapper.CreateMap<DeleteBlockRequest, DeleteBlockRequestDto>()
+            CreateMap<DeleteBlockRequest, DeleteBlockRequestDto>()
                 .ForMember(d => d.BlockIds, m =>
                 {
-                    m.ResolveUsing(ConcatenateBlockIds);
+                    m.MapFrom(s => ConcatenateBlockIds(s));
                 });
 
             // Maps an overview onto another overview, with its groups copied over.
-            Mapper.CreateMap<BlockOverview, BlockOverview>()
+            CreateMap<BlockOverview, BlockOverview>()
                 .ForMember(d => d.Groups, m => m.MapFrom(s => s.Groups));
         }
 
@@ -73,7 +71,7 @@ namespace Library.Blocks
             return string.Join(BlockIdSeparator, from a in deleteBlockRequest.BlockGroupAssociations select a.BlockId);
         }
 
-        private static IEnumerable<BlockGroupAssociationDto> MapExistingGroupAssociationsAndNewAssociations(SaveBlockRequest saveBlockRequest)
+        private static IEnumerable<BlockGroupAssociationDto> MapExistingGroupAssociationsAndNewAssociations(SaveBlockRequest saveBlockRequest, IRuntimeMapper mapper)
         {
             List<BlockGroupAssociationDto> blockGroupAssociations = new List<BlockGroupAssociationDto>();
 
@@ -87,7 +85,7 @@ namespace Library.Blocks
                 {
                     // First cannot throw here, since the Contains check above has just found a
                     // matching GroupId.
-                    blockGroupAssociations.Add(Mapper.Map<BlockGroupAssociation, BlockGroupAssociationDto>(saveBlockRequest.ExistingBlock.Groups.First(g => g.GroupId == groupId)));
+                    blockGroupAssociations.Add(mapper.Map<BlockGroupAssociation, BlockGroupAssociationDto>(saveBlockRequest.ExistingBlock.Groups.First(g => g.GroupId == groupId)));
                 }
                 else
                 {

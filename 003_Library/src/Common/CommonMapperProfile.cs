@@ -5,17 +5,16 @@ namespace Library.Common
 {
     public sealed class CommonMapperProfile : Profile
     {
-        protected override void Configure()
+        public CommonMapperProfile()
         {
-            base.Configure();
             // The Convert methods throw on text that is not a number, so a bad wire value fails
             // the whole mapping.
-            Mapper.CreateMap<string, int>().ConvertUsing(Convert.ToInt32);
-            Mapper.CreateMap<string, long>().ConvertUsing(Convert.ToInt64);
-            Mapper.CreateMap<int, long>().ConvertUsing(Convert.ToInt64);
+            CreateMap<string, int>().ConvertUsing(s => Convert.ToInt32(s));
+            CreateMap<string, long>().ConvertUsing(s => Convert.ToInt64(s));
+            CreateMap<int, long>().ConvertUsing(s => Convert.ToInt64(s));
             // Unparseable or null text maps to null instead of throwing.
-            Mapper.CreateMap<string, DateTime?>().ConvertUsing(ParseNullableDateTime);
-            Mapper.CreateMap<string, decimal>().ConvertUsing(Convert.ToDecimal);
+            CreateMap<string, DateTime?>().ConvertUsing(s => ParseNullableDateTime(s));
+            CreateMap<string, decimal>().ConvertUsing(s => Convert.ToDecimal(s));
         }
 
         private static DateTime? ParseNullableDateTime(string stringDate)

@@ -11,56 +11,54 @@ namespace Library.Contacts
     /// </summary>
     public sealed class ContactsMapperProfile : Profile
     {
-        protected override void Configure()
+        public ContactsMapperProfile()
         {
-            base.Configure();
-
             // OfficialDto Mappings
-            Mapper.CreateMap<OfficialDto, Official>()
+            CreateMap<OfficialDto, Official>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.OfficialId))
                 .ForMember(d => d.Position, m => m.MapFrom(s => s.PositionName))
                 .ForMember(d => d.Name, m => m.MapFrom(s => s.OfficialName))
-                .ForMember(d => d.SelectedStatusIndex, m => m.ResolveUsing(s => AttendanceStatusToPickerIndex(s.OfficialStatus)))
+                .ForMember(d => d.SelectedStatusIndex, m => m.MapFrom(s => AttendanceStatusToPickerIndex(s.OfficialStatus)))
                 .AfterMap((s, d) => MarkEmptySlot(d));
 
             // SiteContactDto Mappings
-            Mapper.CreateMap<SiteContactDto, UserOverview>();
+            CreateMap<SiteContactDto, UserOverview>();
 
             //// ContactDetailsDto Mappings
-            Mapper.CreateMap<ContactDetailsDto, ContactDetails>()
+            CreateMap<ContactDetailsDto, ContactDetails>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.UserId))
                 .ForMember(d => d.Name, m => m.MapFrom(s => s.FullName));
 
             //// PhoneNumberDto Mappings
-            Mapper.CreateMap<PhoneNumberDto, PhoneNumber>()
+            CreateMap<PhoneNumberDto, PhoneNumber>()
                 .ForMember(d => d.Number, m => m.MapFrom(s => s.Number.Trim()));
 
             //// SearchCriteria Mappings
-            Mapper.CreateMap<ContactsSearchCriteria, ContactsSearchRequestDto>()
+            CreateMap<ContactsSearchCriteria, ContactsSearchRequestDto>()
                 .ForMember(d => d.SearchTerm, m => m.MapFrom(s => s.QueryText))
                 .ForMember(d => d.GroupId, m => m.MapFrom(s => s.Group != null ? s.Group.Id : null));
 
             //// SearchResultDto Mappings
-            Mapper.CreateMap<ContactsSearchResultDto, ContactsSearchResult>()
+            CreateMap<ContactsSearchResultDto, ContactsSearchResult>()
                 .ForMember(d => d.Contacts, m => m.MapFrom(s => s.GroupContacts))
                 .AfterMap(ConstructProfilePictureUrls);
 
             //// ContactOverviewDto Mappings
-            Mapper.CreateMap<ContactOverviewDto, ContactOverview>()
+            CreateMap<ContactOverviewDto, ContactOverview>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.UserId))
                 .ForMember(d => d.Name, m => m.MapFrom(s => s.FullName))
                 .ForMember(d => d.Title, m => m.MapFrom(s => s.Title))
                 .ForMember(d => d.ProfilePictureUrl, m => m.Ignore()); // see ConstructProfilePictureUrls
 
             //// GroupOverviewDto Mappings
-            Mapper.CreateMap<GroupOverviewDto, GroupOverview>()
+            CreateMap<GroupOverviewDto, GroupOverview>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s._id));
 
             // Outgoing status is derived from the picker index, so the two switch tables must stay
             // in the same order.
-            Mapper.CreateMap<Official, PostgameOfficialStatusDto>()
+            CreateMap<Official, PostgameOfficialStatusDto>()
                 .ForMember(d => d.OfficialId, m => m.MapFrom(s => s.Id))
-                .ForMember(d => d.Status, m => m.ResolveUsing(s => PickerIndexToAttendanceStatusEnumIntValue(s.SelectedStatusIndex)));
+                .ForMember(d => d.Status, m => m.MapFrom(s => PickerIndexToAttendanceStatusEnumIntValue(s.SelectedStatusIndex)));
         }
 
         /// <summary>
@@ -97,7 +95,7 @@ namespace Library.Contacts
                 case 2:
                     return (int) PostgameOfficialAttendanceStatus.NoShow;
                 default:
-                    return 0;
+                    return (int) PostgameOfficialAttendanceStatus.OnTime;
             }
         }
 

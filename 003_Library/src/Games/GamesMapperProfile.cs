@@ -3,29 +3,24 @@ namespace Library.Games
     using System;
     using AutoMapper;
     using Library.Contacts;
-    using Library.General;
-    using Library.Messaging;
-    using Library.Messaging.Core;
 
     public sealed class GamesMapperProfile : Profile
     {
-        protected override void Configure()
+        public GamesMapperProfile()
         {
-            base.Configure();
-
-            Mapper.CreateMap<GamesListDto, GamesList>()
+            CreateMap<GamesListDto, GamesList>()
                 .ForMember(d => d.Games, m => m.MapFrom(s => s.GamesList));
 
-            Mapper.CreateMap<GameOverviewDto, GameOverview>()
+            CreateMap<GameOverviewDto, GameOverview>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.UniqueGameId))
                 .ForMember(d => d.Sport, m => m.MapFrom(s => s.SportName))
                 .ForMember(d => d.Level, m => m.MapFrom(s => s.LevelName))
                 .ForMember(d => d.InvitationStatus, m => m.MapFrom(s => s.MyStatus))
-                .ForMember(d => d.StartTime, m => m.ResolveUsing(s => ParseDateTime(s.GameStart)))
-                .ForMember(d => d.EndTime, m => m.ResolveUsing(s => ParseDateTime(s.GameEnd)))
-                .ForMember(d => d.IsPaid, m => m.ResolveUsing(s => s.PaidDate.HasValue));
+                .ForMember(d => d.StartTime, m => m.MapFrom(s => ParseDateTime(s.GameStart)))
+                .ForMember(d => d.EndTime, m => m.MapFrom(s => ParseDateTime(s.GameEnd)))
+                .ForMember(d => d.IsPaid, m => m.MapFrom(s => s.PaidDate.HasValue));
 
-            Mapper.CreateMap<GameDetailsDto, GameDetails>()
+            CreateMap<GameDetailsDto, GameDetails>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.UniqueGameId))
                 .ForMember(d => d.Tag, m => m.MapFrom(s => s.GameId))
                 .ForMember(d => d.Officials, m => m.MapFrom(s => s.Slots))
@@ -39,33 +34,33 @@ namespace Library.Games
                 .ForMember(d => d.GroupId, m => m.MapFrom(s => s.AssigningGroupId))
                 .AfterMap((dto, bo) => AddFees(bo))
                 .AfterMap((dto, bo) => EmptyAddressIfUnknown(bo));
-            Mapper.CreateMap<GameDetailsDto, UserOverview>()
+            CreateMap<GameDetailsDto, UserOverview>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.AssignerId))
                 .ForMember(d => d.Name, m => m.MapFrom(s => s.AssignerName));
-            Mapper.CreateMap<GameDetailsDto, Payer>()
+            CreateMap<GameDetailsDto, Payer>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.POIId))
                 .ForMember(d => d.Name, m => m.MapFrom(s => s.POIName))
                 .ForMember(d => d.Title, m => m.MapFrom(s => s.POITitle));
-            Mapper.CreateMap<DeclineGameRequest, DeclineGameRequestDto>()
+            CreateMap<DeclineGameRequest, DeclineGameRequestDto>()
                 .ForMember(d => d.Reason, m => m.MapFrom(s => s.DeclineReason));
 
-            Mapper.CreateMap<AcceptGameResponseDto, AcceptGameResponse>();
-            Mapper.CreateMap<LinkedGameResponseDto, LinkedGameResponse>()
+            CreateMap<AcceptGameResponseDto, AcceptGameResponse>();
+            CreateMap<LinkedGameResponseDto, LinkedGameResponse>()
                 .ForMember(d => d.Id, m => m.MapFrom(s => s.UniqueGameId));
 
-            Mapper.CreateMap<GameDetails, PostgameReportRequestDto>()
+            CreateMap<GameDetails, PostgameReportRequestDto>()
                 .ForMember(d => d.UniqueGameId, m => m.MapFrom(s => s.Id))
                 .ForMember(d => d.HomeScore, m => m.MapFrom(s => s.PostgameReport.HomeScore))
                 .ForMember(d => d.AwayScore, m => m.MapFrom(s => s.PostgameReport.AwayScore))
                 .ForMember(d => d.Comment, m => m.MapFrom(s => s.PostgameReport.Comment));
 
-            Mapper.CreateMap<GameReportOverviewDto, PostgameReport>()
+            CreateMap<GameReportOverviewDto, PostgameReport>()
                 .ForMember(d => d.Permission, m => m.MapFrom(s => s.ActionStatus));
 
             // Self-map so one GameOverview can be copied onto another instance.
-            Mapper.CreateMap<GameOverview, GameOverview>();
+            CreateMap<GameOverview, GameOverview>();
 
-            Mapper.CreateMap<GameContractDto, string>().ConvertUsing(ExtractContract);
+            CreateMap<GameContractDto, string>().ConvertUsing(s => ExtractContract(s));
         }
 
         private static string ExtractContract(GameContractDto dto)

@@ -18,33 +18,30 @@ namespace Library.Inbox
         /// Each search-result map sends its list through the overview map for its item type, so a
         /// field added to an overview object has to be mapped or ignored there.
         /// </summary>
-        protected override void Configure()
+        public InboxMapperProfile()
         {
-            base.Configure();
-
-
             //============================================================
             // Announcements
 
             // Searchresult -> Inbox items
-            Mapper.CreateMap<AnnouncementSearchResultDto, IEnumerable<InboxItemOverview>>()
-                  .ConvertUsing(dto => Mapper.Map<IEnumerable<InboxItemOverview>>(dto.Announcements));
+            CreateMap<AnnouncementSearchResultDto, IEnumerable<InboxItemOverview>>()
+                  .ConvertUsing((dto, _, ctx) => ctx.Mapper.Map<IEnumerable<InboxItemOverview>>(dto.Announcements));
 
             // Overview
-            Mapper.CreateMap<AnnouncementOverviewDto, InboxItemOverview>()
+            CreateMap<AnnouncementOverviewDto, InboxItemOverview>()
                   .ForMember(d => d.Date, m => m.MapFrom(s => s.DatePosted))
                   .ForMember(d => d.Message, m => m.MapFrom(s => s.Announcement))
                   .ForMember(d => d.From, m => m.MapFrom(s => s.GroupId))
-                  .ForMember(d => d.Origin, m => m.UseValue(InboxOrigin.Announcement))
+                  .ForMember(d => d.Origin, m => m.MapFrom(_ => InboxOrigin.Announcement))
                   .ForMember(d => d.Source, m => m.Ignore())
                   .ForMember(d => d.Subject, m => m.Ignore())
                   .ForMember(d => d.IsUnread, m => m.Ignore());
 
             // Details
-            Mapper.CreateMap<AnnouncementDetailsDto, InboxItemDetails>()
+            CreateMap<AnnouncementDetailsDto, InboxItemDetails>()
                   .ForMember(d => d.Message, m => m.MapFrom(s => s.Announcement))
                   .ForMember(d => d.From, m => m.MapFrom(s => s.Group + " - " + s.PostedBy))
-                  .ForMember(d => d.IsHtml, m => m.ResolveUsing(s => IsMessageHtml(s.Announcement)))
+                  .ForMember(d => d.IsHtml, m => m.MapFrom(s => IsMessageHtml(s.Announcement)))
                   .ForMember(d => d.Subject, m => m.Ignore())
                   .AfterMap(EscapeHtml);
 
@@ -52,24 +49,24 @@ namespace Library.Inbox
             // Emails
 
             // Searchresult -> Inbox items
-            Mapper.CreateMap<EmailSearchResultDto, IEnumerable<InboxItemOverview>>()
-                  .ConvertUsing(dto => Mapper.Map<IEnumerable<InboxItemOverview>>(dto.Emails));
+            CreateMap<EmailSearchResultDto, IEnumerable<InboxItemOverview>>()
+                  .ConvertUsing((dto, _, ctx) => ctx.Mapper.Map<IEnumerable<InboxItemOverview>>(dto.Emails));
 
             // Overview
-            Mapper.CreateMap<EmailOverviewDto, InboxItemOverview>()
+            CreateMap<EmailOverviewDto, InboxItemOverview>()
                   .ForMember(d => d.Message, m => m.MapFrom(s => s.Body))
                   .ForMember(d => d.IsTruncated, m => m.MapFrom(s => s.TruncatedMessage))
-                  .ForMember(d => d.Origin, m => m.UseValue(InboxOrigin.Email))
+                  .ForMember(d => d.Origin, m => m.MapFrom(_ => InboxOrigin.Email))
                   .ForMember(d => d.IsUnread, m => m.Ignore());
             
             // Details
-            Mapper.CreateMap<EmailDetailsDto, InboxItemDetails>()
+            CreateMap<EmailDetailsDto, InboxItemDetails>()
                   .ForMember(d => d.Message, m => m.MapFrom(s => s.Body))
-                  .ForMember(d => d.IsHtml, m => m.ResolveUsing(s => IsMessageHtml(s.Body)))
+                  .ForMember(d => d.IsHtml, m => m.MapFrom(s => IsMessageHtml(s.Body)))
                   .AfterMap(EscapeHtml);
 
             // Request 
-            Mapper.CreateMap<InboxItemOverview, EmailDetailsRequestDto>();
+            CreateMap<InboxItemOverview, EmailDetailsRequestDto>();
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace Library.Inbox
         public async Task<InboxItemDetails> GetInboxItemDetails(InboxItemOverview itemOverview)
         {
             InboxItemDetails result;
-            if (itemOverview.Origin == ItemOrigin.Email)
+            if (itemOverview.Origin == InboxOrigin.Email)
                 result = await this._restClient.ExecutePost<InboxItemOverview, EmailDetailsRequestDto, EmailDetailsDto, InboxItemDetails>("/v3.8/emails/getEmail", itemOverview);
             else
                 result = await this._restClient.ExecuteGet<AnnouncementDetailsDto, InboxItemDetails>("/v3.8/announcements/" + itemOverview.Id);

@@ -3,28 +3,32 @@ using AutoMapper;
 
 namespace Library.Infrastructure {
     public sealed class Mapper : IMapper {
+        private readonly AutoMapper.IMapper _mapper;
+
         public TDest Map<TSrc, TDest>(TSrc source) {
-            return AutoMapper.Mapper.Map<TDest>(source);
+            return _mapper.Map<TDest>(source);
         }
 
         public T Update<T>(T source, T destination)
         {
             // Maps onto the existing destination object and returns the result.
-            return AutoMapper.Mapper.Map(source, destination);
+            return _mapper.Map(source, destination);
         }
 
+        /// <summary>
+        /// The configuration built from the profiles handed in; tests assert it is valid.
+        /// </summary>
+        public MapperConfiguration Configuration { get; }
+
         public Mapper(IEnumerable<Profile> profiles) {
-            // Initialize configures the static AutoMapper instance, so constructing a second
-            // Mapper replaces the configuration every other instance uses.
-            AutoMapper.Mapper.Initialize(m => {
+            // Each Mapper builds its own configuration from the profiles it is handed, so a
+            // second instance leaves the others as they are.
+            Configuration = new MapperConfiguration(m => {
                 foreach(var profile in profiles) {
                     m.AddProfile(profile);
                 }
-                // Sealing after all profiles are added fixes the configuration; profiles added
-                // later are not picked up.
-                m.Seal();
             });
-             
+            _mapper = Configuration.CreateMapper();
         }
     }
 }

@@ -4,13 +4,11 @@ namespace Library.Users
 {
 	public sealed class UserMapperProfile : Profile
 	{
-		protected override void Configure()
+		public UserMapperProfile()
 		{
-			base.Configure();
-
 			// Username comes from the e-mail address and Id from the _Id field, since the names
 			// differ.
-			Mapper.CreateMap<UserDto, User>()
+			CreateMap<UserDto, User>()
 				.ForMember(d => d.Username, m => m.MapFrom(s => s.Email))
 				.ForMember(d => d.Id, m => m.MapFrom(s => s._Id));
 		}
