@@ -3,7 +3,6 @@ using Library.Authentication;
 using Library.Common;
 using UI.Common.CustomElements;
 using UI.Common.Infrastructure;
-using UI.Common.Validation;
 using UI.Common.Wrappers;
 using UI.ContactDetails;
 using UI.ContactsList;
@@ -23,7 +22,7 @@ namespace UI
         
         private readonly IAuthenticationService _authenticationService;
         private readonly IPushNotificationRegistrationManager _notificationRegistrationManager;
-        private readonly IMessagingCenter _messagingCenter;
+        private readonly Library.Common.IMessagingCenter _messagingCenter;
         private readonly ITappedNotificationStore _tappedNotificationStore;
         private readonly ISidebarNotificationStore _sidebarNotificationStore;
 
@@ -42,7 +41,7 @@ namespace UI
         
         private bool _isPrepareToAppearNeeded;
 
-        public CyretixApp(ITappedNotificationStore tappedNotificationStore, ISidebarNotificationStore sidebarNotificationStore, IAuthenticationService authenticationService, IPushNotificationRegistrationManager notificationRegistrationManager, IMessagingCenter messagingCenter, IHardCacheWrapper hardCache, IAnalytics analytics)
+        public CyretixApp(ITappedNotificationStore tappedNotificationStore, ISidebarNotificationStore sidebarNotificationStore, IAuthenticationService authenticationService, IPushNotificationRegistrationManager notificationRegistrationManager, Library.Common.IMessagingCenter messagingCenter, IHardCacheWrapper hardCache, IAnalytics analytics)
         {
             _authenticationService = authenticationService;
             _notificationRegistrationManager = notificationRegistrationManager;

@@ -136,7 +136,7 @@ namespace UI.Accounts
         /// </summary>
         public bool CanHandleNotification(PushNotification notification)
         {
-            return notification.NotificationType == NotificationType.Payment;
+            return notification.NotificationType == NotificationType.GamePaid;
         }
 
         /// <summary>

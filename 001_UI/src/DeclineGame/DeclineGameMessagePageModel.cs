@@ -11,8 +11,8 @@ namespace UI.DeclineGame
     {
 		public IDeclineGameCommand DeclineGameCommand { get; }
 
-        private GameDetails _gameDetails;
-        public GameDetails GameDetails
+        private Library.Games.GameDetails _gameDetails;
+        public Library.Games.GameDetails GameDetails
         {
             get { return _gameDetails; }
             private set
@@ -46,7 +46,7 @@ namespace UI.DeclineGame
         public override void Init(object initData)
         {
             base.Init(initData);
-            GameDetails = (GameDetails)initData;
+            GameDetails = (Library.Games.GameDetails)initData;
         }
 
         void OnDeclineReasonChanged()

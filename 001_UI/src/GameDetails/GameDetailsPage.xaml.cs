@@ -8,5 +8,9 @@ namespace UI.GameDetails
 {
     public partial class GameDetailsPage : UI.Common.CustomElements.BaseContentPage
     {
+        public GameDetailsPage()
+        {
+            InitializeComponent();
+        }
     }
 }

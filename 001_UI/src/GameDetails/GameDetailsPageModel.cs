@@ -5,7 +5,6 @@ using AutoMapper.QueryableExtensions;
 using FreshMvvm;
 using Library.Common;
 using Library.Games;
-using Library.SigningStatuses;
 using UI.Common;
 using UI.Common.Commands;
 using UI.Common.Wrappers;

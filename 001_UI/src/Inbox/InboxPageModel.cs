@@ -188,6 +188,7 @@ namespace UI.Inbox
                     string username = (await this._userService.GetSelf(false)).Username;
                     this._analytics.LogApiError(
                         "Zombie push notification tapped",
+                        null,
                         $"NotificationId: {tappedNotification.NotificationId}, NotificationType: {tappedNotification.NotificationType}, ResourceId: {tappedNotification.ResourceId}, User: {username}");
                 }
                 else
@@ -208,11 +209,21 @@ namespace UI.Inbox
         /// </summary>
         public bool CanHandleNotification(PushNotification notification)
         {
-            return notification.NotificationType == Library.Notifications.NotificationType.InboxLinkExternal
-                   || notification.NotificationType == Library.Notifications.NotificationType.InboxPost;
+            return notification.NotificationType == Library.Notifications.NotificationType.MassEmail
+                   || notification.NotificationType == Library.Notifications.NotificationType.GroupAnnouncement;
         }
 
         public INavigateToInboxDetailsCommand NavigateToInboxDetailsCommand { get; }
+
+        public void ClearSidebarNotifications()
+        {
+            foreach (PushNotification notification in this.SidebarNotifications)
+            {
+                this._sidebarStore.DeleteNotification(notification);
+            }
+
+            this.SidebarNotifications.Clear();
+        }
 
         /// <summary>
         /// The matches are copied with ToList before removing, because removing from the

@@ -16,7 +16,7 @@ namespace UI.Login
         {
             var pageModel = (INavigablePageModel)o;
 
-            var isFingerprintOn = cacheWrapper.LoadOrDefault<bool?>("foregroundBiometric");
+            var isFingerprintOn = cacheWrapper.LoadOrDefault<bool?>("foregroundBiometric", null);
             var isFingerprintAvailable = await biometric.IsAvailableAsync();
 
             //only notify if they haven't had this setting before

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Library.Common;
 using Plugin.Fingerprint.Abstractions;
 using UI.Common.AsyncCommand;
-using UI.Common.Logging;
 using UI.Common.Wrappers;
 
 namespace UI.Login

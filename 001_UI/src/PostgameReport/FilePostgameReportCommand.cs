@@ -14,7 +14,7 @@ namespace UI.PostgameReport {
 			var pageModel = (IPostgameReportPageModel) arg;
 			await gameService.FilePostgameReport(pageModel.GameDetails);
 			// Permission is set only after filing succeeds; a failed call leaves it unchanged.
-			pageModel.GameDetails.PostgameReport.Permission = PostgameReportPermission.FiledReport;
+			pageModel.GameDetails.PostgameReport.Permission = PostgameReportPermission.ReadOnly;
 
 			// Notify Schedule to reload.
 			await pageModel.CoreMethods.PopPageModel(ScheduleChangeEventType.ReportFiled, false, true);

@@ -1,6 +1,5 @@
 using Library.Common;
 using UI.Common.CustomElements;
-using UI.Common.Logging;
 using UI.Common.Wrappers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

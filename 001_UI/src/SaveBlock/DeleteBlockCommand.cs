@@ -38,7 +38,7 @@ namespace UI.SaveBlock
 
                 // The local schedule is updated only after the service call completes; if that
                 // call throws, the schedule is left unchanged.
-                scheduleService.RemoveItemsFromSchedule(pageModel.SaveBlockRequest.ExistingBlock);
+                scheduleService.RemoveItemsFromSchedule(new[] { pageModel.SaveBlockRequest.ExistingBlock });
 
                 pageModel.SchedulePageModel.RefreshCalendarDots();
                 // Points the schedule at the start date of the deleted block so it shows that day

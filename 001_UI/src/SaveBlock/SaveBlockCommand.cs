@@ -46,7 +46,7 @@ namespace UI.SaveBlock
             // in, so the edited block does not appear twice.
             if (request.ExistingBlock != null)
             {
-                scheduleService.RemoveItemsFromSchedule(request.ExistingBlock);
+                scheduleService.RemoveItemsFromSchedule(new[] { request.ExistingBlock });
             }
 
             scheduleService.AddItemsToSchedule(blocks.Blocks);
@@ -59,7 +59,7 @@ namespace UI.SaveBlock
                 (
                     request.ExistingBlock != null ?
                         ScheduleChangeEventType.BlockUpdated :
-                        ScheduleChangeEventType.BlockCreated,
+                        ScheduleChangeEventType.BlockAdded,
                     modal: false,
                     animate: true
                 );

@@ -5,13 +5,11 @@ namespace UI.SaveBlock
 {
     public sealed class SaveBlockMapperProfile : Profile
     {
-        protected override void Configure()
+        public SaveBlockMapperProfile()
         {
-            base.Configure ();
-
             // Builds an edit request from an existing block; keeping the source in ExistingBlock
             // is what later makes save and delete treat it as an edit.
-            Mapper.CreateMap<BlockOverview, SaveBlockRequest>()
+            CreateMap<BlockOverview, SaveBlockRequest>()
                 .ForMember
                 (
                     d => d.ExistingBlock, 

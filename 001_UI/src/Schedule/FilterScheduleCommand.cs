@@ -27,12 +27,12 @@ namespace UI.Schedule
         /// </summary>
         public static readonly IEnumerable<ScheduleFilterOption> FilterOptions = new[]
         {
-            new ScheduleFilterOption { SelectedDisplayText = "Filter", SelectingDisplayText = "All", FilterType = GameFilterType.ShowAll },
-            new ScheduleFilterOption { SelectedDisplayText = "New", SelectingDisplayText = "New", FilterType = GameFilterType.New },
-            new ScheduleFilterOption { SelectedDisplayText = "Report", SelectingDisplayText = "Postgame Report", FilterType = GameFilterType.Unreported },
+            new ScheduleFilterOption { SelectedDisplayText = "Filter", SelectingDisplayText = "All", FilterType = GameFilterType.All },
+            new ScheduleFilterOption { SelectedDisplayText = "New", SelectingDisplayText = "New", FilterType = GameFilterType.Unaccepted },
+            new ScheduleFilterOption { SelectedDisplayText = "Report", SelectingDisplayText = "Postgame Report", FilterType = GameFilterType.PostGame },
             new ScheduleFilterOption { SelectedDisplayText = "Unpaid", SelectingDisplayText = "Unpaid", FilterType = GameFilterType.Unpaid },
             new ScheduleFilterOption { SelectedDisplayText = "Paid", SelectingDisplayText = "Paid", FilterType = GameFilterType.Paid },
-            new ScheduleFilterOption { SelectedDisplayText = "Games", SelectingDisplayText = "Games Only", FilterType = GameFilterType.Games }
+            new ScheduleFilterOption { SelectedDisplayText = "Games", SelectingDisplayText = "Games Only", FilterType = GameFilterType.GamesOnly }
         };
 
         private static async Task<bool> FilterScheduleAsync(IGoToDayCommand goToDayCommand, IAnalytics analytics, object o)

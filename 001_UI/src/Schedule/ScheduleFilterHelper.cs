@@ -9,15 +9,15 @@ namespace UI.Schedule
     public sealed class ScheduleFilterHelper : IScheduleFilterHelper
     {
         /// <summary>
-        /// Every filter except ShowAll keeps only games; blocks and empty items are dropped.
+        /// Every filter except All keeps only games; blocks and empty items are dropped.
         /// </summary>
         public IEnumerable<IScheduleItem> FilterSchedule(IEnumerable<IScheduleItem> fullSchedule, GameFilterType filter)
         {
             switch (filter)
             {
-                case GameFilterType.New:
-                    return fullSchedule.Where(f => f is GameOverview).Cast<GameOverview>().Where(g => g.InvitationStatus == InvitationStatus.New || g.InvitationStatus == InvitationStatus.Changed);
-                case GameFilterType.Unreported:
+                case GameFilterType.Unaccepted:
+                    return fullSchedule.Where(f => f is GameOverview).Cast<GameOverview>().Where(g => g.InvitationStatus == InvitationStatus.Pending || g.InvitationStatus == InvitationStatus.Notified);
+                case GameFilterType.PostGame:
                     return fullSchedule.Where(f => f is GameOverview).Cast<GameOverview>().Where(g => g.NeedsPostgameReport);
                 case GameFilterType.Paid:
                     return fullSchedule.Where(f => f is GameOverview).Cast<GameOverview>().Where(g => g.IsPaid);
@@ -25,9 +25,9 @@ namespace UI.Schedule
                 // unpaid.
                 case GameFilterType.Unpaid:
                     return fullSchedule.Where(f => f is GameOverview).Cast<GameOverview>().Where(g => !g.IsPaid && g.EndTime < SystemTime.Now());
-                case GameFilterType.Games:
+                case GameFilterType.GamesOnly:
                     return fullSchedule.Where(f => f is GameOverview).Cast<GameOverview>();
-                // ShowAll and any other value return the input unchanged.
+                // All and any other value return the input unchanged.
                 default:
                     return fullSchedule;
             }

@@ -1,15 +1,11 @@
 using Corcav.Behaviors;
 using FFImageLoading.Svg.Forms;
 using Library;
-using Library.Schedule.Shared;
-using Library.Shared;
-using Library.Shared.Utility;
 using UI.Common.CustomElements;
-using UI.Common.Forms;
+using UI.Common.ValueConverters;
 using UI.Schedule.Calendar;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DayOfWeek = System.DayOfWeek;
 
 namespace UI.Schedule
 {
@@ -20,6 +16,7 @@ namespace UI.Schedule
         private readonly DataTemplate _gameRowTemplate;
         private readonly DataTemplate _blockTemplate;
         private readonly DataTemplate _blockRowTemplate;
+        private ListView _fullScheduleList;
 
         public SchedulePage()
         {
@@ -115,21 +112,133 @@ namespace UI.Schedule
                 return rootLayout;
             });
 
-            // Group headers show the Key of each group's Key object.
-            _fullScheduleList.GroupDisplayBinding = new Binding("Key.Key");
-
             ForceLayout();
         }
 
-        public override void OnDidAppear()
+        private DataTemplate CreateNoItemsTodayCellTemplate()
         {
-            base.OnDidAppear();
-            // On Sunday the page scrolls to Monday instead of Sunday. The local time is read
-            // twice, so the two reads could fall on different days around midnight.
-            this.ScrollToDay(DateTimeExtensions.GetLocalTimeDateTimeOffset(App.TimeZone).DayOfWeek == DayOfWeek.Sunday ? Library.Shared.Utility.DateTimeExtensions.DaysOfTheWeek.Monday : DateTimeExtensions.GetLocalTimeDateTimeOffset(App.TimeZone).DayOfWeek.ToDaysOfTheWeek(), false);
-            // Runs after the scroll so the shown items are checked with the day's position already
-            // set.
-            this.CheckItemsToshow();
+            return new DataTemplate(() =>
+            {
+                var label = CreateNoItemsTodayLabel();
+                return new ViewCell
+                {
+                    View = new ContentView
+                    {
+                        Padding = new Thickness(10, 5, 10, 5),
+                        Content = label
+                    }
+                };
+            });
+        }
+
+        private DataTemplate CreateNoItemsTodayDividedTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var label = CreateNoItemsTodayLabel();
+                // Margin stands in for the padding the cell template gets from its ContentView.
+                label.Margin = new Thickness(10, 5, 10, 5);
+
+                var divider = new BoxView
+                {
+                    HeightRequest = 1,
+                    Color = (Color)FindResource("lightGreyDivider")
+                };
+
+                // Spacing 0 keeps the divider directly beneath the label.
+                var layout = new StackLayout { Spacing = 0 };
+                layout.Children.Add(label);
+                layout.Children.Add(divider);
+                return layout;
+            });
+        }
+
+        private Label CreateNoItemsTodayLabel()
+        {
+            var label = new Label();
+            // The binding's source is _fullScheduleList, not this label's own context, so the path
+            // goes through its BindingContext; the text follows the list's filter option even when
+            // the template's item carries none.
+            label.SetBinding(Label.TextProperty, new Binding("BindingContext.ScheduleFilterOption", converter: new NoItemsTodayTextConverter(), source: _fullScheduleList));
+            label.Style = (Style)FindResource("smallText");
+            label.VerticalOptions = LayoutOptions.CenterAndExpand;
+            return label;
+        }
+
+        /// <summary>
+        /// Looks in the page's resources first, then the application's; a key missing from both
+        /// makes the application lookup throw.
+        /// </summary>
+        private object FindResource(string key)
+        {
+            object value;
+            if (Resources != null && Resources.TryGetValue(key, out value))
+                return value;
+            return Application.Current.Resources[key];
+        }
+
+        private View CreateDayGroupHeader()
+        {
+            var label = new Label();
+            label.SetBinding(Label.TextProperty, new Binding("ScheduleDate", stringFormat: "{0:ddd, MMM dd, yyy}"));
+            label.Style = (Style)FindResource("listDateHeaderLabel");
+            label.VerticalOptions = LayoutOptions.CenterAndExpand;
+            return new ContentView
+            {
+                Padding = new Thickness(10, 0, 0, 0),
+                Content = label
+            };
+        }
+
+        /// <summary>
+        /// Loaders named by InitializeComponent (SchedulePage.xaml.g.cs), one per template. They run
+        /// when a template's content is made, after the constructor has made the templates.
+        /// </summary>
+        private abstract class TemplateLoader
+        {
+            internal object[] parentValues;
+            internal SchedulePage root;
+
+            internal abstract object LoadDataTemplate();
+        }
+
+        private sealed class co : TemplateLoader
+        {
+            internal override object LoadDataTemplate() => root._gameTemplate.CreateContent();
+        }
+
+        private sealed class cp : TemplateLoader
+        {
+            internal override object LoadDataTemplate() => root._gameRowTemplate.CreateContent();
+        }
+
+        private sealed class cq : TemplateLoader
+        {
+            internal override object LoadDataTemplate() => root._blockTemplate.CreateContent();
+        }
+
+        private sealed class cr : TemplateLoader
+        {
+            internal override object LoadDataTemplate() => root._blockRowTemplate.CreateContent();
+        }
+
+        private sealed class cs : TemplateLoader
+        {
+            internal override object LoadDataTemplate() => root.CreateNoItemsTodayCellTemplate().CreateContent();
+        }
+
+        private sealed class ct : TemplateLoader
+        {
+            internal override object LoadDataTemplate() => root.CreateNoItemsTodayDividedTemplate().CreateContent();
+        }
+
+        private sealed class cu : TemplateLoader
+        {
+            internal override object LoadDataTemplate() => new ViewCell
+            {
+                Height = (double)root.FindResource("groupHeaderHeight"),
+                View = root.CreateDayGroupHeader()
+            };
         }
     }
 }

@@ -132,7 +132,7 @@ namespace UI.Schedule {
             scheduleListWrapper.Children.Add(noScheduleItemsLabel);
 
             var fullScheduleList = new ListView(ListViewCachingStrategy.RecycleElement);
-            nameScope.RegisterName("_fullScheduleList", fullScheduleList);
+            ((INameScope)nameScope).RegisterName("_fullScheduleList", fullScheduleList);
             if (fullScheduleList.StyleId == null) {
                 fullScheduleList.StyleId = "_fullScheduleList";
             }

@@ -263,7 +263,7 @@ namespace UI.Schedule {
     public IGoToDayCommand GoToDayCommand { get; }
     public Command GoToTodayButtonCommand { get; }
 
-    public SchedulePageModel(IGetScheduleCommand getScheduleCommand, INavigateToGameDetailsCommand navigateToGameDetailsCommand, IFilterScheduleCommand filterScheduleCommand, INavigateToSaveBlockPageCommand navigateToSaveBlockPageCommand, IGetDayScheduleCommand getDayScheduleCommand, ITappedNotificationStore tappedNotificationStore, ISidebarNotificationStore sidebarStore, IHardCacheWrapper hardCache, IMessagingCenter messagingCenter, IGoToDayCommand goToDayCommand, ILoadScheduleFromCacheCommand loadFromCacheCommand, IAnalytics analytics) : base(analytics) {
+    public SchedulePageModel(IGetScheduleCommand getScheduleCommand, INavigateToGameDetailsCommand navigateToGameDetailsCommand, IFilterScheduleCommand filterScheduleCommand, INavigateToSaveBlockPageCommand navigateToSaveBlockPageCommand, IGetDayScheduleCommand getDayScheduleCommand, ITappedNotificationStore tappedNotificationStore, ISidebarNotificationStore sidebarStore, IHardCacheWrapper hardCache, Library.Common.IMessagingCenter messagingCenter, IGoToDayCommand goToDayCommand, ILoadScheduleFromCacheCommand loadFromCacheCommand, IAnalytics analytics) : base(analytics) {
       _tappedNotificationStore = tappedNotificationStore;
       _sidebarStore = sidebarStore;
       _loadFromCacheCommand = loadFromCacheCommand;
@@ -394,16 +394,16 @@ namespace UI.Schedule {
         }
       }
 
-      // Block reminder, home release and block updated notifications open game details, using the
-      // notification's ResourceId as the game Id. Block changes switches the filter to all teams
-      // so the changed blocks are visible.
+      // Game reminder, new game assignment and game change notifications open game details, using the
+      // notification's ResourceId as the game Id. Postgame report reminders switch the filter to All
+      // so every item, blocks included, is visible.
       if(_tappedNotificationStore.HasNotification()) {
         Library.Notifications.NotificationType type = _tappedNotificationStore.GetNotification().NotificationType;
-        if(type == NotificationType.BlockReminder || type == NotificationType.HomeRelease || type == NotificationType.BlockUpdated) {
+        if(type == NotificationType.GameReminder || type == NotificationType.NewGameAssignment || type == NotificationType.GameChange) {
           NavigationTargetScheduleItem = new GameOverview { Id = _tappedNotificationStore.GetNotification().ResourceId };
           NavigateToGameDetailsCommand.Execute(this);
-        } else if(type == NotificationType.BlockChanges) {
-          ScheduleFilterOption = UI.Schedule.FilterScheduleCommand.FilterOptions.First(f => f.FilterType == GameFilterType.AllTeams);
+        } else if(type == NotificationType.PostGameReportReminder) {
+          ScheduleFilterOption = UI.Schedule.FilterScheduleCommand.FilterOptions.First(f => f.FilterType == GameFilterType.All);
         }
         // Set for every handled notification so the fetch below can treat this as a forced refresh
         // and not reuse what is already loaded.
@@ -460,7 +460,7 @@ namespace UI.Schedule {
     /// These are the notification types that PrepareToAppear acts on.
     /// </summary>
     public bool CanHandleNotification(PushNotification notification) {
-      return notification.NotificationType == NotificationType.BlockReminder || notification.NotificationType == NotificationType.HomeRelease || notification.NotificationType == NotificationType.BlockChanges || notification.NotificationType == NotificationType.BlockUpdated;
+      return notification.NotificationType == NotificationType.GameReminder || notification.NotificationType == NotificationType.NewGameAssignment || notification.NotificationType == NotificationType.PostGameReportReminder || notification.NotificationType == NotificationType.GameChange;
     }
   }
 }

@@ -37,7 +37,7 @@ namespace UI.Schedule
             {
                 // Games and blocks are fetched at once and awaited together; a failure in either
                 // propagates and leaves the old cache and timestamp unchanged.
-                var gameTask = _gameService.GetGames(new GameSearchCriteria { GameFilterType = GameFilterType.ShowAll }); // get all game invitations
+                var gameTask = _gameService.GetGames(new GameSearchCriteria { GameFilterType = GameFilterType.All }); // get all game invitations
                 var blockTask = _blocksService.GetBlocks();
                 await Task.WhenAll(gameTask, blockTask);
 

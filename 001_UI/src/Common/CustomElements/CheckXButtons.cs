@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace UI.Common.CustomElements
 {
-  [XamlFilePath("Common\\CustomElements\\CheckXButtons.xaml")]
   public sealed partial class CheckXButtons : Grid
   {
     /// <summary>

@@ -1,0 +1,7 @@
+using System.Windows.Input;
+
+namespace UI.ContactDetails
+{
+    public interface IEmailContactCommand : ICommand
+    { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.ContactDetails
+{
+    public interface IGetProfileCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using System.Windows.Input;
+
+namespace UI.ContactsList
+{
+    public interface IToggleSearchBarCommand : ICommand
+    { }
+}

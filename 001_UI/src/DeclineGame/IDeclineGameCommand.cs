@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.DeclineGame
+{
+    public interface IDeclineGameCommand : IAsyncCommand<bool>
+    { }
+}

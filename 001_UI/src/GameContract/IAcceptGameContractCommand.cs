@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.GameContract
+{
+    public interface IAcceptGameContractCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.GameDetails
+{
+    public interface ITextAllPartnersCommand : IAsyncCommand<bool>
+    { }
+}

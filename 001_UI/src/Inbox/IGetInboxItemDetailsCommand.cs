@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.Inbox
+{
+    public interface IGetInboxItemDetailsCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.Login
+{
+    public interface ILoginCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.Notifications
+{
+    public interface IUpdateNotificationSettingCommand : IAsyncCommand<bool>
+    { }
+}

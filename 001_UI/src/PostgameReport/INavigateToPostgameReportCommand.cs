@@ -1,0 +1,5 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.PostgameReport {
+	public interface INavigateToPostgameReportCommand : IAsyncCommand<bool> { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.ProfilePicture
+{
+    public interface INavigateToProfilePicturePageCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.SaveBlock
+{
+    public interface ISaveBlockCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.Schedule
+{
+    public interface IFilterScheduleCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using System.Windows.Input;
+
+namespace UI.Schedule
+{
+    public interface ILoadScheduleFromCacheCommand : ICommand
+    { }
+}

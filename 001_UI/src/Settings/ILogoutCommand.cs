@@ -1,0 +1,7 @@
+using System.Windows.Input;
+
+namespace UI.Settings
+{
+    public interface ILogoutCommand : ICommand
+    { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.Settings
+{
+    public interface INavigateToBiometricSettingsCommand : IAsyncCommand<bool>
+    { }
+}

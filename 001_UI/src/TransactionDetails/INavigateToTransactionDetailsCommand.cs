@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.TransactionDetails
+{
+    public interface INavigateToTransactionDetailsCommand : IAsyncCommand<bool>
+    { }
+}

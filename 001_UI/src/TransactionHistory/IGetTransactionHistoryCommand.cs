@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.TransactionHistory
+{
+    public interface IGetTransactionHistoryCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.Transfers
+{
+    public interface IPickTransferSourceCommand : IAsyncCommand<bool>
+    { }
+}

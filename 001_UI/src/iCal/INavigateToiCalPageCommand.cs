@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.iCal
+{
+    public interface INavigateToiCalPageCommand : IAsyncCommand<bool>
+    { }
+}

@@ -1,0 +1,7 @@
+using System.Windows.Input;
+
+namespace UI.iCal
+{
+    public interface IOpeniCalHelpCommand : ICommand
+    { }
+}
