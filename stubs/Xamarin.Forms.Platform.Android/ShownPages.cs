@@ -1,0 +1,106 @@
+// Stand-in for what Xamarin.Forms' Android page renderers do for the shared code: they mark each page
+// they show as platform-enabled (so its alerts get sent) and send Appearing and Disappearing as the
+// shown pages change. Shown are the top modal page, or else the main page, and down from it each
+// navigation or tabbed page's current page and each flyout page's flyout and detail.
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    internal sealed class ShownPages
+    {
+        private readonly Application _application;
+        private readonly HashSet<Page> _watchedContainers = new HashSet<Page>();
+        private List<Page> _shown = new List<Page>();
+        private bool _isShowing;
+
+        public ShownPages(Application application)
+        {
+            _application = application;
+            _application.PropertyChanged += OnPropertyChanged;
+            _application.ModalPushed += (sender, e) => Update();
+            _application.ModalPopped += (sender, e) => Update();
+        }
+
+        public Page TopPage
+        {
+            get { return _application.NavigationProxy.ModalStack.LastOrDefault() ?? _application.MainPage; }
+        }
+
+        public void Show()
+        {
+            _isShowing = true;
+            Update();
+        }
+
+        private void Update()
+        {
+            if (!_isShowing)
+            {
+                return;
+            }
+
+            var shown = new List<Page>();
+            AddShown(TopPage, shown);
+
+            var hidden = _shown.Where(page => !shown.Contains(page)).Reverse().ToList();
+            var appearing = shown.Where(page => !_shown.Contains(page)).ToList();
+            _shown = shown;
+
+            foreach (var page in hidden)
+            {
+                page.SendDisappearing();
+            }
+
+            foreach (var page in appearing)
+            {
+                page.IsPlatformEnabled = true;
+                if (page is IPageContainer<Page> || page is FlyoutPage)
+                {
+                    if (_watchedContainers.Add(page))
+                    {
+                        page.PropertyChanged += OnPropertyChanged;
+                    }
+                }
+            }
+
+            foreach (var page in appearing)
+            {
+                page.SendAppearing();
+            }
+        }
+
+        private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            switch (e.PropertyName)
+            {
+                case nameof(Application.MainPage):
+                case nameof(NavigationPage.CurrentPage):
+                case nameof(FlyoutPage.Flyout):
+                case nameof(FlyoutPage.Detail):
+                    Update();
+                    break;
+            }
+        }
+
+        private static void AddShown(Page page, List<Page> shown)
+        {
+            if (page == null)
+            {
+                return;
+            }
+
+            shown.Add(page);
+            if (page is FlyoutPage flyoutPage)
+            {
+                AddShown(flyoutPage.Flyout, shown);
+                AddShown(flyoutPage.Detail, shown);
+            }
+            else if (page is IPageContainer<Page> container)
+            {
+                AddShown(container.CurrentPage, shown);
+            }
+        }
+    }
+}
