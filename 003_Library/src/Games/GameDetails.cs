@@ -7,7 +7,7 @@ namespace Library.Games
     /// Full view of one assigned game. Every setter skips the change event when the new value
     /// equals the stored one, so bindings see PropertyChanged only on real changes.
     /// </summary>
-    public sealed class GameDetails : IAddressedEntity, IGame
+    public sealed class GameDetails : IAddressedEntity, IGame, System.ComponentModel.INotifyPropertyChanged
     {
         string id;
         string tag;

@@ -4,7 +4,7 @@ namespace Library.Games
     /// Summary view of a game for lists; it raises the same value-checked change events as
     /// GameDetails but carries no address, people or fees.
     /// </summary>
-    public sealed class GameOverview : IGame
+    public sealed class GameOverview : IGame, System.ComponentModel.INotifyPropertyChanged
     {
         string id;
         string sport;
