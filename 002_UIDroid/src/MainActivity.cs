@@ -37,17 +37,9 @@ namespace UI.Droid {
             CrossFingerprint.SetCurrentActivityResolver(() => CrossCurrentActivity.Current.Activity);
 
             Bootstrapper bootstrapper = new Bootstrapper();
-            CyretixApp = bootstrapper.CyretixApp;
+            // Filled in before the app is resolved: its constructor registers for push when a
+            // login is stored.
             PushNotificationRegistrationManager = bootstrapper.PushNotificationRegistrationManager;
-
-            // FLAG_SECURE blocks screenshots and hides the content in the recent-apps preview; it
-            // is read once per create, so a changed setting applies only after the activity is
-            // recreated.
-            if (bootstrapper.HardCacheWrapper.LoadOrDefault<bool>("foregroundBiometric", false)) {
-                this.Window.SetFlags(WindowManagerFlags.Secure, WindowManagerFlags.Secure);
-            }
-      
-            LoadApplication (CyretixApp);
                                                
             string deviceId;
             // The identifier is generated once and reused across launches, so registration keeps
@@ -66,6 +58,17 @@ namespace UI.Droid {
             if (PersistentStorage.DoesContainData("FirebaseToken")) {
                 PushNotificationRegistrationManager.RegistrationRequest.FirebaseToken = PersistentStorage.GetData<string>("FirebaseToken");
             }
+
+            CyretixApp = bootstrapper.CyretixApp;
+
+            // FLAG_SECURE blocks screenshots and hides the content in the recent-apps preview; it
+            // is read once per create, so a changed setting applies only after the activity is
+            // recreated.
+            if (bootstrapper.HardCacheWrapper.LoadOrDefault<bool>("foregroundBiometric", false)) {
+                this.Window.SetFlags(WindowManagerFlags.Secure, WindowManagerFlags.Secure);
+            }
+      
+            LoadApplication (CyretixApp);
 
             // Covers a cold start from a notification tap; with SingleTop, taps while this
             // activity is on top arrive through OnNewIntent instead.

@@ -14,7 +14,7 @@ namespace Android.Content
                 var path = Environment.GetEnvironmentVariable("APP_DATA_DIR");
                 if (string.IsNullOrEmpty(path))
                 {
-                    path = Path.Combine(Path.GetTempPath(), "android-app-data");
+                    path = Path.Combine(Path.GetTempPath(), "Cyretix");
                 }
 
                 Directory.CreateDirectory(path);
