@@ -112,8 +112,7 @@ namespace Xamarin.Forms.Platform.Android
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            // Only a renderer's image cache asks for it, and nothing is rendered here.
-            throw new NotSupportedException("The headless platform has no isolated storage.");
+            return new HeadlessIsolatedStorage();
         }
 
         public void OpenUriAction(Uri uri)

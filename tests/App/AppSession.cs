@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using AndroidHost;
+using Microsoft.AspNetCore.Builder;
+using Plugin.Fingerprint;
+using Plugin.Fingerprint.Abstractions;
+
+namespace Tests.App
+{
+    /// <summary>
+    /// Runs the app through the host stand-in, as the start command does, against the backend
+    /// stand-in started in this process on a free loopback port (API_BASE_URL), with a fresh app data
+    /// folder (APP_DATA_DIR) and a fingerprint sensor that is there and refuses. Run takes the host's
+    /// commands; Screen is the screen after the last one. The app's state is one per process, so
+    /// tests that use it join ApiCollection.
+    /// </summary>
+    public sealed class AppSession : IAsyncDisposable
+    {
+        public const string Username = "jordan.reyes@example.com";
+        public const string Password = "whistle123";
+
+        private readonly WebApplication _server;
+        private Host _host;
+
+        private AppSession(WebApplication server, string dataFolder)
+        {
+            _server = server;
+            DataFolder = dataFolder;
+        }
+
+        public string DataFolder { get; }
+
+        public string Screen { get; private set; }
+
+        public static async Task<AppSession> Start(params string[] serverArgs)
+        {
+            var server = CyretixApi.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" }
+                .Concat(serverArgs).ToArray());
+            await server.StartAsync();
+            Environment.SetEnvironmentVariable("API_BASE_URL", server.Urls.First());
+            var dataFolder = Path.Combine(Path.GetTempPath(), "cyretix-tests", Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("APP_DATA_DIR", dataFolder);
+            CrossFingerprint.Device.Availability = FingerprintAvailability.Available;
+            CrossFingerprint.Device.NextAnswer = false;
+            var session = new AppSession(server, dataFolder);
+            session.Restart();
+            return session;
+        }
+
+        /// <summary>Starts the app and signs the first seeded official in.</summary>
+        public static async Task<AppSession> SignedIn(params string[] serverArgs)
+        {
+            var session = await Start(serverArgs);
+            session.LogIn();
+            return session;
+        }
+
+        public string Run(string command)
+        {
+            return Screen = _host.Run(command);
+        }
+
+        /// <summary>Types the login and signs in, declining the fingerprint offer if it comes.</summary>
+        public string LogIn(string username = Username, string password = Password)
+        {
+            Run("type Email " + username);
+            Run("type Password " + password);
+            Run("tap Sign In");
+            return Screen.Contains("-- alert: Require fingerprint") ? Run("answer Maybe later") : Screen;
+        }
+
+        /// <summary>The app's process ends and the app starts again from the launcher, on the same data and backend.</summary>
+        public string Restart()
+        {
+            _host?.Dispose();
+            _host = new Host();
+            return Screen = _host.Start();
+        }
+
+        public async ValueTask DisposeAsync()
+        {
+            _host.Dispose();
+            Environment.SetEnvironmentVariable("API_BASE_URL", null);
+            Environment.SetEnvironmentVariable("APP_DATA_DIR", null);
+            await _server.StopAsync();
+            await _server.DisposeAsync();
+            Directory.Delete(DataFolder, true);
+        }
+    }
+}
