@@ -50,6 +50,8 @@ namespace AndroidHost
         /// <summary>Starts the app from the launcher, hands it a push token and returns the screen.</summary>
         public string Start()
         {
+            // The device's locale: the app formats dates and money in it.
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = new System.Globalization.CultureInfo("en-US");
             Launch(new Intent());
             PushDelivery.DeliverToken("host-" + Guid.NewGuid().ToString("N"));
             return Show(MainThread.WaitForIdle(_idleTimeout));
@@ -173,7 +175,19 @@ namespace AndroidHost
             {
                 try
                 {
-                    MainThread.Invoke(() => text.Append(Screen.Read(Xamarin.Forms.Application.Current).Text));
+                    // List rows shown for the first time appear, and the app may load more for them:
+                    // the screen is read again once the app is idle.
+                    Screen screen = null;
+                    do
+                    {
+                        MainThread.Invoke(() => screen = Screen.Read(Xamarin.Forms.Application.Current));
+                    }
+                    while (screen.HasNewRows && MainThread.WaitForIdle(_idleTimeout));
+                    text.Append(screen.Text);
+                    MainThread.Invoke(() => {
+                        Screen.Flashed.ForEach(flashed => text.AppendLine("shown for a moment: " + flashed));
+                        Screen.Flashed.Clear();
+                    });
                 }
                 catch (Exception e)
                 {

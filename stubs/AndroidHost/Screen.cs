@@ -9,6 +9,7 @@ using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xamarin.Forms;
@@ -18,6 +19,8 @@ namespace AndroidHost
 {
     public sealed class Screen
     {
+        private static readonly ConditionalWeakTable<object, ListView> _appeared = new ConditionalWeakTable<object, ListView>();
+        private static readonly ConditionalWeakTable<VisualElement, object> _faded = new ConditionalWeakTable<VisualElement, object>();
         private readonly StringBuilder _text = new StringBuilder();
         private readonly List<Touchable> _touchables = new List<Touchable>();
         private List<string> _rowTexts;
@@ -38,6 +41,15 @@ namespace AndroidHost
         {
             get { return _touchables; }
         }
+
+        /// <summary>
+        /// What elements hidden by their opacity showed while the app worked (a message fading in
+        /// and out), for the host to print; a person sees them for a moment.
+        /// </summary>
+        public static readonly List<string> Flashed = new List<string>();
+
+        /// <summary>Whether a list row was shown for the first time, so the list raised ItemAppearing.</summary>
+        public bool HasNewRows { get; private set; }
 
         public static Screen Read(Application application)
         {
@@ -126,6 +138,12 @@ namespace AndroidHost
                 return;
             }
 
+            if (element is VisualElement faded && faded.Opacity <= 0)
+            {
+                WatchFading(faded);
+                return;
+            }
+
             var view = element as View;
             var tap = view?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
             Action<string> tapped = tap == null ? null : _ => tap.SendTapped(view);
@@ -202,6 +220,13 @@ namespace AndroidHost
                     break;
                 case WebView web:
                     AddText("web: " + WebText(web.Source), indent);
+                    foreach (Match link in Regex.Matches((web.Source as HtmlWebViewSource)?.Html ?? "", "<a\\b[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+                    {
+                        var name = WebText(new HtmlWebViewSource { Html = link.Groups[2].Value });
+                        var url = WebUtility.HtmlDecode(link.Groups[1].Value);
+                        AddTouchable(name, "link: " + name, indent, On("tap", _ => FollowLink(web, url)));
+                    }
+
                     break;
                 case ActivityIndicator spinner when spinner.IsRunning:
                     AddText("(spinner)", indent);
@@ -252,6 +277,7 @@ namespace AndroidHost
                 {
                     var index = groupIndex++;
                     var cell = CreateCell(list, list.ItemTemplate, group);
+                    Appear(list, group, cell);
                     AddRow(indent, _ => controller.NotifyRowTapped(index, cell), group, () => WalkCell(cell, indent + "    "));
                     continue;
                 }
@@ -272,11 +298,49 @@ namespace AndroidHost
                 {
                     var index = inGroupIndex++;
                     var cell = CreateCell(list, list.ItemTemplate, item);
+                    Appear(list, item, cell);
                     AddRow(indent + "  ", _ => controller.NotifyRowTapped(thisGroup, index, cell), item, () => WalkCell(cell, indent + "      "));
                 }
             }
 
             Walk(controller.FooterElement, indent);
+        }
+
+        /// <summary>
+        /// The screen shows every row, so a row shown for the first time appears, as the list's
+        /// renderer reports a row scrolled into view.
+        /// </summary>
+        private void Appear(ListView list, object item, Cell cell)
+        {
+            if (item != null && !_appeared.TryGetValue(item, out _))
+            {
+                _appeared.Add(item, list);
+                HasNewRows = true;
+                list.SendCellAppearing(cell);
+            }
+        }
+
+        private static void WatchFading(VisualElement element)
+        {
+            if (_faded.TryGetValue(element, out _))
+            {
+                return;
+            }
+
+            var shown = false;
+            _faded.Add(element, null);
+            element.PropertyChanged += (sender, e) => {
+                if (e.PropertyName == nameof(VisualElement.Opacity) && shown != element.Opacity > 0)
+                {
+                    shown = !shown;
+                    if (shown)
+                    {
+                        var screen = new Screen();
+                        screen.WalkInside(element, "", null);
+                        Flashed.Add(screen.Text.Trim());
+                    }
+                }
+            };
         }
 
         private void WalkCell(Cell cell, string indent)
@@ -369,6 +433,17 @@ namespace AndroidHost
         private static Dictionary<string, Action<string>> On(string verb, Action<string> action)
         {
             return new Dictionary<string, Action<string>> { [verb] = action };
+        }
+
+        /// <summary>A tapped link asks the page first (Navigating); unless it cancels, the web view loads it.</summary>
+        private static void FollowLink(WebView web, string url)
+        {
+            var args = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, web.Source, url);
+            ((IWebViewController)web).SendNavigating(args);
+            if (!args.Cancel)
+            {
+                web.Source = url;
+            }
         }
 
         private static Cell CreateCell(ListView list, DataTemplate template, object item)

@@ -43,8 +43,9 @@ namespace FreshMvvm
 
         public async Task PopPageModel(object data, bool modal = false, bool animate = true)
         {
-            await NavigationService().PopPage(modal, animate);
+            // Handed back before the pop, so the previous page model has the data when its page appears again.
             _currentPageModel.PreviousPageModel?.ReverseInit(data);
+            await NavigationService().PopPage(modal, animate);
         }
 
         public Task PopPageModel(bool animate, bool doNotDispose)

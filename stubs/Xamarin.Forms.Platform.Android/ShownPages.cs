@@ -65,7 +65,9 @@ namespace Xamarin.Forms.Platform.Android
                 }
             }
 
-            foreach (var page in appearing)
+            // A page's Appearing handler may switch pages (a nested Update); pages switched away
+            // meanwhile are no longer shown and do not appear.
+            foreach (var page in appearing.Where(page => _shown.Contains(page)))
             {
                 page.SendAppearing();
             }
