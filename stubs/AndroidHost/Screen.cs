@@ -21,6 +21,7 @@ namespace AndroidHost
     {
         private static readonly ConditionalWeakTable<object, ListView> _appeared = new ConditionalWeakTable<object, ListView>();
         private static readonly ConditionalWeakTable<VisualElement, object> _faded = new ConditionalWeakTable<VisualElement, object>();
+        private readonly List<Action> _appearing = new List<Action>();
         private readonly StringBuilder _text = new StringBuilder();
         private readonly List<Touchable> _touchables = new List<Touchable>();
         private List<string> _rowTexts;
@@ -49,7 +50,10 @@ namespace AndroidHost
         public static readonly List<string> Flashed = new List<string>();
 
         /// <summary>Whether a list row was shown for the first time, so the list raised ItemAppearing.</summary>
-        public bool HasNewRows { get; private set; }
+        public bool HasNewRows
+        {
+            get { return _appearing.Count > 0; }
+        }
 
         public static Screen Read(Application application)
         {
@@ -64,6 +68,9 @@ namespace AndroidHost
             }
 
             screen.ReadDialogs();
+            // Rows appear once the screen is read: what the app does for them can't change the list
+            // being read.
+            screen._appearing.ForEach(appear => appear());
             return screen;
         }
 
@@ -315,8 +322,7 @@ namespace AndroidHost
             if (item != null && !_appeared.TryGetValue(item, out _))
             {
                 _appeared.Add(item, list);
-                HasNewRows = true;
-                list.SendCellAppearing(cell);
+                _appearing.Add(() => list.SendCellAppearing(cell));
             }
         }
 

@@ -28,6 +28,8 @@ public static class Program
         builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
         var lifetime = int.TryParse(builder.Configuration["TOKEN_LIFETIME_SECONDS"], out var l) ? l : 3600;
         var state = ApiState.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"), lifetime);
+        // Also a service, so a host that runs the server in its own process (the tests) can read it.
+        builder.Services.AddSingleton(state);
         var app = builder.Build();
         var gate = new SemaphoreSlim(1);
 
@@ -548,7 +550,8 @@ public static class Program
 
     private static string Money(decimal? amount) => amount?.ToString("0.00", CultureInfo.InvariantCulture);
 
-    private static string PlainText(string html) => Regex.Replace(html ?? "", "<[^>]+>", " ").Trim();
+    private static string PlainText(string html) =>
+        System.Net.WebUtility.HtmlDecode(Regex.Replace(html ?? "", @"(<[^>]+>|\s)+", " ")).Trim();
 
     private static string Preview(string text)
     {

@@ -32,6 +32,9 @@ namespace Tests.App
 
         public string DataFolder { get; }
 
+        /// <summary>The backend stand-in; its state is the service ApiState.</summary>
+        public WebApplication Server => _server;
+
         public string Screen { get; private set; }
 
         public static async Task<AppSession> Start(params string[] serverArgs)

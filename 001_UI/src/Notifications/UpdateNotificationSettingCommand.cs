@@ -19,5 +19,12 @@ namespace UI.Notifications
             await service.UpdateNotificationSetting((NotificationSetting) o);
             return true;
         }
+
+        public override bool CanExecute(object parameter)
+        {
+            // A switch fires Toggled while loaded settings reach it, before its parameter is bound:
+            // with no setting there is nothing to save.
+            return parameter != null && base.CanExecute(parameter);
+        }
     }
 }

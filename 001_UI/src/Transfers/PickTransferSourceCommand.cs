@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using UI.Accounts;
@@ -22,9 +23,9 @@ namespace UI.Transfers
             // A null result or the "Cancel" button means no account was chosen.
             if ( selectedAccountNumber == null || selectedAccountNumber == "Cancel" ) return false;
 
-            // The action sheet returns the display text, so the account is found again by its
-            // number at the start. First throws if nothing matches.
-            pageModel.TransferSource = pageModel.Statement.Accounts.First( a => selectedAccountNumber.StartsWith( a.AccountNumber ) );
+            // The action sheet returns the display text, so the account is the one at that text's
+            // position in the list.
+            pageModel.TransferSource = pageModel.Statement.Accounts.ElementAt( Array.IndexOf( accountString, selectedAccountNumber ) );
 
             return true;
         }
