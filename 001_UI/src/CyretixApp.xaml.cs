@@ -104,8 +104,9 @@ namespace UI
 
             // With the flag set, the blocker is swapped in while backgrounded, so the task
             // switcher snapshot and the first resumed frame never show the menu. Leaving comes
-            // only through the "biometricPass" message.
-            if(_hardCache.LoadOrDefault<bool>("foregroundBiometric", false))
+            // only through the "biometricPass" message. The login page stays: a pass would show the
+            // menu without a session.
+            if(MainPage != _loginPage && _hardCache.LoadOrDefault<bool>("foregroundBiometric", false))
             {
                 MainPage = _biometricPage;
             }
@@ -129,9 +130,9 @@ namespace UI
             else
             {
                 // Only reached when the "foregroundBiometric" flag is set, in which case OnSleep
-                // already put _biometricPage in front. The type check skips the read if the
-                // blocker's stack has moved to another page.
-                if (((NavigationPage)_biometricPage).CurrentPage is BiometricBlockerPage biometricBlockerPage)
+                // already put _biometricPage in front unless the login page was shown. The type check
+                // skips the read if the blocker's stack has moved to another page.
+                if (MainPage != _loginPage && ((NavigationPage)_biometricPage).CurrentPage is BiometricBlockerPage biometricBlockerPage)
                 {
                     ((BiometricBlockerPageModel)biometricBlockerPage.BindingContext).TriggerBiometricRead();
                 }
@@ -144,6 +145,8 @@ namespace UI
             // not needed.
             _isPrepareToAppearNeeded = false;
             _tappedNotificationStore.SetNotification(notification);
+            // A copy kept while the app was not running is opened now, so it shows no badge later.
+            _sidebarNotificationStore.DeleteNotification(notification);
             SetMainPage();
         }
 

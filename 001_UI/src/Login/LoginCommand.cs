@@ -31,6 +31,8 @@ namespace UI.Login
             }
             catch (AuthenticationException)
             {
+                // The refused login also sent "authenticationFailure", which set the expired-session text.
+                viewModel.KickedHelperText = "";
                 throw new Exception("*The username/password entered is invalid, please try again.");
             }
 

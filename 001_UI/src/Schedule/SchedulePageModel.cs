@@ -373,8 +373,8 @@ namespace UI.Schedule {
 
     /// <summary>
     /// On first appearance it loads from the cache. If the cache holds no items in any day, it
-    /// awaits a network fetch, goes to the day and returns early. On that path tapped notifications
-    /// are neither handled nor cleared until a later appearance.
+    /// awaits a network fetch, goes to the day and returns early, unless a tapped notification
+    /// of its kind waits to be handled.
     /// </summary>
     public override async void PrepareToAppear() {
       base.PrepareToAppear();
@@ -387,7 +387,8 @@ namespace UI.Schedule {
         if(FullSchedule == null || !FullSchedule.Any() || !FullSchedule.SelectMany(d => d).Any()) {
           await GetScheduleCommand.ExecuteAsync(this);
           GoToDayCommand.Execute(this);
-          return;
+          if(!_tappedNotificationStore.HasNotification() || !CanHandleNotification(_tappedNotificationStore.GetNotification()))
+            return;
         } else {
           GetDayScheduleCommand.Execute(this);
           GoToDayCommand.Execute(this);

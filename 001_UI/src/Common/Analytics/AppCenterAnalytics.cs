@@ -103,6 +103,7 @@ namespace UI.Common.Analytics
 #else
                 AppCenter.Start("ios=<IOS_APP_SECRET>;android=<ANDROID_APP_SECRET>;", typeof(Microsoft.AppCenter.Analytics.Analytics), typeof(Crashes));
 #endif
+                IsInitialized = true;
             }
 
             const string eventName = "Push Notification Received";
