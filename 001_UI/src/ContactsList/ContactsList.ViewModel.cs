@@ -88,6 +88,8 @@ namespace UI.ContactsList
         {
             base.PrepareToAppear();
             GetGroupsCommand.Execute(this);
+            Contacts = null;
+            PageNumber = FirstPage;
             SearchContactsCommand.Execute(this);
         }
 
