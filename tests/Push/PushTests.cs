@@ -101,6 +101,7 @@ namespace Tests.Push
             Assert.Contains("[4] ZalroVo | image: one", screen);
 
             Assert.Contains("[4] ZalroVo  <- shown", app.Run("menu ZalroVo"));
+            Assert.DoesNotContain("Inbox | image", app.Run("menu Inbox"));
             app.Run("menu Settings");
             app.Run("sleep");
             app.Run("push GamePaid T2 Paid \"Paid again\"");

@@ -6,10 +6,11 @@ namespace UI.Inbox
     using Library.Inbox;
 
     using UI.Common.AsyncCommand;
+    using UI.Notifications;
 
     /// <summary>
     /// Loads the inbox into the page model passed as the parameter. Items that a sidebar
-    /// notification points at are marked unread; opening an item removes its notification.
+    /// notification points at are marked unread, then the section's notifications are cleared.
     /// </summary>
     public sealed class GetInboxCommand : AsyncCommand<bool>, IGetInboxCommand
     {
@@ -30,6 +31,8 @@ namespace UI.Inbox
             }
 
             pageModel.InboxItems = items;
+            // Opening the section clears its badge, as the other sections' loads do.
+            (o as INotificationHandler)?.ClearSidebarNotifications();
             return true;
         }
     }
