@@ -1,4 +1,5 @@
 using System;
+using Library.Blocks;
 using UI.Common.CustomElements;
 using Xamarin.Forms;
 
@@ -14,10 +15,9 @@ namespace UI.SaveBlock
             {
                 if (args.PropertyName != nameof(TimePicker.Time)) return;
                 // Keeps the end time after the start: a 9:00 start with a 9:00 or earlier end
-                // moves the end to 10:00. A start of 23:00 or later yields an end past 24 hours,
-                // which TimePicker may not accept.
+                // moves the end to 10:00. The end stops at 23:59, the last time of the day.
                 if (_startTime.Time >= _endTime.Time)
-                    _endTime.Time = _startTime.Time.Add(new TimeSpan(1, 0, 0));
+                    _endTime.Time = new TimeSpan(Math.Min(_startTime.Time.Add(new TimeSpan(1, 0, 0)).Ticks, IsBlockAllDayValueConverterHelper.BlockAllDayEndTime.Ticks));
             };
 
             // Keeps the repeat-through date strictly after the start date.
