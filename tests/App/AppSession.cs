@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using AndroidHost;
 using Microsoft.AspNetCore.Builder;
@@ -78,13 +79,30 @@ namespace Tests.App
         public string Restart()
         {
             _host?.Dispose();
+            EndProcess();
             _host = new Host();
             return Screen = _host.Start();
+        }
+
+        /// <summary>
+        /// The process ends: the messaging center's subscriptions go with it, so an earlier app
+        /// instance can't answer the next one's messages (e.g. log it out).
+        /// </summary>
+        private static void EndProcess()
+        {
+            var clear = typeof(Xamarin.Forms.MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance);
+            var install = typeof(Xamarin.Forms.Platform.Android.HeadlessDialogs).GetMethod("Install", BindingFlags.NonPublic | BindingFlags.Static);
+            Android.OS.MainThread.Invoke(() => {
+                clear.Invoke(clear.IsStatic ? null : Xamarin.Forms.MessagingCenter.Instance, null);
+                // The platform's dialog hook is installed once per process.
+                install.Invoke(null, null);
+            });
         }
 
         public async ValueTask DisposeAsync()
         {
             _host.Dispose();
+            EndProcess();
             Environment.SetEnvironmentVariable("API_BASE_URL", null);
             Environment.SetEnvironmentVariable("APP_DATA_DIR", null);
             await _server.StopAsync();
