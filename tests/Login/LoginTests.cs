@@ -63,13 +63,14 @@ namespace Tests.Login
         }
 
         [Fact]
-        public async Task FingerprintChosenAtLoginLocksTheAppOnResume()
+        public async Task FingerprintChosenAtLoginLocksTheAppOnResumeAndAFailureClearsTheCaches()
         {
             await using var app = await AppSession.Start();
             app.Run("type Email " + AppSession.Username);
             app.Run("type Password " + AppSession.Password);
             Assert.Contains("-- alert: Require fingerprint when opened? --", app.Run("tap Sign In"));
             app.Run("answer Activate now");
+            Assert.Contains("ZV-100-01", app.Run("menu ZalroVo"));
 
             app.Run("menu Settings");
             Assert.Contains("opens:\": on", app.Run("tap Fingerprint"));
@@ -85,6 +86,12 @@ namespace Tests.Login
             var screen = app.Run("resume");
             Assert.StartsWith("== Login ==", screen);
             Assert.Contains(Expired, screen);
+
+            // The next official sees none of the last one's cached data.
+            app.LogIn("sam.okafor@example.com", "offside456");
+            screen = app.Run("menu ZalroVo");
+            Assert.Contains("ZV-101-01", screen);
+            Assert.DoesNotContain("ZV-100-01", screen);
         }
 
         [Fact]

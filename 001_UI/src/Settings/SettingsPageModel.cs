@@ -1,13 +1,8 @@
-using Library.Accounts;
 using Library.Common;
-using Library.Contacts;
-using Library.Inbox;
-using Library.Users;
 using System;
 using UI.Common;
 using UI.Common.Wrappers;
 using UI.iCal;
-using UI.Schedule;
 using Xamarin.Forms;
 
 namespace UI.Settings
@@ -63,12 +58,6 @@ namespace UI.Settings
                                  INavigateToiCalPageCommand navigateToiCalPageCommand,
                                  INavigateToNotificationsSettingsCommand navigateToNotificationsCommand,
                                  INavigateToBiometricSettingsCommand navigateToBiometricCommand,
-                                 IInboxService inboxService,
-                                 IUserService userService,
-                                 IGetScheduleCommand getScheduleCommand,
-                                 IScheduleService scheduleService,
-                                 IContactService contactService,
-                                 IAccountService accountService,
                                  IDeviceWrapper deviceWrapper,
                                  IPersistentStorage persistentStorage,
                                  IAnalytics analytics) : base(analytics)
@@ -78,16 +67,9 @@ namespace UI.Settings
             NavigateToiCalPageCommand = navigateToiCalPageCommand;
             OpenFeedbackCommand = openFeedbackCommand;
 
-            // Every cached service is cleared before the inner logout runs, so no cached inbox,
-            // user, schedule, contact or account data remains once sign-out proceeds.
+            // The inner logout clears every cached service and signs out.
             LogoutCommand = new Command(() =>
             {
-                inboxService.ClearCache();
-                userService.ClearCache();
-                getScheduleCommand.ClearCache();
-                contactService.ClearCache();
-                accountService.ClearCache();
-                scheduleService.ClearCache();
                 // The event is logged before signing out, while the analytics context still
                 // belongs to the signed-in user.
                 analytics.LogUserAction("User Event: Login", "User manually logged out");
