@@ -97,6 +97,13 @@ namespace Tests.Games
             Assert.Contains("== Schedule ==", screen);
             Assert.DoesNotContain("Soccer U14 | Accept/Decline", screen);
             Assert.Contains("Declined game(s) have been removed.", messages);
+
+            // Its details no longer load, and then offer no decision.
+            app.Run("push GameChange G1012 Moved \"Your game moved\"");
+            screen = app.Run("open-push");
+            Assert.Contains("Error: Game not found.", screen);
+            Assert.DoesNotContain("button: Accept", screen);
+            Assert.DoesNotContain("button: Decline", screen);
         }
 
         [Fact]
