@@ -2,7 +2,9 @@ using System.Threading;
 using Android.App;
 using Android.Content;
 using Firebase.Messaging;
+using FreshMvvm;
 using Library;
+using Library.Authentication;
 using UI.Common.Analytics;
 using UI.Droid.DeviceSpecific;
 using Xamarin.Forms;
@@ -10,11 +12,16 @@ using Xamarin.Forms;
 namespace UI.Droid.Notifications
 {
     /// <summary>
-    /// Receives push messages: each becomes a notification whose tap opens MainActivity with the
-    /// message's fields as extras. While the app runs it goes straight to the menu's sidebar;
-    /// otherwise it is kept in the sidebar store until the app wakes up.
+    /// The app's push service: Firebase hands it both the device's push token and the push messages.
+    /// A token is stored for later starts and, while the activity is up, given to the registration
+    /// manager, which registers the device when a login is stored. Each message becomes a
+    /// notification whose tap opens MainActivity with the message's fields as extras. While the app
+    /// runs it goes straight to the menu's sidebar; otherwise it is kept in the sidebar store until
+    /// the app wakes up.
     /// </summary>
-    public sealed class PushMessageService : FirebaseMessagingService
+    [Service]
+    [IntentFilter(new[] { "com.google.firebase.MESSAGING_EVENT" })]
+    public sealed class PushNotificationService : FirebaseMessagingService
     {
         private static readonly string[] _dataKeys =
         {
@@ -66,6 +73,28 @@ namespace UI.Droid.Notifications
                 .SetContentIntent(PendingIntent.GetActivity(this, notificationId, intent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable))
                 .Build();
             NotificationManager.FromContext(this).Notify(notificationId, notification);
+        }
+
+        public override void OnNewToken(string token)
+        {
+            PersistentStorage.SaveData(Constants.PushNotificationKeys.FIREBASE_TOKEN_KEY, token, this);
+
+            // Before the activity's first create the token is read back from storage there.
+            var registrationManager = MainActivity.PushNotificationRegistrationManager;
+            if (registrationManager == null)
+            {
+                return;
+            }
+
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                registrationManager.RegistrationRequest.FirebaseToken = token;
+                // Without a login the request would be refused and end the (absent) session.
+                if (FreshIOC.Container.Resolve<IAuthenticationService>().CanAttemptRefresh())
+                {
+                    registrationManager.RegisterForPushNotifications();
+                }
+            });
         }
     }
 }
