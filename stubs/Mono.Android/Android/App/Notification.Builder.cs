@@ -27,7 +27,6 @@ namespace Android.App
 
             public Builder SetAutoCancel(bool autoCancel)
             {
-                _notification.AutoCancel = autoCancel;
                 return this;
             }
 

@@ -8,8 +8,6 @@ namespace Android.App
 
         public string Text { get; private set; }
 
-        public bool AutoCancel { get; private set; }
-
         public PendingIntent ContentIntent { get; private set; }
     }
 }

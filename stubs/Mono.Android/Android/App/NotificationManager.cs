@@ -1,7 +1,6 @@
 // Stand-in for Mono.Android's NotificationManager: there is no notification tray, so it keeps the last
-// posted notification and raises Posted, for a host to show it and to tap it (deliver its
-// ContentIntent's Intent to the activity).
-using System;
+// posted notification, for a host to show it and to tap it (deliver its ContentIntent's Intent
+// to the activity).
 using Android.Content;
 
 namespace Android.App
@@ -14,8 +13,6 @@ namespace Android.App
         {
         }
 
-        public static event Action<int, Notification> Posted;
-
         public static Notification LastPosted { get; private set; }
 
         public static NotificationManager FromContext(Context context)
@@ -26,7 +23,6 @@ namespace Android.App
         public void Notify(int id, Notification notification)
         {
             LastPosted = notification;
-            Posted?.Invoke(id, notification);
         }
     }
 }

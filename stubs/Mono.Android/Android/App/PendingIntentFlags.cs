@@ -7,7 +7,6 @@ namespace Android.App
     public enum PendingIntentFlags
     {
         Immutable = 0x4000000,
-        UpdateCurrent = 0x8000000,
-        OneShot = 0x40000000
+        UpdateCurrent = 0x8000000
     }
 }

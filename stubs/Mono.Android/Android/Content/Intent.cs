@@ -13,13 +13,7 @@ namespace Android.Content
 
         public Intent(Context packageContext, Type type)
         {
-            Component = type;
         }
-
-        /// <summary>
-        /// The activity class the intent starts, when it names one.
-        /// </summary>
-        public Type Component { get; }
 
         public Bundle Extras { get; private set; }
 

@@ -1,14 +1,11 @@
-// Stand-in for Mono.Android's Window: keeps the flags an activity sets on its window, so a host can
-// tell that, for example, FLAG_SECURE is on.
+// Stand-in for Mono.Android's Window: there is no screen to capture here, so the flags an activity
+// sets on its window (FLAG_SECURE) change nothing.
 namespace Android.Views
 {
     public class Window
     {
-        public WindowManagerFlags Flags { get; private set; }
-
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask)
         {
-            Flags = (Flags & ~mask) | (flags & mask);
         }
     }
 }
