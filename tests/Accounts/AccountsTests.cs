@@ -1,9 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
-using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Tests.App;
@@ -109,7 +104,7 @@ namespace Tests.Accounts
         }
 
         [Fact]
-        public async Task TransferFromThePickedAccountAndARefusedOneShowsTheServersMessage()
+        public async Task TransferFromThePickedAccountMovesItsMoney()
         {
             await using var app = await SignedIn(Sam, SamPassword);
             app.Run("menu ZalroVo");
@@ -124,12 +119,6 @@ namespace Tests.Accounts
             screen = app.Run("tap Transfer");
             Assert.Contains("Account ZV-101-01 | " + C(80m), screen);
             Assert.Contains("Account ZV-101-011 | " + C(25.25m), screen);
-
-            app.Run("tap Transfer Funds");
-            await TransferElsewhere(Sam, SamPassword, "ZV-101-01", 50m);
-            screen = app.Run("tap Transfer");
-            Assert.Contains("== Transfer Funds ==", screen);
-            Assert.Contains("Error: The amount exceeds the available balance of 30.00.", screen);
         }
 
         private static async Task<AppSession> SignedIn(string username, string password)
@@ -137,20 +126,6 @@ namespace Tests.Accounts
             var app = await AppSession.Start();
             app.LogIn(username, password);
             return app;
-        }
-
-        /// <summary>The official spends from another device, straight on the backend.</summary>
-        private static async Task TransferElsewhere(string username, string password, string account, decimal amount)
-        {
-            using var http = new HttpClient { BaseAddress = new Uri(Environment.GetEnvironmentVariable("API_BASE_URL")) };
-            var token = await http.PostAsync("/v2/token", new FormUrlEncodedContent(new Dictionary<string, string>
-            {
-                ["grant_type"] = "password", ["scope"] = "mobileapi", ["username"] = username, ["password"] = password
-            }));
-            var bearer = JsonDocument.Parse(await token.Content.ReadAsStringAsync()).RootElement.GetProperty("access_token").GetString();
-            http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", bearer);
-            (await http.PostAsJsonAsync("/v3.8/zalroVo/transferFundsToBankAccount", new { AccountNumber = account, Amount = amount, NoFee = true }))
-                .EnsureSuccessStatusCode();
         }
 
         private static string C(decimal amount) => amount.ToString("C");

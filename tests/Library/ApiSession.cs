@@ -33,12 +33,6 @@ namespace Tests.Library
         public Messenger Messages { get; } = new Messenger();
         public AuthenticationService Authentication { get; }
         public UserService Users { get; }
-        public GameService Games { get; }
-        public BlocksService Blocks { get; }
-        public ContactService Contacts { get; }
-        public InboxService Inbox { get; }
-        public AccountService Accounts { get; }
-        public NotificationsService Notifications { get; }
 
         private ApiSession(WebApplication server)
         {
@@ -53,12 +47,6 @@ namespace Tests.Library
             Authentication = new AuthenticationService(new RestClient(), Credentials, mapper, analytics, Messages);
             var rest = new CyretixRestClient(new RestClient(), Authentication, mapper, analytics, Messages);
             Users = new UserService(rest);
-            Games = new GameService(rest);
-            Blocks = new BlocksService(rest);
-            Contacts = new ContactService(rest);
-            Inbox = new InboxService(rest, Contacts);
-            Accounts = new AccountService(rest, analytics);
-            Notifications = new NotificationsService(rest);
         }
 
         public static async Task<ApiSession> Start(params string[] serverArgs)

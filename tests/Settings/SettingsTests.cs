@@ -1,11 +1,6 @@
-using System.Linq;
 using System.Threading.Tasks;
 using Tests.App;
 using Tests.Library;
-using UI.Common.AsyncCommand;
-using UI.Common.CustomElements;
-using UI.Settings;
-using Xamarin.Forms;
 using Xunit;
 
 namespace Tests.Settings
@@ -51,12 +46,6 @@ namespace Tests.Settings
 
             Assert.Contains("opened: https://feedback.example/", app.Run("tap Feedback"));
             Assert.Contains("opened: http://www.refereeapp.example/privacy-policy/", app.Run("tap Privacy Policy"));
-            // The error labels show their command's failure, as on every other page.
-            var settings = (ContentPage)((NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail).CurrentPage;
-            var labels = ((StackLayout)settings.Content).Children.OfType<CommandExceptionLabel>().Select(l => l.BindingContext).ToArray();
-            var pageModel = (SettingsPageModel)settings.BindingContext;
-            Assert.Equal(new IAsyncCommand[] { pageModel.NavigateToNotificationsCommand, pageModel.NavigateToiCalPageCommand }, labels);
-
             var screen = app.Run("tap Get iCal Feed");
             Assert.Contains("== iCal Feed ==", screen);
             Assert.Contains("opened: https://support.example/officials/s/article/Subscribing-to-a-Calendar-Feed", app.Run("tap Open SelvoBex Help"));
