@@ -30,7 +30,7 @@ namespace Tests.Accounts
                 Assert.Contains("button: Transfer Funds", screen);
             }
 
-            await using (var app = await SignedIn("casey.lin@example.com", "corner789"))
+            await using (var app = await AppSession.SignedIn("casey.lin@example.com", "corner789"))
             {
                 var screen = app.Run("menu ZalroVo");
                 Assert.Contains("You don't currently have an ZalroVo account linked", screen);
@@ -44,20 +44,20 @@ namespace Tests.Accounts
             await using (var app = await AppSession.SignedIn())
             {
                 app.Run("menu ZalroVo");
-                var screen = Tap(app, "Account ZV-100-01");
+                var screen = app.Tap("Account ZV-100-01");
                 Assert.Contains("== Transaction History ==", screen);
                 Assert.Matches(Row("T3", -1, "+" + C(92.50m)) + @".*\n.*" + Row("T2", -7, "+" + C(50m)) + @".*\n.*" + Row("T1", -9, "-" + C(100m)), screen);
 
                 app.Run("back");
-                screen = Tap(app, "Debit Card");
+                screen = app.Tap("Debit Card");
                 Assert.Contains("Debit Card\n", screen);
                 Assert.Matches(Row("C2", -4, "-" + C(40m)) + @".*\n.*" + Row("C1", -9, "+" + C(100m)), screen);
             }
 
-            await using (var app = await SignedIn(Sam, SamPassword))
+            await using (var app = await AppSession.SignedIn(Sam, SamPassword))
             {
                 app.Run("menu ZalroVo");
-                var screen = Tap(app, "Account ZV-101-011");
+                var screen = app.Tap("Account ZV-101-011");
                 Assert.Contains("Account ZV-101-011\n", screen);
                 Assert.Contains("There are no transactions from the past 60 days.", screen);
             }
@@ -68,9 +68,9 @@ namespace Tests.Accounts
         {
             await using var app = await AppSession.SignedIn();
             app.Run("menu ZalroVo");
-            Tap(app, "Account ZV-100-01");
+            app.Tap("Account ZV-100-01");
 
-            var screen = Tap(app, "T1 ");
+            var screen = app.Tap("T1 ");
 
             Assert.Contains("== Transaction Details ==", screen);
             Assert.Contains("Transaction\nT1\nAmount:\n" + C(-100m) + "\nDate:\n" + DateTime.Today.AddDays(-9).AddHours(12).ToString("G") +
@@ -96,7 +96,7 @@ namespace Tests.Accounts
             Assert.Contains("Debit Card | " + C(105.50m), screen);
 
             app.Run("tap Transfer Funds");
-            app.Run("pick " + Number(app, "picker") + " Personal Bank Account");
+            app.Run("pick " + app.Number("picker") + " Personal Bank Account");
             Type(app, "20");
             screen = app.Run("tap Transfer");
             Assert.Contains("Account ZV-100-01 | " + C(180m), screen);
@@ -106,7 +106,7 @@ namespace Tests.Accounts
         [Fact]
         public async Task TransferFromThePickedAccountMovesItsMoney()
         {
-            await using var app = await SignedIn(Sam, SamPassword);
+            await using var app = await AppSession.SignedIn(Sam, SamPassword);
             app.Run("menu ZalroVo");
             app.Run("tap Transfer Funds");
             Assert.Contains("Personal Bank Account (Personal Bank Account)", app.Screen);
@@ -121,23 +121,11 @@ namespace Tests.Accounts
             Assert.Contains("Account ZV-101-011 | " + C(25.25m), screen);
         }
 
-        private static async Task<AppSession> SignedIn(string username, string password)
-        {
-            var app = await AppSession.Start();
-            app.LogIn(username, password);
-            return app;
-        }
-
         private static string C(decimal amount) => amount.ToString("C");
 
         private static string Row(string id, int day, string amount) =>
             Regex.Escape(id + " | " + DateTime.Today.AddDays(day).ToString("M/d/yy") + " | " + amount + " |");
 
-        private static string Number(AppSession app, string text) =>
-            Regex.Match(app.Screen, @"\[(\d+)\] [^\n]*?" + Regex.Escape(text)).Groups[1].Value;
-
-        private static string Tap(AppSession app, string text) => app.Run("tap " + Number(app, text));
-
-        private static string Type(AppSession app, string amount) => app.Run("type " + Number(app, "entry \"$\"") + " " + amount);
+        private static string Type(AppSession app, string amount) => app.Run("type " + app.Number("entry \"$\"") + " " + amount);
     }
 }

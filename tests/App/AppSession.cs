@@ -1,12 +1,13 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using AndroidHost;
 using Microsoft.AspNetCore.Builder;
 using Plugin.Fingerprint;
 using Plugin.Fingerprint.Abstractions;
+using Tests.Library;
 
 namespace Tests.App
 {
@@ -38,12 +39,9 @@ namespace Tests.App
 
         public string Screen { get; private set; }
 
-        public static async Task<AppSession> Start(params string[] serverArgs)
+        public static async Task<AppSession> Start()
         {
-            var server = CyretixApi.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" }
-                .Concat(serverArgs).ToArray());
-            await server.StartAsync();
-            Environment.SetEnvironmentVariable("API_BASE_URL", server.Urls.First());
+            var server = await ApiSession.StartServer();
             var dataFolder = Path.Combine(Path.GetTempPath(), "cyretix-tests", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("APP_DATA_DIR", dataFolder);
             CrossFingerprint.Device.Availability = FingerprintAvailability.Available;
@@ -53,17 +51,29 @@ namespace Tests.App
             return session;
         }
 
-        /// <summary>Starts the app and signs the first seeded official in.</summary>
-        public static async Task<AppSession> SignedIn(params string[] serverArgs)
+        /// <summary>Starts the app and signs an official in, the first seeded one unless told.</summary>
+        public static async Task<AppSession> SignedIn(string username = Username, string password = Password)
         {
-            var session = await Start(serverArgs);
-            session.LogIn();
+            var session = await Start();
+            session.LogIn(username, password);
             return session;
         }
 
         public string Run(string command)
         {
             return Screen = _host.Run(command);
+        }
+
+        /// <summary>The number of the index-th (from 1) element on the screen whose line holds the text.</summary>
+        public string Number(string text, int index = 1)
+        {
+            return Regex.Matches(Screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text))[index - 1].Groups[1].Value;
+        }
+
+        /// <summary>Taps the first element whose line holds the text, wherever on the line it stands.</summary>
+        public string Tap(string text)
+        {
+            return Run("tap " + Number(text));
         }
 
         /// <summary>Types the login and signs in, declining the fingerprint offer if it comes.</summary>

@@ -32,14 +32,14 @@ namespace Tests.Blocks
 
             var day = DateTime.Today.AddDays(8);
             app.Run("tap plus");
-            app.Run("pick " + Number(app.Screen, "date") + " " + day.ToString("yyyy-MM-dd"));
+            app.Run("pick " + app.Number("date \"") + " " + day.ToString("yyyy-MM-dd"));
             app.Run("toggle All Day");
 
             // The end follows a late start to the last minute of the day.
             var screen = app.Run("pick From 23:30");
             Assert.Contains("time \"To\": 23:59", screen);
             app.Run("type Note Late shift");
-            app.Run("toggle " + Number(app.Screen, "switch", 5));
+            app.Run("toggle " + app.Number("switch \"", 5));
             screen = app.Run("tap image: greencheck");
 
             Assert.Contains("shown for a moment: Block(s) have been added.", screen);
@@ -56,11 +56,11 @@ namespace Tests.Blocks
 
             var day = DateTime.Today.AddDays(10);
             app.Run("tap plus");
-            app.Run("pick " + Number(app.Screen, "date") + " " + day.ToString("yyyy-MM-dd"));
+            app.Run("pick " + app.Number("date \"") + " " + day.ToString("yyyy-MM-dd"));
             app.Run("toggle Repeat");
             app.Run("pick Through " + day.AddDays(2).ToString("yyyy-MM-dd"));
-            app.Run("toggle " + Number(app.Screen, "switch", 5));
-            app.Run("toggle " + Number(app.Screen, "switch", 6));
+            app.Run("toggle " + app.Number("switch \"", 5));
+            app.Run("toggle " + app.Number("switch \"", 6));
             var screen = app.Run("tap image: greencheck");
 
             for (var i = 0; i < 3; i++)
@@ -75,13 +75,13 @@ namespace Tests.Blocks
             await using var app = await AppSession.SignedIn();
             var state = app.Server.Services.GetRequiredService<ApiState>();
 
-            var screen = TapRow(app, "6:00 PM - 9:00 PM");
+            var screen = app.Tap("6:00 PM - 9:00 PM");
             Assert.Contains("== Edit Block ==", screen);
             Assert.Contains("time \"From\": 18:00", screen);
             Assert.Contains("time \"To\": 21:00", screen);
             Assert.Equal(new[] { "on", "off", "off" }, GroupSwitches(screen));
             app.Run("pick From 17:00");
-            app.Run("toggle " + Number(app.Screen, "switch", 4));
+            app.Run("toggle " + app.Number("switch \"", 4));
             app.Run("type Note Practice");
             screen = app.Run("tap image: greencheck");
 
@@ -94,13 +94,13 @@ namespace Tests.Blocks
             Assert.All(practice, b => Assert.Equal(DateTime.Today.AddDays(5).AddHours(17), b.StartTime));
 
             // Groups taken off the block lose it.
-            screen = TapRow(app, "Family wedding");
+            screen = app.Tap("Family wedding");
             Assert.Equal(new[] { "on", "on", "off" }, GroupSwitches(screen));
-            app.Run("toggle " + Number(app.Screen, "switch", 3));
+            app.Run("toggle " + app.Number("switch \"", 3));
             app.Run("tap image: greencheck");
             Assert.Equal(new long[] { 502 }, state.Blocks.Where(b => b.Note == "Family wedding").Select(b => b.Id));
 
-            screen = TapRow(app, "Set by assigner");
+            screen = app.Tap("Set by assigner");
             Assert.Contains("== View Block ==\nThis block is read-only.\n", screen);
             Assert.Contains("time \"From\": 08:00 (disabled)", screen);
             Assert.DoesNotContain("delete", screen);
@@ -113,7 +113,7 @@ namespace Tests.Blocks
             await using var app = await AppSession.SignedIn();
             var state = app.Server.Services.GetRequiredService<ApiState>();
 
-            TapRow(app, "Family wedding");
+            app.Tap("Family wedding");
             var screen = app.Run("tap delete");
             Assert.Contains("-- alert: Delete Block? --\nAre you sure you want to delete this block?\nbuttons: [Delete]  [Cancel]", screen);
             Assert.Contains("== Edit Block ==", app.Run("answer Cancel"));
@@ -131,21 +131,10 @@ namespace Tests.Blocks
             return "# " + day.ToString("ddd, MMM dd, yyyy", new CultureInfo("en-US"));
         }
 
-        /// <summary>The number of the index-th (from 1) element of a kind on the screen.</summary>
-        private static string Number(string screen, string kind, int index = 1)
-        {
-            return Regex.Matches(screen, @"\[(\d+)\] " + kind + " ")[index - 1].Groups[1].Value;
-        }
-
         /// <summary>The group switches, the last three switches on the block page.</summary>
         private static string[] GroupSwitches(string screen)
         {
             return Regex.Matches(screen, @"switch ""[^""]*"": (on|off)").Select(m => m.Groups[1].Value).TakeLast(3).ToArray();
-        }
-
-        private static string TapRow(AppSession app, string text)
-        {
-            return app.Run("tap " + Regex.Match(app.Screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.OS;
 using Tests.App;
@@ -58,7 +57,7 @@ namespace Tests.Contacts
             await using var app = await AppSession.SignedIn();
             app.Run("menu Contacts");
 
-            var screen = TapRow(app, "Dana Whitfield");
+            var screen = app.Tap("Dana Whitfield");
             Assert.Contains("== Profile ==", screen);
             Assert.Contains("Metro Youth Soccer Office, 9 Park Ave | Springfield, | IL | 62702", screen);
             Assert.Contains("Work: | (555) 010-3000", screen);
@@ -101,8 +100,7 @@ namespace Tests.Contacts
         [Fact]
         public async Task ProfileShowsTheSignedInOfficial()
         {
-            await using var app = await AppSession.Start();
-            app.LogIn("sam.okafor@example.com", "offside456");
+            await using var app = await AppSession.SignedIn("sam.okafor@example.com", "offside456");
 
             var screen = app.Run("menu Profile");
 
@@ -119,19 +117,14 @@ namespace Tests.Contacts
             await using var app = await AppSession.SignedIn();
             app.Run("menu Contacts");
 
-            TapRow(app, "Avery Brooks");
+            app.Tap("Avery Brooks");
             Assert.Contains("== Profile ==", app.Run("tap image:"));
             app.Run("back");
-            TapRow(app, "Casey Lin");
+            app.Tap("Casey Lin");
             var screen = app.Run("tap image:");
 
             Assert.Contains("== Casey Lin ==", screen);
             Assert.Matches("image: http://127.0.0.1:\\d+/images/profiles/U102.jpg", screen);
-        }
-
-        private static string TapRow(AppSession app, string text)
-        {
-            return app.Run("tap " + Regex.Match(app.Screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value);
         }
     }
 }

@@ -1,14 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Android.OS;
 using Tests.App;
 using Tests.Library;
-using UI.Common.CustomElements;
-using Xamarin.Forms;
 using Xunit;
 
 namespace Tests.Games
@@ -25,7 +19,7 @@ namespace Tests.Games
         {
             await using var app = await AppSession.SignedIn();
 
-            var screen = TapRow(app, "Basketball JV");
+            var screen = app.Tap("Basketball JV");
             var start = DateTime.Today.AddDays(-2).ToString("ddd, MMM dd, yyyy", new CultureInfo("en-US"));
             Assert.Contains("Game 2004\nNorth Hills\n@ Lakeside Lakers\n" + start + " 5:30 PM - 7:00 PM\n", screen);
             Assert.Contains("Status: Confirmed\nLakeside High School - Aux Gym\n", screen);
@@ -45,7 +39,7 @@ namespace Tests.Games
         public async Task AcceptShowsTheGroupContractFirstAndAcceptsTheLinkedGames()
         {
             await using var app = await AppSession.SignedIn();
-            TapRow(app, "9:00 AM | Soccer U12");
+            app.Tap("9:00 AM | Soccer U12");
 
             var screen = app.Run("tap Accept");
             Assert.Contains("== Contract ==", screen);
@@ -70,7 +64,7 @@ namespace Tests.Games
         public async Task AcceptWithoutAContractAcceptsTheGameAtOnce()
         {
             await using var app = await AppSession.SignedIn();
-            TapRow(app, "Basketball Varsity | Accept/Decline");
+            app.Tap("Basketball Varsity | Accept/Decline");
 
             var screen = app.Run("tap Accept");
             Assert.Contains("Status: Accepted", screen);
@@ -85,18 +79,17 @@ namespace Tests.Games
         public async Task DeclineNeedsAReasonThenRemovesTheGame()
         {
             await using var app = await AppSession.SignedIn();
-            TapRow(app, "Soccer U14 | Accept/Decline");
+            app.Tap("Soccer U14 | Accept/Decline");
 
             Assert.Contains("button: Submit (disabled)", app.Run("tap Decline"));
             Assert.Contains("] button: Submit", app.Run("type Reason Out"));
             Assert.Contains("button: Submit (disabled)", app.Run("type Reason"));
             app.Run("type Reason Out of town");
-            var messages = WatchSuccessMessages();
             var screen = app.Run("tap Submit");
 
             Assert.Contains("== Schedule ==", screen);
             Assert.DoesNotContain("Soccer U14 | Accept/Decline", screen);
-            Assert.Contains("Declined game(s) have been removed.", messages);
+            Assert.Contains("shown for a moment: Declined game(s) have been removed.", screen);
 
             // Its details no longer load, and then offer no decision.
             app.Run("push GameChange G1012 Moved \"Your game moved\"");
@@ -110,7 +103,7 @@ namespace Tests.Games
         public async Task PostgameReportIsFiledThenOpensReadOnly()
         {
             await using var app = await AppSession.SignedIn();
-            TapRow(app, "Soccer U16 | Report");
+            app.Tap("Soccer U16 | Report");
             app.Run("tap Postgame Report");
 
             app.Run("type Away x");
@@ -122,13 +115,12 @@ namespace Tests.Games
             Assert.Contains("Error: Scores must be whole numbers.", screen);
 
             app.Run("type Away 1");
-            var messages = WatchSuccessMessages();
             screen = app.Run("tap image: greencheck");
             Assert.Contains("== Schedule ==", screen);
             Assert.Contains("10:30 AM | Soccer U16 | Northgate Park - Field 1", screen);
-            Assert.Contains("Postgame report has been filed.", messages);
+            Assert.Contains("shown for a moment: Postgame report has been filed.", screen);
 
-            TapRow(app, "Soccer U16 | Northgate Park - Field 1");
+            app.Tap("Soccer U16 | Northgate Park - Field 1");
             screen = app.Run("tap Postgame Report");
             Assert.Contains("entry \"Away Score\": 1 (disabled)", screen);
             Assert.Contains("entry \"Home Score\": 3 (disabled)", screen);
@@ -143,14 +135,14 @@ namespace Tests.Games
         public async Task TextAllPartnersTextsTheOtherOfficialsPreferringMobileNumbers()
         {
             await using var app = await AppSession.SignedIn();
-            TapRow(app, "2:00 PM | Soccer U16");
+            app.Tap("2:00 PM | Soccer U16");
 
             var screen = app.Run("tap Text All Partners");
             Assert.Contains("opened: sms:(555) 010-1200,(555) 010-1900\n", screen);
 
             // A game with no other official opens nothing.
             app.Run("back");
-            TapRow(app, "Softball Adult Co-ed");
+            app.Tap("Softball Adult Co-ed");
             Assert.DoesNotContain("opened:", app.Run("tap Text All Partners"));
         }
 
@@ -158,47 +150,14 @@ namespace Tests.Games
         public async Task DirectionsOpenTheSiteAddressUnlessItIsUnknown()
         {
             await using var app = await AppSession.SignedIn();
-            TapRow(app, "Soccer U14 | Northgate Park - Field 2");
+            app.Tap("Soccer U14 | Northgate Park - Field 2");
 
             var screen = app.Run("tap 400 Northgate Blvd");
             Assert.Contains("opened: geo:0,0?q=400 Northgate Blvd Springfield%2C IL 62702\n", screen);
 
             app.Run("back");
-            screen = TapRow(app, "Softball Adult Men");
+            screen = app.Tap("Softball Adult Men");
             Assert.Matches(@"Game 3010\n(.+\n)+To be announced\n\[\d+\] Plate:", screen);
-        }
-
-        private static string TapRow(AppSession app, string text)
-        {
-            return app.Run("tap " + Regex.Match(app.Screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value);
-        }
-
-        /// <summary>
-        /// Each text a success message on the shown pages has while it fades in: it fades out again
-        /// before the host reads the screen.
-        /// </summary>
-        private static List<string> WatchSuccessMessages()
-        {
-            var shown = new List<string>();
-            MainThread.Invoke(() =>
-            {
-                foreach (var message in Descendants(Application.Current.MainPage).OfType<SuccessMessage>())
-                {
-                    message.PropertyChanged += (sender, e) =>
-                    {
-                        if (e.PropertyName == nameof(VisualElement.Opacity) && message.Opacity > 0 && !shown.Contains(message.MessageText))
-                        {
-                            shown.Add(message.MessageText);
-                        }
-                    };
-                }
-            });
-            return shown;
-        }
-
-        private static IEnumerable<Element> Descendants(Element element)
-        {
-            return new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
         }
     }
 }

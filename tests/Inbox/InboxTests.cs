@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Tests.App;
 using Tests.Library;
@@ -36,7 +35,7 @@ namespace Tests.Inbox
             await using var app = await AppSession.SignedIn();
             app.Run("menu Inbox");
 
-            var screen = TapRow(app, "Saturday doubleheader");
+            var screen = app.Tap("Saturday doubleheader");
             Assert.Contains("== Dana Whitfield ==", screen);
             Assert.Contains("web: Hi all, Saturday's games at Northgate Park", screen);
             screen = app.Run("tap Northgate Park");
@@ -44,15 +43,10 @@ namespace Tests.Inbox
             Assert.Contains("web: Hi all", screen);
 
             app.Run("back");
-            screen = TapRow(app, "Mileage & per diem");
+            screen = app.Tap("Mileage & per diem");
             Assert.Contains("== Lee Marsh ==", screen);
             Assert.Contains("Mileage for away games is now paid with the game fee & per diem.", screen);
             Assert.DoesNotContain("web:", screen);
-        }
-
-        private static string TapRow(AppSession app, string text)
-        {
-            return app.Run("tap " + Regex.Match(app.Screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value);
         }
     }
 }

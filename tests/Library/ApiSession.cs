@@ -37,12 +37,7 @@ namespace Tests.Library
         private ApiSession(WebApplication server)
         {
             _server = server;
-            var mapper = new global::Library.Infrastructure.Mapper(new Profile[]
-            {
-                new UserMapperProfile(), new GamesMapperProfile(), new ContactsMapperProfile(), new TokenDataMapperProfile(),
-                new CommonMapperProfile(), new AccountsMapperProfile(), new BlocksMapperProfile(), new NotificationsMapperProfile(),
-                new InboxMapperProfile(),
-            });
+            var mapper = NewMapper();
             var analytics = new Analytics();
             Authentication = new AuthenticationService(new RestClient(), Credentials, mapper, analytics, Messages);
             var rest = new CyretixRestClient(new RestClient(), Authentication, mapper, analytics, Messages);
@@ -51,11 +46,28 @@ namespace Tests.Library
 
         public static async Task<ApiSession> Start(params string[] serverArgs)
         {
+            return new ApiSession(await StartServer(serverArgs));
+        }
+
+        /// <summary>Starts the backend stand-in on a free loopback port and points API_BASE_URL at it.</summary>
+        public static async Task<WebApplication> StartServer(params string[] serverArgs)
+        {
             var server = CyretixApi.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" }
                 .Concat(serverArgs).ToArray());
             await server.StartAsync();
             Environment.SetEnvironmentVariable("API_BASE_URL", server.Urls.First());
-            return new ApiSession(server);
+            return server;
+        }
+
+        /// <summary>The mapper as the app's composition root builds it, from the Library's profiles.</summary>
+        public static global::Library.Infrastructure.Mapper NewMapper()
+        {
+            return new global::Library.Infrastructure.Mapper(new Profile[]
+            {
+                new UserMapperProfile(), new GamesMapperProfile(), new ContactsMapperProfile(), new TokenDataMapperProfile(),
+                new CommonMapperProfile(), new AccountsMapperProfile(), new BlocksMapperProfile(), new NotificationsMapperProfile(),
+                new InboxMapperProfile(),
+            });
         }
 
         /// <summary>Starts a server and signs the first seeded official in.</summary>

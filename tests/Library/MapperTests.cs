@@ -1,38 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AutoMapper;
 using Library.Accounts;
 using Library.Accounts.TransactionHistory;
-using Library.Authentication;
 using Library.Blocks;
-using Library.Common;
 using Library.Contacts;
 using Library.Games;
 using Library.Inbox;
 using Library.Notifications;
-using Library.Users;
 using Xunit;
 
 namespace Tests.Library
 {
     /// <summary>
-    /// The mapper as the app's composition root builds it, from the Library profiles it lists.
+    /// The mapper as the app's composition root builds it, from the Library profiles ApiSession lists.
     /// </summary>
     public class MapperTests
     {
-        private readonly global::Library.Infrastructure.Mapper _mapper = new global::Library.Infrastructure.Mapper(new Profile[]
-        {
-            new UserMapperProfile(),
-            new GamesMapperProfile(),
-            new ContactsMapperProfile(),
-            new TokenDataMapperProfile(),
-            new CommonMapperProfile(),
-            new AccountsMapperProfile(),
-            new BlocksMapperProfile(),
-            new NotificationsMapperProfile(),
-            new InboxMapperProfile(),
-        });
+        private readonly global::Library.Infrastructure.Mapper _mapper = ApiSession.NewMapper();
 
         [Fact]
         public void ConfigurationIsValid()

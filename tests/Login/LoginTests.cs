@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Tests.App;
 using Tests.Library;
@@ -57,8 +56,7 @@ namespace Tests.Login
 
             Assert.Contains("-- alert: Troubleshooting --", app.Run("tap Troubleshoot"));
             app.Run("answer OK");
-            var box = Regex.Match(app.Screen, @"\[(\d+)\] \(blank\)").Groups[1].Value;
-            Assert.Contains("/v2/ /v3.8/", app.Run("tap " + box));
+            Assert.Contains("/v2/ /v3.8/", app.Tap("(blank)"));
             app.Run("answer OK");
         }
 

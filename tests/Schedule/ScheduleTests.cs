@@ -59,8 +59,7 @@ namespace Tests.Schedule
         [Fact]
         public async Task FilterShowsTheChosenGamesAndNamesItselfWhenNothingIsLeftToday()
         {
-            await using var app = await AppSession.Start();
-            app.LogIn("sam.okafor@example.com", "offside456");
+            await using var app = await AppSession.SignedIn("sam.okafor@example.com", "offside456");
 
             var screen = app.Run("tap Filter");
             Assert.Contains("buttons: [All]  [New]  [Postgame Report]  [Unpaid]  [Paid]  [Games Only]  [Cancel]", screen);
@@ -171,9 +170,9 @@ namespace Tests.Schedule
         {
             await using var app = await AppSession.SignedIn();
 
-            Assert.Contains("Game 1006\n", TapRow(app, "9:00 AM | Soccer U12"));
+            Assert.Contains("Game 1006\n", app.Tap("9:00 AM | Soccer U12"));
             app.Run("back");
-            Assert.Contains("== Edit Block ==", TapRow(app, "Family wedding"));
+            Assert.Contains("== Edit Block ==", app.Tap("Family wedding"));
         }
 
         private static string Header(int days)
@@ -189,11 +188,6 @@ namespace Tests.Schedule
             return Regex.Matches(screen.Substring(screen.IndexOf("\nSat\n")), @"\[(\d+)\] (\d+.*)").Take(42)
                 .Select((m, i) => (Date: first.AddDays(i), Cell: (m.Groups[1].Value, m.Groups[2].Value)))
                 .ToDictionary(c => c.Date, c => c.Cell);
-        }
-
-        private static string TapRow(AppSession app, string text)
-        {
-            return app.Run("tap " + Regex.Match(app.Screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value);
         }
 
         private static SchedulePage SchedulePage()
