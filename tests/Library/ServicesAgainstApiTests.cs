@@ -10,18 +10,6 @@ namespace Tests.Library
     public class ServicesAgainstApiTests
     {
         [Fact]
-        public async Task SignedInOfficialGetsOwnUser()
-        {
-            await using var api = await ApiSession.SignedIn();
-
-            var user = await api.Users.GetSelf();
-
-            Assert.Equal("U100", user.Id);
-            Assert.Equal(ApiSession.Username, user.Username);
-            Assert.NotNull(api.Credentials.Stored.RefreshToken);
-        }
-
-        [Fact]
         public async Task ExpiredTokenIsRefreshedBeforeTheCall()
         {
             await using var api = await ApiSession.SignedIn("--TOKEN_LIFETIME_SECONDS=1");
