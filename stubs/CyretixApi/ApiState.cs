@@ -187,7 +187,6 @@ public sealed class ApiState
         public int Attendance { get; set; }
         public int? PaidDay { get; set; }
         public DateTime? PaidDate { get; set; }
-        public string DeclineReason { get; set; }
     }
 
     public sealed class Report

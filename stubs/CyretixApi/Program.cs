@@ -125,25 +125,13 @@ public static class Program
         });
 
         // Games
-        api.MapGet("/games/getschedule/{filter:int}", (int filter, HttpContext ctx) =>
+        // The app asks for all games (filter 2) and filters on the device, so every filter answers all.
+        api.MapGet("/games/getschedule/{filter:int}", (HttpContext ctx) =>
         {
             var me = Me(ctx);
-            var now = ApiState.Now;
-            Func<Game, Slot, bool> keep = filter switch
-            {
-                1 => (g, s) => s.Status is 1 or 2,
-                2 => (g, s) => true,
-                3 => (g, s) => s.PaidDate != null,
-                4 => (g, s) => s.PaidDate == null && g.EndTime < now,
-                5 => (g, s) => g.StartTime >= now,
-                6 => (g, s) => ReportPermission(g, s) == 3,
-                7 => (g, s) => !g.Hold,
-                _ => null
-            };
-            if (keep == null) return Fail("Unknown schedule filter.");
             return Ok(new
             {
-                GamesList = MyGames(state, me).Where(x => keep(x.Game, x.Slot)).OrderBy(x => x.Game.StartTime).Select(x => new
+                GamesList = MyGames(state, me).OrderBy(x => x.Game.StartTime).Select(x => new
                 {
                     UniqueGameId = x.Game.Id,
                     GameStart = Text(x.Game.StartTime),
@@ -239,7 +227,7 @@ public static class Program
             });
         });
 
-        api.MapPost("/games/decline/{slotId}", (string slotId, DeclineBody body, HttpContext ctx) =>
+        api.MapPost("/games/decline/{slotId}", (string slotId, HttpContext ctx) =>
         {
             var (g, mine) = MyGames(state, Me(ctx)).FirstOrDefault(x => x.Slot.Id == slotId);
             if (g == null) return Fail("Game not found.");
@@ -247,7 +235,6 @@ public static class Program
             // The slot is opened up again, so the game leaves the official's schedule.
             mine.Official = "0";
             mine.Status = 0;
-            mine.DeclineReason = body?.Reason;
             return Ok();
         });
 
@@ -437,7 +424,7 @@ public static class Program
             var quantity = int.TryParse(q.Quantity, out var n) && n > 0 ? n : 50;
             return Ok(new
             {
-                Transactions = Filtered(account.Transactions, q.Filter).Skip((page - 1) * quantity).Take(quantity).Select(t => new
+                Transactions = account.Transactions.OrderByDescending(t => t.Date).Skip((page - 1) * quantity).Take(quantity).Select(t => new
                 {
                     TransactionId = t.Id,
                     t.Amount,
@@ -458,7 +445,7 @@ public static class Program
             var to = TryIsoDate(q.ToDate) ?? DateTime.MaxValue.Date;
             return Ok(new
             {
-                Transactions = Filtered(account.Card.Transactions, q.Filter)
+                Transactions = account.Card.Transactions.OrderByDescending(t => t.Date)
                     .Where(t => t.Date >= from && t.Date < to.AddDays(1))
                     .Take(q.NumberOfRecords > 0 ? q.NumberOfRecords : 50)
                     .Select(t => new
@@ -536,14 +523,6 @@ public static class Program
             x.Key.Firm
         });
 
-    private static IEnumerable<Transaction> Filtered(IEnumerable<Transaction> transactions, string filter) =>
-        transactions.Where(t => filter?.ToLowerInvariant() switch
-        {
-            "credit" => t.Amount >= 0,
-            "debit" => t.Amount < 0,
-            _ => true
-        }).OrderByDescending(t => t.Date);
-
     private static string ImageBase(HttpContext ctx) => $"{ctx.Request.Scheme}://{ctx.Request.Host}/images/profiles/";
 
     private static string Text(DateTime d) => d.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
@@ -577,7 +556,6 @@ public static class Program
     private static IResult Fail(string message) => Results.Json(new { IsSuccess = false, Message = message });
 
     public sealed record ContactsQuery(int PageNumber, int? GroupId, string SearchTerm);
-    public sealed record DeclineBody(string Reason);
     public sealed record AttendanceBody(string OfficialId, string Status);
     public sealed record ReportBody(string UniqueGameId, string HomeScore, string AwayScore, string Comment, List<AttendanceBody> Officials);
     public sealed record BlockRange(DateTime StartDate, DateTime EndDate);
@@ -587,7 +565,7 @@ public static class Program
     public sealed record DeviceBody(string DeviceId, string FirebaseToken);
     public sealed record PreferenceBody(string NotificationPreferenceId, string NotificationType, string UserType, bool Enabled);
     public sealed record EmailQuery(string Source, string Id);
-    public sealed record AccountHistoryQuery(string AccountNumber, string Page, string Quantity, string Filter);
-    public sealed record CardHistoryQuery(string AccountNumber, int NumberOfRecords, string FromDate, string ToDate, string Filter);
+    public sealed record AccountHistoryQuery(string AccountNumber, string Page, string Quantity);
+    public sealed record CardHistoryQuery(string AccountNumber, int NumberOfRecords, string FromDate, string ToDate);
     public sealed record TransferBody(string AccountNumber, decimal Amount, bool NoFee);
 }
