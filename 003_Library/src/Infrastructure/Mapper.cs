@@ -16,7 +16,7 @@ namespace Library.Infrastructure {
         }
 
         /// <summary>
-        /// The configuration built from the profiles handed in; tests assert it is valid.
+        /// The configuration built from the profiles handed in.
         /// </summary>
         public MapperConfiguration Configuration { get; }
 

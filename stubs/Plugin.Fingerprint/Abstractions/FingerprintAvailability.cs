@@ -4,7 +4,6 @@ namespace Plugin.Fingerprint.Abstractions
     public enum FingerprintAvailability
     {
         Available,
-        NoSensor,
-        NoFingerprint
+        NoSensor
     }
 }

@@ -42,10 +42,6 @@ namespace RestSharp.Portable.WebRequest
                 {
                     throw new WebException(e.Message, e, WebExceptionStatus.ConnectFailure, null);
                 }
-                catch (TaskCanceledException e)
-                {
-                    throw new WebException(e.Message, e, WebExceptionStatus.Timeout, null);
-                }
 
                 using (response)
                 {
@@ -55,7 +51,7 @@ namespace RestSharp.Portable.WebRequest
                         var description = response.ReasonPhrase ?? response.StatusCode.ToString();
                         throw new WebException(
                             $"The remote server returned an error: ({(int)response.StatusCode}) {description}.",
-                            null, WebExceptionStatus.ProtocolError, new HttpErrorResponse(uri, response.StatusCode, description));
+                            null, WebExceptionStatus.ProtocolError, new HttpErrorResponse());
                     }
                     return new RestResponse<T>(Deserialize<T>(content));
                 }
@@ -96,11 +92,6 @@ namespace RestSharp.Portable.WebRequest
             if (string.IsNullOrWhiteSpace(content))
             {
                 return default(T);
-            }
-            // A bare text answer (not a JSON string) is handed back as it is.
-            if (typeof(T) == typeof(string) && !content.TrimStart().StartsWith("\""))
-            {
-                return (T)(object)content;
             }
             return JsonConvert.DeserializeObject<T>(content);
         }
