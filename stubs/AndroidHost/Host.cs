@@ -2,8 +2,9 @@
 // MainActivity and runs its lifecycle as the system does, hands the app a push token and push
 // messages through the push service stand-in, delivers a notification tap as an Intent, sets what
 // the fingerprint sensor answers, answers the app's dialogs, and turns touch into typed commands
-// (Run), showing the shown page as text after each. Every UI action runs on the main thread, and
-// the host waits until the app's pending work is done before it reads the screen.
+// (Run), showing the shown page as text after each and the row a list scrolled to. Every UI action
+// runs on the main thread, and the host waits until the app's pending work is done before it reads
+// the screen.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +34,7 @@ namespace AndroidHost
 
         private static readonly TimeSpan _idleTimeout = TimeSpan.FromSeconds(30);
         private readonly List<Exception> _crashes = new List<Exception>();
+        private readonly List<string> _scrolledTo = new List<string>();
         private MainActivity _activity;
         private bool _isStopped;
         private int _shownUris;
@@ -43,6 +45,7 @@ namespace AndroidHost
             _shownUris = HeadlessPlatformServices.OpenedUris.Count;
             _shownNotification = NotificationManager.LastPosted;
             MainThread.UnhandledException += OnUnhandledException;
+            ShownPages.ListScrolled += OnListScrolled;
         }
 
         public bool HasQuit { get; private set; }
@@ -147,6 +150,7 @@ namespace AndroidHost
 
             MainThread.WaitForIdle(_idleTimeout);
             MainThread.UnhandledException -= OnUnhandledException;
+            ShownPages.ListScrolled -= OnListScrolled;
         }
 
         private string Show(bool isIdle)
@@ -187,6 +191,8 @@ namespace AndroidHost
                     MainThread.Invoke(() => {
                         Screen.Flashed.ForEach(flashed => text.AppendLine("shown for a moment: " + flashed));
                         Screen.Flashed.Clear();
+                        _scrolledTo.ForEach(row => text.AppendLine("scrolled to: " + row));
+                        _scrolledTo.Clear();
                     });
                 }
                 catch (Exception e)
@@ -354,6 +360,12 @@ namespace AndroidHost
             }
 
             _activity.PerformResume();
+        }
+
+        /// <summary>On the main thread, as the list scrolls: the row is printed after the command.</summary>
+        private void OnListScrolled(Xamarin.Forms.ListView list, object item)
+        {
+            _scrolledTo.Add(Screen.RowText(list, item));
         }
 
         private void OnUnhandledException(Exception exception)

@@ -74,6 +74,14 @@ namespace AndroidHost
             return screen;
         }
 
+        /// <summary>The row the list shows for the item, as the screen prints it.</summary>
+        public static string RowText(ListView list, object item)
+        {
+            var screen = new Screen();
+            screen.AddRow("", null, item, () => screen.WalkCell(CreateCell(list, list.ItemTemplate, item), ""));
+            return screen.Text.Split(Environment.NewLine)[0];
+        }
+
         /// <summary>The option equal to the target, else the first that starts with it (any case).</summary>
         public static string Choose(IEnumerable<string> options, string target)
         {

@@ -1,19 +1,24 @@
 // Stand-in for what Xamarin.Forms' Android page renderers do for the shared code: they mark each page
-// they show as platform-enabled (so its alerts get sent) and send Appearing and Disappearing as the
-// shown pages change. Shown are the top modal page, or else the main page, and down from it each
+// they show and its lists as platform-enabled (so its alerts get sent and its lists scroll, reported
+// through ListScrolled for a host to show) and send Appearing and Disappearing as the shown pages
+// change. Shown are the top modal page, or else the main page, and down from it each
 // navigation or tabbed page's current page and each flyout page's flyout and detail.
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 
 namespace Xamarin.Forms.Platform.Android
 {
-    internal sealed class ShownPages
+    public sealed class ShownPages
     {
         private readonly Application _application;
         private readonly HashSet<Page> _watchedContainers = new HashSet<Page>();
         private List<Page> _shown = new List<Page>();
         private bool _isShowing;
+
+        /// <summary>A shown page's list scrolled to an item: the list and the item.</summary>
+        public static event Action<ListView, object> ListScrolled;
 
         public ShownPages(Application application)
         {
@@ -56,6 +61,12 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var page in appearing)
             {
                 page.IsPlatformEnabled = true;
+                foreach (var list in page.Descendants().OfType<ListView>().Where(list => !list.IsPlatformEnabled))
+                {
+                    list.ScrollToRequested += (sender, e) => ListScrolled?.Invoke(list, ((ITemplatedItemsListScrollToRequestedEventArgs)e).Item);
+                    list.IsPlatformEnabled = true;
+                }
+
                 if (page is IPageContainer<Page> || page is FlyoutPage)
                 {
                     if (_watchedContainers.Add(page))

@@ -44,6 +44,7 @@ namespace Tests.Blocks
 
             Assert.Contains("shown for a moment: Block(s) have been added.", screen);
             Assert.Matches(Regex.Escape(Header(day)) + @"\n.*\] 11:30 PM - 11:59 PM \| Late shift\n#", screen);
+            Assert.Contains("scrolled to: 6:30 PM | Softball Adult Men | To be announced\n", screen);
             var added = state.Blocks.Skip(count).ToList();
             Assert.Equal(new[] { "101", "103" }, added.Select(b => b.Group));
             Assert.All(added, b => Assert.Equal((day.AddHours(23.5), day.AddMinutes(23 * 60 + 59), "Late shift"), (b.StartTime, b.EndTime, b.Note)));

@@ -4,14 +4,11 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Android.OS;
 using CyretixApi;
 using Library.Common;
 using Microsoft.Extensions.DependencyInjection;
 using Tests.App;
 using Tests.Library;
-using UI.Schedule;
-using Xamarin.Forms;
 using Xunit;
 
 namespace Tests.Schedule
@@ -86,7 +83,7 @@ namespace Tests.Schedule
             screen = app.Run("answer Paid");
             Assert.Contains("toolbar: Paid", screen);
             Assert.Matches(@"== Schedule ==\n(.*\n){3}" + Regex.Escape(Header(0)) +
-                "\n  \\[\\d+\\] You have no events today based on your current filter. Tap \"PAID\" on the top bar to choose another filter.\n\\[\\d+\\] button: Go to Today\n$", screen);
+                "\n  \\[\\d+\\] (You have no events today based on your current filter. Tap \"PAID\" on the top bar to choose another filter.)\n\\[\\d+\\] button: Go to Today\nscrolled to: \\2\n$", screen);
         }
 
         [Fact]
@@ -114,20 +111,10 @@ namespace Tests.Schedule
         public async Task GoToTodayScrollsToTheLastItemBeforeToday()
         {
             await using var app = await AppSession.SignedIn();
-            var scrolls = new List<ScrollToRequestedEventArgs>();
-            MainThread.Invoke(() =>
-            {
-                var list = SchedulePage().FindByName<ListView>("_fullScheduleList");
-                list.ScrollToRequested += (sender, e) => scrolls.Add(e);
-                list.IsPlatformEnabled = true;
-            });
-            scrolls.Clear();
 
-            app.Run("tap Go to Today");
+            var screen = app.Run("tap Go to Today");
 
-            var scroll = (ITemplatedItemsListScrollToRequestedEventArgs)Assert.Single(scrolls);
-            Assert.Equal(DateTime.Today.AddDays(-1), ((ScheduleItemsPerDay)scroll.Group).ScheduleDate);
-            Assert.Equal("Softball", ((global::Library.Games.GameOverview)scroll.Item).Sport);
+            Assert.Matches(Regex.Escape(Header(-1)) + @"\n.*\] (6:00 PM \| Softball Adult Co-ed \|.*)\n" + Regex.Escape(Header(0)) + @"\n(.*\n)*.*button: Go to Today\nscrolled to: \1\n$", screen);
         }
 
         [Fact]
@@ -188,11 +175,6 @@ namespace Tests.Schedule
             return Regex.Matches(screen.Substring(screen.IndexOf("\nSat\n")), @"\[(\d+)\] (\d+.*)").Take(42)
                 .Select((m, i) => (Date: first.AddDays(i), Cell: (m.Groups[1].Value, m.Groups[2].Value)))
                 .ToDictionary(c => c.Date, c => c.Cell);
-        }
-
-        private static SchedulePage SchedulePage()
-        {
-            return (SchedulePage)((NavigationPage)((FlyoutPage)Xamarin.Forms.Application.Current.MainPage).Detail).CurrentPage;
         }
     }
 }
