@@ -78,7 +78,7 @@ namespace AndroidHost
         public static string RowText(ListView list, object item)
         {
             var screen = new Screen();
-            screen.AddRow("", null, item, () => screen.WalkCell(CreateCell(list, list.ItemTemplate, item), ""));
+            screen.AddRow("", null, item, () => screen.Walk(CreateCell(list, list.ItemTemplate, item).View, ""));
             return screen.Text.Split(Environment.NewLine)[0];
         }
 
@@ -125,7 +125,7 @@ namespace AndroidHost
             _text.AppendLine("-- menu --");
             _isMenu = true;
             _menuDetail = flyout.Detail;
-            Walk(flyout.Flyout is IPageContainer<Page> container ? container.CurrentPage : flyout.Flyout, "");
+            Walk(((IPageContainer<Page>)flyout.Flyout).CurrentPage, "");
             _isMenu = false;
             _menuDetail = null;
         }
@@ -162,7 +162,7 @@ namespace AndroidHost
             var view = element as View;
             var tap = view?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
             Action<string> tapped = tap == null ? null : _ => tap.SendTapped(view);
-            if (tapped != null && !(element is Label || element is Image))
+            if (tapped != null && !(element is Label))
             {
                 AddRow(indent, tapped, null, () => WalkInside(element, indent + "    ", null));
             }
@@ -180,7 +180,7 @@ namespace AndroidHost
                     Walk(page.Content, indent);
                     break;
                 case Label label:
-                    var text = label.FormattedText?.ToString() ?? label.Text;
+                    var text = label.Text;
                     if (tapped != null)
                     {
                         AddTouchable(text, text, indent, On("tap", tapped));
@@ -210,7 +210,7 @@ namespace AndroidHost
                     break;
                 case Picker picker:
                     var selected = picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "";
-                    AddField("picker", string.IsNullOrEmpty(picker.Title) ? _lastLabel : picker.Title, $"{selected} ({string.Join(" / ", picker.Items)})", picker, indent,
+                    AddField("picker", _lastLabel, $"{selected} ({string.Join(" / ", picker.Items)})", picker, indent,
                         On("pick", value => picker.SelectedIndex = picker.Items.IndexOf(Choose(picker.Items, value) ?? throw new ArgumentException("no choice " + value))));
                     break;
                 case DatePicker date:
@@ -222,16 +222,7 @@ namespace AndroidHost
                         On("pick", value => time.Time = TimeSpan.ParseExact(value, @"hh\:mm", CultureInfo.InvariantCulture)));
                     break;
                 case Image image when image.Source != null:
-                    var source = "image: " + ImageName(image.Source);
-                    if (tapped != null)
-                    {
-                        AddTouchable(source, source, indent, On("tap", tapped));
-                    }
-                    else
-                    {
-                        AddText(source, indent);
-                    }
-
+                    AddText("image: " + ImageName(image.Source), indent);
                     break;
                 case WebView web:
                     AddText("web: " + WebText(web.Source), indent);
@@ -248,17 +239,6 @@ namespace AndroidHost
                     break;
                 case ListView list:
                     WalkList(list, indent);
-                    break;
-                case TableView table:
-                    foreach (var section in table.Root)
-                    {
-                        AddText(section.Title, indent);
-                        foreach (var cell in section)
-                        {
-                            AddRow(indent + "  ", null, cell.BindingContext, () => WalkCell(cell, indent + "      "));
-                        }
-                    }
-
                     break;
                 case ScrollView scroll:
                     Walk(scroll.Content, indent);
@@ -284,7 +264,6 @@ namespace AndroidHost
         private void WalkList(ListView list, string indent)
         {
             var controller = (IListViewController)list;
-            Walk(controller.HeaderElement, indent);
             var groupIndex = 0;
             foreach (var group in list.ItemsSource ?? new object[0])
             {
@@ -293,19 +272,12 @@ namespace AndroidHost
                     var index = groupIndex++;
                     var cell = CreateCell(list, list.ItemTemplate, group);
                     Appear(list, group, cell);
-                    AddRow(indent, _ => controller.NotifyRowTapped(index, cell), group, () => WalkCell(cell, indent + "    "));
+                    AddRow(indent, _ => controller.NotifyRowTapped(index, cell), group, () => Walk(cell.View, indent + "    "));
                     continue;
                 }
 
-                if (list.GroupHeaderTemplate != null)
-                {
-                    var header = CreateCell(list, list.GroupHeaderTemplate, group);
-                    AddRow(indent + "# ", null, null, () => WalkCell(header, indent + "    "));
-                }
-                else
-                {
-                    AddText("# " + controller.GetDisplayTextFromGroup(group), indent);
-                }
+                var header = CreateCell(list, list.GroupHeaderTemplate, group);
+                AddRow(indent + "# ", null, null, () => Walk(header.View, indent + "    "));
 
                 var inGroupIndex = 0;
                 var thisGroup = groupIndex++;
@@ -314,7 +286,7 @@ namespace AndroidHost
                     var index = inGroupIndex++;
                     var cell = CreateCell(list, list.ItemTemplate, item);
                     Appear(list, item, cell);
-                    AddRow(indent + "  ", _ => controller.NotifyRowTapped(thisGroup, index, cell), item, () => WalkCell(cell, indent + "      "));
+                    AddRow(indent + "  ", _ => controller.NotifyRowTapped(thisGroup, index, cell), item, () => Walk(cell.View, indent + "      "));
                 }
             }
 
@@ -355,26 +327,6 @@ namespace AndroidHost
                     }
                 }
             };
-        }
-
-        private void WalkCell(Cell cell, string indent)
-        {
-            switch (cell)
-            {
-                case ViewCell viewCell:
-                    Walk(viewCell.View, indent);
-                    break;
-                case SwitchCell switchCell:
-                    AddField("switch", switchCell.Text, switchCell.On ? "on" : "off", null, indent, On("toggle", _ => switchCell.On = !switchCell.On));
-                    break;
-                case EntryCell entryCell:
-                    AddField("entry", entryCell.Label, entryCell.Text, null, indent, On("type", value => entryCell.Text = value));
-                    break;
-                case TextCell textCell:
-                    AddText(textCell.Text, indent);
-                    AddText(textCell.Detail, indent);
-                    break;
-            }
         }
 
         /// <summary>
@@ -441,7 +393,7 @@ namespace AndroidHost
 
         private void AddField(string kind, string name, string value, VisualElement element, string indent, Dictionary<string, Action<string>> actions)
         {
-            AddTouchable(name, $"{kind} \"{name}\": {value}", indent, actions, element?.IsEnabled ?? true);
+            AddTouchable(name, $"{kind} \"{name}\": {value}", indent, actions, element.IsEnabled);
         }
 
         private static Dictionary<string, Action<string>> On(string verb, Action<string> action)
@@ -460,14 +412,14 @@ namespace AndroidHost
             }
         }
 
-        private static Cell CreateCell(ListView list, DataTemplate template, object item)
+        private static ViewCell CreateCell(ListView list, DataTemplate template, object item)
         {
             if (template is DataTemplateSelector selector)
             {
                 template = selector.SelectTemplate(item, list);
             }
 
-            var cell = template == null ? ((IListViewController)list).CreateDefaultCell(item) : (Cell)template.CreateContent();
+            var cell = (ViewCell)template.CreateContent();
             cell.BindingContext = item;
             return cell;
         }

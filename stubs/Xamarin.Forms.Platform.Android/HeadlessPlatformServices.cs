@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Forms' Android platform services, headless: main-thread work and timers go to
 // the main-thread stand-in (Android.OS.MainThread), and a URI the app asks the device to open is only
-// recorded (OpenedUris, UriOpened) for a host to show.
+// recorded (OpenedUris) for a host to show.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,8 +19,6 @@ namespace Xamarin.Forms.Platform.Android
     {
         private static readonly HttpClient _httpClient = new HttpClient();
         private static readonly List<Uri> _openedUris = new List<Uri>();
-
-        public static event Action<Uri> UriOpened;
 
         public static IReadOnlyList<Uri> OpenedUris
         {
@@ -121,8 +119,6 @@ namespace Xamarin.Forms.Platform.Android
             {
                 _openedUris.Add(uri);
             }
-
-            UriOpened?.Invoke(uri);
         }
 
         public void StartTimer(TimeSpan interval, Func<bool> callback)
