@@ -141,13 +141,18 @@ namespace UI
 
         public void NotificationTapped(PushNotification notification)
         {
-            // The tap re-routes through SetMainPage, so the usual resume refresh in OnResume is
-            // not needed.
+            // The tap re-routes through SetMainPage or the blocker's pass, so the usual resume
+            // refresh in OnResume is not needed.
             _isPrepareToAppearNeeded = false;
             _tappedNotificationStore.SetNotification(notification);
             // A copy kept while the app was not running is opened now, so it shows no badge later.
             _sidebarNotificationStore.DeleteNotification(notification);
-            SetMainPage();
+            // Behind the blocker the tap waits in the store: "biometricPass" shows the menu and
+            // routes it.
+            if (MainPage != _biometricPage)
+            {
+                SetMainPage();
+            }
         }
 
         public void SidebarNotificationReceived(PushNotification notification)

@@ -79,9 +79,16 @@ namespace Tests.Login
             app.Run("finger none");
             Assert.Contains("-- alert: Fingerprint not available --", app.Run("resume"));
             Assert.Contains("opens:\": on", app.Run("answer OK"));
+            // A notification tapped behind the lock opens once the lock lets the official in.
+            app.Run("sleep");
+            app.Run("push GameChange G1001 Moved \"Your game moved\"");
+            var screen = app.Run("open-push");
+            Assert.Contains("-- alert: Fingerprint not available --", screen);
+            Assert.DoesNotContain("Game 1001", screen);
+            Assert.Contains("Game 1001", app.Run("answer OK"));
             app.Run("sleep");
             app.Run("finger fail");
-            var screen = app.Run("resume");
+            screen = app.Run("resume");
             Assert.StartsWith("== Login ==", screen);
             Assert.Contains(Expired, screen);
 
