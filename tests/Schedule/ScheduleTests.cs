@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -9,6 +10,7 @@ using Library.Common;
 using Microsoft.Extensions.DependencyInjection;
 using Tests.App;
 using Tests.Library;
+using UI.Common.CustomElements;
 using Xunit;
 
 namespace Tests.Schedule
@@ -150,6 +152,16 @@ namespace Tests.Schedule
             Assert.Contains("] 3:00 PM | Soccer U16 | Northgate Park - Field 1\n", screen);
             Assert.DoesNotContain("6:00 PM - 9:00 PM", screen);
             Assert.DoesNotContain(Header(5), screen);
+        }
+
+        [Fact]
+        public void SortKeepsPlacedDuplicatesInOrder()
+        {
+            var items = new ObservableCollection<int> { 2, 1, 2, 1 };
+
+            items.Sort((a, b) => a.CompareTo(b));
+
+            Assert.Equal(new[] { 1, 1, 2, 2 }, items);
         }
 
         [Fact]

@@ -16,9 +16,9 @@ namespace UI.Common.CustomElements
 
             for (int i = 0; i < sortableList.Count; i++)
             {
-                // Uses IndexOf, so with duplicate items it moves the first match, and each pass
-                // costs O(n) time.
-                collection.Move(collection.IndexOf(sortableList[i]), i);
+                // Searches from i, so a duplicate already placed before i stays put; each pass
+                // copies the collection and costs O(n) time.
+                collection.Move(new List<T>(collection).IndexOf(sortableList[i], i), i);
             }
         }
 	}
