@@ -52,6 +52,18 @@ namespace Tests.Contacts
         }
 
         [Fact]
+        public async Task FilterOffersAllWhenTheGroupsDidNotLoad()
+        {
+            await using var app = await AppSession.SignedIn();
+            await app.Server.StopAsync();
+            app.Run("menu Contacts");
+
+            var screen = app.Run("tap Filter");
+
+            Assert.Contains("-- action sheet: Select group filter: --\nbuttons: [All]  [Cancel]", screen);
+        }
+
+        [Fact]
         public async Task ContactDetailsCallTextMailAndMap()
         {
             await using var app = await AppSession.SignedIn();

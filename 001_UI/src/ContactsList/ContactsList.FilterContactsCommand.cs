@@ -29,12 +29,13 @@ namespace UI.ContactsList
             // cancels.
             analytics.LogUserAction("User Event: Contacts", "Group filter selected");
             var pageModel = (IContactsListPageModel)o;
-            // "All" is listed first and maps to no group filter. A group named "All" or "Cancel"
-            // would be taken as those choices instead of as a group.
+            // "All" is listed first and maps to no group filter; it is the only choice while the
+            // groups have not loaded. A group named "All" or "Cancel" would be taken as those
+            // choices instead of as a group.
             var filterName =
                 await pageModel.CoreMethods.DisplayActionSheet(
                     "Select group filter:", "Cancel", null,
-                    new[] { "All" }.Concat(pageModel.Groups.Select(g => g.Name)).ToArray());
+                    new[] { "All" }.Concat(pageModel.Groups?.Select(g => g.Name) ?? new string[0]).ToArray());
             switch (filterName)
             {
                 // A dismissed or cancelled menu leaves the filter and the list unchanged and runs
