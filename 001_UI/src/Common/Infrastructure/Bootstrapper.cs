@@ -54,10 +54,9 @@ namespace UI.Common.Infrastructure
 		/// </summary>
 		public CyretixApp CyretixApp => FreshIOC.Container.Resolve<CyretixApp>();
 		/// <summary>
-		/// Resolves the concrete HardCacheWrapper type, not the IHardCacheWrapper interface that is
-		/// registered as a singleton below.
+		/// Resolves the IHardCacheWrapper singleton registered below.
 		/// </summary>
-		public IHardCacheWrapper HardCacheWrapper => FreshIOC.Container.Resolve<HardCacheWrapper>();
+		public IHardCacheWrapper HardCacheWrapper => FreshIOC.Container.Resolve<IHardCacheWrapper>();
 		public IPushNotificationRegistrationManager PushNotificationRegistrationManager => FreshIOC.Container.Resolve<IPushNotificationRegistrationManager>();
 
 		public Bootstrapper()
