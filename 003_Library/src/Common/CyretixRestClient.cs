@@ -27,11 +27,6 @@ namespace Library.Common
         private readonly IAnalytics _apiLogger;
         private readonly IMessagingCenter _messagingCenter;
         /// <summary>
-        /// One stopwatch is shared by all calls on this client, so overlapping calls restart each
-        /// other's timing.
-        /// </summary>
-        private readonly Stopwatch _stopwatch;
-        /// <summary>
         /// 1 while a refresh is in progress, 0 otherwise; swapped with Interlocked so only one
         /// caller refreshes at a time.
         /// </summary>
@@ -47,7 +42,6 @@ namespace Library.Common
             _messagingCenter = messagingCenter;
             // Every request resource is resolved relative to this base address.
             _restClient.BaseUrl = new Uri("https://mobileapi.selvobex.com");
-            _stopwatch = new Stopwatch();
         }
 
         public async Task<TRespBo> ExecuteGet<TRespDto, TRespBo>(string uri) where TRespDto : CyretixResponseDto
@@ -124,12 +118,13 @@ namespace Library.Common
 
             var body = response.Data;
 
-            if (body.IsSuccess == false)
+            // An empty or unreadable body counts as a failure.
+            if (body?.IsSuccess != true)
             {
                 _apiLogger.LogApiError(request.Resource,
                     request.Parameters.Find(ParameterType.RequestBody,
-                        "body").FirstOrDefault()?.ToString(), body.Message);
-                throw new Exception("We're sorry, a server error has occurred. Please try again later. Error: " + body.Message);
+                        "body").FirstOrDefault()?.ToString(), body?.Message);
+                throw new Exception("We're sorry, a server error has occurred. Please try again later. Error: " + body?.Message);
             }
 
             return body;
@@ -147,37 +142,39 @@ namespace Library.Common
             await ThreadSafeAssureAuthenticationReady(request);
 
             IRestResponse<TRespDto> restResponse;
+            // One stopwatch per call, so overlapping calls on this client time only themselves.
+            var stopwatch = new Stopwatch();
 
             try
             {
                 _apiLogger.LogApiCall(request.Resource,
                     request.Parameters.Find(ParameterType.RequestBody,
                         "body").FirstOrDefault()?.ToString());
-                _stopwatch.Restart();
+                stopwatch.Restart();
                 restResponse = await _restClient.Execute<TRespDto>(request);
             }
             catch (Exception e)
             {
-                _stopwatch.Stop();
+                stopwatch.Stop();
 
                 // An authentication failure clears stored credentials and tells listeners to send
                 // the user to log in again, then rethrows as is.
                 if (e is AuthenticationException)
                 {
                     _authenticationService.ClearAuthentication();
-                    _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", _stopwatch.ElapsedMilliseconds, false);
+                    _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", stopwatch.ElapsedMilliseconds, false);
                     _messagingCenter.Send(this, "authenticationFailure");
                     throw;
                 }
 
                 if (e is WebException wex)
                 {
-                    _stopwatch.Stop();
+                    stopwatch.Stop();
                     // No response at all means the request never reached the server, so it is
                     // reported as a connectivity problem.
                     if (wex.Response == null)
                     {
-                        _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", _stopwatch.ElapsedMilliseconds, true);
+                        _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", stopwatch.ElapsedMilliseconds, true);
                         _apiLogger.LogApiError(request.Resource,
                             request.Parameters.Find(ParameterType.RequestBody,
                                 "body").FirstOrDefault()?.ToString(), wex.ToString());
@@ -210,15 +207,15 @@ namespace Library.Common
 
                 // Any other exception is logged with its timing and rewrapped with a user-facing
                 // message.
-                _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", _stopwatch.ElapsedMilliseconds, true);
+                _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", stopwatch.ElapsedMilliseconds, true);
                 _apiLogger.LogApiError(request.Resource,
                     request.Parameters.Find(ParameterType.RequestBody,
                         "body").FirstOrDefault()?.ToString(), e.ToString());
                 throw new Exception("We're sorry, a server error has occurred. Please try again later. Error: " + e.Message);
             }
 
-            _stopwatch.Stop();
-            _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", _stopwatch.ElapsedMilliseconds, false);
+            stopwatch.Stop();
+            _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", stopwatch.ElapsedMilliseconds, false);
             return restResponse;
         }
 
