@@ -31,7 +31,7 @@ namespace Library.Games
             get { return this._homeScore; }
             set
             {
-                if (String.Equals(this._homeScore, value, StringComparison.OrdinalIgnoreCase))
+                if (String.Equals(this._homeScore, value, StringComparison.Ordinal))
                     return;
 
                 this._homeScore = value;
@@ -44,7 +44,7 @@ namespace Library.Games
             get { return this._awayScore; }
             set
             {
-                if (String.Equals(this._awayScore, value, StringComparison.OrdinalIgnoreCase))
+                if (String.Equals(this._awayScore, value, StringComparison.Ordinal))
                     return;
 
                 this._awayScore = value;
@@ -57,7 +57,7 @@ namespace Library.Games
             get { return this._comment; }
             set
             {
-                if (String.Equals(this._comment, value, StringComparison.OrdinalIgnoreCase))
+                if (String.Equals(this._comment, value, StringComparison.Ordinal))
                     return;
 
                 this._comment = value;
