@@ -32,10 +32,4 @@ namespace UI.ContactsList
             return true;
         }
     }
-
-
-    /// <summary>
-    /// Interface for the command to get the groups a user is a part of
-    /// </summary>
-    public interface IGetGroupsCommand : IAsyncCommand<bool> { };
 }

@@ -3,7 +3,6 @@ using UI.Common;
 using Library.Common;
 using System.Threading.Tasks;
 using System.Linq;
-using System.Windows.Input;
 
 namespace UI.ContactsList
 {
@@ -66,11 +65,4 @@ namespace UI.ContactsList
             return true;
         }
     }
-
-
-
-    /// <summary>
-    /// Interface for the command to filter contact searching by group
-    /// </summary>
-    public interface IFilterContactsCommand : ICommand { }
 }

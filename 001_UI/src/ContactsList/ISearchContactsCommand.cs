@@ -6,5 +6,5 @@ namespace UI.ContactsList
     /// <summary>
     /// Interface for the command to search for contacts
     /// </summary>
-    public interface ISearchContactsCommand : IAsyncCommand<bool>, ICommand {};
+    public interface ISearchContactsCommand : IAsyncCommand<bool>, ICommand { }
 }
