@@ -46,7 +46,7 @@ namespace Library.Accounts
             // at 10:03 refetches.
             if (!_accountsCacheTimestamp.HasValue || (SystemTime.Now() >= _accountsCacheTimestamp.Value.AddMinutes(CACHE_LIFETIME_MINUTES)) || forceRefresh)
             { // load new data from CYRETIX.
-                _cachedAccounts = await _cyretixRestClient.ExecuteGet<ZalroVoBalancesDto, IEnumerable<ZalroVoAccount>>("/v3.8/zalroVo/accountbalances/");
+                _cachedAccounts = await _cyretixRestClient.ExecuteGet<ZalroVoBalancesDto, IEnumerable<ZalroVoAccount>>(Constants.Endpoints.GET_ACCOUNT_BALANCES);
                 _accountsCacheTimestamp = SystemTime.Now();
             }
 
@@ -62,7 +62,7 @@ namespace Library.Accounts
                 DebitCard fromServer; // We will return null if they don't have a card, so we create a new instance instead of mutating the cached one.
                 try
                 {
-                    fromServer = await _cyretixRestClient.ExecuteGet<DebitCardBalanceDto, DebitCard>("/v3.8/zalroVo/debitCardBalance/" + request.ZalroVoAccountNumber);
+                    fromServer = await _cyretixRestClient.ExecuteGet<DebitCardBalanceDto, DebitCard>(Constants.Endpoints.GET_DEBIT_CARD_BALANCE + request.ZalroVoAccountNumber);
                 }
                 catch (Exception ex)
                 {
@@ -95,13 +95,13 @@ namespace Library.Accounts
         public async Task<IEnumerable<Transaction>> GetAccountHistory(AccountHistoryRequest historyRequest)
         {
             var response = await _cyretixRestClient.ExecutePost<AccountHistoryRequest, AccountHistoryRequestDto, ZalroVoAccountHistoryDto, IEnumerable<Transaction>>(
-                "/v3.8/zalroVo/zalroVoTransactionHistory/", historyRequest);
+                Constants.Endpoints.GET_ACCOUNT_HISTORY, historyRequest);
 
             // Entries without an Id are logged as one analytics event instead of failing the call.
             if (response.Any(t => t.Id == null))
             { // Log this casualty that isn't the end of the world.
-                var nonTransactions = response.Count(t => t.Id == null);
-                _analytics.LogApiError("/v3.8/zalroVo/zalroVoTransactionHistory/", "account number: " + historyRequest.AccountNumber, "May not be an error. Nullish transactions in response. Total transactions: " + response.Count() + ", nullish: " + nonTransactions);
+                var nullIdCount = response.Count(t => t.Id == null);
+                _analytics.LogApiError(Constants.Endpoints.GET_ACCOUNT_HISTORY, "account number: " + historyRequest.AccountNumber, "May not be an error. Nullish transactions in response. Total transactions: " + response.Count() + ", nullish: " + nullIdCount);
             }
 
             // Deferred query over the response: the Id filter runs again each time the caller
@@ -114,7 +114,7 @@ namespace Library.Accounts
             // Returned unfiltered; entries without an Id are not removed here, unlike in account
             // history.
             return await _cyretixRestClient.ExecutePost<DebitCardHistoryRequest, DebitCardHistoryRequestDto, DebitCardHistoryDto, IEnumerable<Transaction>>(
-                "/v3.8/zalroVo/debitCardTransactionHistory/", historyRequest);
+                Constants.Endpoints.GET_DEBIT_CARD_HISTORY, historyRequest);
         }
 
         public async Task Transfer(TransferRequest transferRequest)
@@ -123,11 +123,11 @@ namespace Library.Accounts
             // bank account transfer.
             if (transferRequest.IsDestinationDebitCard)
             {
-                await _cyretixRestClient.ExecutePost<TransferRequest, TransferRequestDto>("/v3.8/zalroVo/transferFundsToDebit/", transferRequest);
+                await _cyretixRestClient.ExecutePost<TransferRequest, TransferRequestDto>(Constants.Endpoints.TRANSFER_TO_DEBIT_CARD, transferRequest);
             }
             else
             {
-                await _cyretixRestClient.ExecutePost<TransferRequest, TransferRequestDto>("/v3.8/zalroVo/transferFundsToBankAccount/", transferRequest);
+                await _cyretixRestClient.ExecutePost<TransferRequest, TransferRequestDto>(Constants.Endpoints.TRANSFER_TO_BANK_ACCOUNT, transferRequest);
             }
         }
 

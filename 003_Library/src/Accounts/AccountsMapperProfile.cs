@@ -7,20 +7,12 @@ using Library.Accounts.Transfers;
 
 namespace Library.Accounts
 {
-    #region Using Directives
-
-    #endregion
-
     /// <summary>
     /// Translates between wallet and debit-card data and the service's transfer formats. Fixed
     /// request values are set here, so callers never supply them.
     /// </summary>
     public sealed class AccountsMapperProfile : Profile
     {
-        #region Public Methods
-
-        #region Overrides of Profile
-
         public AccountsMapperProfile()
         {
             CreateMap<ZalroVoAccountBalanceDto, ZalroVoAccount>();
@@ -71,9 +63,5 @@ namespace Library.Accounts
             CreateMap<TransferRequest, TransferRequestDto>()
                 .ForMember(d => d.NoFee, m => m.MapFrom(_ => true));
         }
-
-        #endregion
-
-        #endregion
     }
 }

@@ -3,12 +3,6 @@ using Library.Common;
 
 namespace Library.Accounts
 {
-    public sealed class ZalroVoAccountBalanceDto
-    {
-        public string AccountNumber { get; set; }
-        public decimal Balance { get; set; }
-    }
-
     public sealed class ZalroVoBalancesDto : CyretixResponseDto
     {
         public IEnumerable<ZalroVoAccountBalanceDto> ZalroVoBalances { get; set; }

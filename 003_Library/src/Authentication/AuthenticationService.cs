@@ -58,11 +58,11 @@ namespace Library.Authentication
 
         public async Task Authenticate(string username, string password)
         {
-            var request = new RestRequest("/v2/token", Method.POST);
-            request.AddParameter("grant_type", "password");
-            request.AddParameter("scope", "mobileapi");
-            request.AddParameter("username", username);
-            request.AddParameter("password", password);
+            var request = new RestRequest(Constants.Endpoints.GET_TOKEN, Method.POST);
+            request.AddParameter(Constants.OAuthKeys.GRANT_TYPE, Constants.OAuthValues.GRANT_TYPE);
+            request.AddParameter(Constants.OAuthKeys.SCOPE, Constants.OAuthValues.SCOPE);
+            request.AddParameter(Constants.OAuthKeys.USERNAME, username);
+            request.AddParameter(Constants.OAuthKeys.PASSWORD, password);
 
             _tokenData = await ExecuteAndMap(request, false);
 
@@ -88,9 +88,9 @@ namespace Library.Authentication
         {
             StoredCredentials storedCreds = _credentialStore.GetCredentials();
 
-            var request = new RestRequest("/v2/token", Method.POST);
-            request.AddParameter("grant_type", "refresh_token");
-            request.AddParameter("refresh_token", storedCreds.RefreshToken);
+            var request = new RestRequest(Constants.Endpoints.GET_TOKEN, Method.POST);
+            request.AddParameter(Constants.OAuthKeys.GRANT_TYPE, Constants.OAuthValues.REFRESH);
+            request.AddParameter(Constants.OAuthKeys.REFRESH_TOKEN, storedCreds.RefreshToken);
 
             _tokenData = await ExecuteAndMap(request, true);
 
@@ -121,8 +121,8 @@ namespace Library.Authentication
         
         private async Task<TokenData> ExecuteAndMap(IRestRequest request, bool refreshing)
         {
-            request.AddParameter("client_id", "YOUR_CLIENT_ID");
-            request.AddParameter("client_secret", "YOUR_CLIENT_SECRET");
+            request.AddParameter(Constants.OAuthKeys.CLIENT_ID, Constants.OAuthValues.CLIENT_ID);
+            request.AddParameter(Constants.OAuthKeys.SECRET, Constants.OAuthValues.SECRET);
 
             _stopwatch.Restart();
             IRestResponse<AuthenticationResponseDto> response;
@@ -158,7 +158,7 @@ namespace Library.Authentication
 
                     _apiLogger.LogApiError(refreshing ? "Refresh authentication" : "Authenticate", null, e.ToString());
 
-                    _messagingCenter.Send(this, "authenticationFailure");
+                    _messagingCenter.Send(this, Constants.MessageKeys.AUTHENTICATION_FAILURE);
 
                     throw new AuthenticationException(e);
 
@@ -167,7 +167,7 @@ namespace Library.Authentication
                 _apiLogger.LogApiDelay(request.Method + " " + request.Resource, _stopwatch.ElapsedMilliseconds, true);
                 _apiLogger.LogApiError(refreshing ? "Refresh authentication" : "Authenticate", null, e.ToString());
 
-                throw new Exception("We're sorry, a server error has occurred. Please try again later. Error: " + e.Message);
+                throw new Exception(Constants.SERVER_ERROR_APOLOGY_PREFIX + e.Message);
             }
 
             _stopwatch.Stop();

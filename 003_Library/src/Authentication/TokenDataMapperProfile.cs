@@ -8,9 +8,9 @@ namespace Library.Authentication
         public TokenDataMapperProfile()
         {
             CreateMap<AuthenticationResponseDto, TokenData>()
-                  .ForMember(s => s.ExpiresAt, m => m.Ignore())
-                  .ForMember(s => s.RefreshToken, m => m.Ignore())
-                  .ForMember(s => s.Token, m => m.Ignore())
+                  .ForMember(d => d.ExpiresAt, m => m.Ignore())
+                  .ForMember(d => d.RefreshToken, m => m.Ignore())
+                  .ForMember(d => d.Token, m => m.Ignore())
                   .ConstructUsing(s => new TokenData(s.Access_Token, s.Refresh_Token, s.Expires_In));
         }
     }

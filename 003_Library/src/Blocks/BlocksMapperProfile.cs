@@ -37,7 +37,7 @@ namespace Library.Blocks
 
             CreateMap<SaveBlockRequest, SaveBlockRequestDto>()
                 .ForMember(d => d.Firm, m => m.MapFrom(s => s.IsFirm))
-                .ForMember(d => d.Note, m => m.MapFrom(s => s.Note == "Note (visible to all assigners)" ? "" : s.Note))
+                .ForMember(d => d.Note, m => m.MapFrom(s => s.Note == Constants.EMPTY_NOTE ? "" : s.Note))
                 .ForMember(d => d.StartDate, m =>
                 {
                     // A function is mapped from because start, end and group links depend on several

@@ -25,7 +25,7 @@ namespace Library.Blocks
 
             return await _restClient.ExecutePost
                 <BlockSearchCriteria, BlockSearchCriteriaDto, BlocksListDto, BlocksList>(
-                    "/v3.8/blocks/getblocks",
+                    Constants.Endpoints.GET_BLOCKS,
                     criteria);
         }
 
@@ -35,21 +35,21 @@ namespace Library.Blocks
             {
                 IEnumerable<BlockGroupAssociation> groupsToRemove = saveBlockRequest.ExistingBlock.Groups
                                                                                     .Where(blockGroupAssociation =>
-                                                                                        saveBlockRequest.GroupIds.Contains(blockGroupAssociation.GroupId) == false)
+                                                                                        !saveBlockRequest.GroupIds.Contains(blockGroupAssociation.GroupId))
                                                                                     .ToList();
                 var deleteBlockRequest = new DeleteBlockRequest {BlockGroupAssociations = groupsToRemove};
-                await _restClient.ExecutePost<DeleteBlockRequest, DeleteBlockRequestDto>("/v3.8/blocks/deleteblocks", deleteBlockRequest);
+                await _restClient.ExecutePost<DeleteBlockRequest, DeleteBlockRequestDto>(Constants.Endpoints.DELETE_BLOCKS, deleteBlockRequest);
             }
 
             return await _restClient.ExecutePost
-                <SaveBlockRequest, SaveBlockRequestDto, BlocksListDto, BlocksList>("/v3.8/blocks/saveblocks",
+                <SaveBlockRequest, SaveBlockRequestDto, BlocksListDto, BlocksList>(Constants.Endpoints.SAVE_BLOCKS,
                                                                                     saveBlockRequest);
         }
 
         public async Task DeleteBlocks(DeleteBlockRequest deleteBlockRequest)
         {
             await
-                _restClient.ExecutePost<DeleteBlockRequest, DeleteBlockRequestDto>("/v3.8/blocks/deleteblocks",
+                _restClient.ExecutePost<DeleteBlockRequest, DeleteBlockRequestDto>(Constants.Endpoints.DELETE_BLOCKS,
                                                                                     deleteBlockRequest);
         }
     }

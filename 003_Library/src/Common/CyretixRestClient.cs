@@ -15,9 +15,9 @@ using RestSharp.Portable;
 namespace Library.Common
 {
     /// <summary>
-    /// Wrapper around {RestClientPCL} IRestClient to provide simpler single method requests
+    /// Wrapper around RestSharp.Portable's IRestClient to provide simpler single method requests
     /// for all CYRETIX RESTful requests by validating and inspecting responses
-    /// and provide descriptive success or failure meessages.
+    /// and provide descriptive success or failure messages.
     /// </summary>
     public sealed class CyretixRestClient : ICyretixRestClient
     {
@@ -54,8 +54,7 @@ namespace Library.Common
         public async Task ExecutePost<TReqBo, TReqDto>(string uri, TReqBo requestBody)
         {
             var postRequest = new RestRequest(uri, Method.POST);
-            var mappedRequestBody = _mapper.Map<TReqBo, TReqDto>(requestBody);
-            postRequest.AddBody(mappedRequestBody);
+            postRequest.AddBody(_mapper.Map<TReqBo, TReqDto>(requestBody));
             await ExecuteAndValidate<CyretixResponseDto>(postRequest);
         }
 
@@ -88,7 +87,7 @@ namespace Library.Common
             var request = new RestRequest(uri, Method.POST);
             request.AddBody(_mapper.Map<TReqBo, TReqDto>(requestBody));
             var response = await Execute<bool>(request);
-            if (response.Data == false)
+            if (!response.Data)
             {
                 _apiLogger.LogApiError(request.Resource,
                     request.Parameters.Find(ParameterType.RequestBody,
@@ -124,7 +123,7 @@ namespace Library.Common
                 _apiLogger.LogApiError(request.Resource,
                     request.Parameters.Find(ParameterType.RequestBody,
                         "body").FirstOrDefault()?.ToString(), body?.Message);
-                throw new Exception("We're sorry, a server error has occurred. Please try again later. Error: " + body?.Message);
+                throw new Exception(Constants.SERVER_ERROR_APOLOGY_PREFIX + body?.Message);
             }
 
             return body;
@@ -133,7 +132,7 @@ namespace Library.Common
         /// <summary>
         /// Attempts to refresh authentication if needed.
         ///     We need to ensure this is thread safe because:
-        ///         CYRETIX API will inavlidate refresh token if we perform multiple refreshes in parallel.
+        ///         CYRETIX API will invalidate refresh token if we perform multiple refreshes in parallel.
         /// </summary>
         private async Task<IRestResponse<TRespDto>> Execute<TRespDto>(IRestRequest request, bool isRetry = false)
         {
@@ -163,7 +162,7 @@ namespace Library.Common
                 {
                     _authenticationService.ClearAuthentication();
                     _apiLogger.LogApiDelay($"{request.Method} {request.Resource}", stopwatch.ElapsedMilliseconds, false);
-                    _messagingCenter.Send(this, "authenticationFailure");
+                    _messagingCenter.Send(this, Constants.MessageKeys.AUTHENTICATION_FAILURE);
                     throw;
                 }
 
@@ -192,17 +191,17 @@ namespace Library.Common
                             await ThreadSafeAssureAuthenticationReady(request);
                         }
 
-                        if (isRetry == false)
+                        if (!isRetry)
                         {
                             return await Execute<TRespDto>(request, true);
                         }
 
                         _authenticationService.ClearAuthentication();
-                        _messagingCenter.Send(this, "authenticationFailure");
+                        _messagingCenter.Send(this, Constants.MessageKeys.AUTHENTICATION_FAILURE);
                         throw new AuthenticationException();
                     }
 
-                    throw new Exception("We're sorry, a server error has occurred. Please try again later. Error: " + wex.Message);
+                    throw new Exception(Constants.SERVER_ERROR_APOLOGY_PREFIX + wex.Message);
                 }
 
                 // Any other exception is logged with its timing and rewrapped with a user-facing
@@ -211,7 +210,7 @@ namespace Library.Common
                 _apiLogger.LogApiError(request.Resource,
                     request.Parameters.Find(ParameterType.RequestBody,
                         "body").FirstOrDefault()?.ToString(), e.ToString());
-                throw new Exception("We're sorry, a server error has occurred. Please try again later. Error: " + e.Message);
+                throw new Exception(Constants.SERVER_ERROR_APOLOGY_PREFIX + e.Message);
             }
 
             stopwatch.Stop();

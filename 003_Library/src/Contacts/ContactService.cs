@@ -48,15 +48,15 @@ namespace Library.Contacts
 
         public async Task<ContactsSearchResult> SearchContacts(ContactsSearchCriteria searchCriteria)
         {
-            return await _restClient.ExecutePost<ContactsSearchCriteria, ContactsSearchRequestDto, ContactsSearchResultDto, ContactsSearchResult>("/v3.8/users/getcontacts", searchCriteria);
+            return await _restClient.ExecutePost<ContactsSearchCriteria, ContactsSearchRequestDto, ContactsSearchResultDto, ContactsSearchResult>(Constants.Endpoints.SEARCH_USERS, searchCriteria);
         }
 
         public async Task<IEnumerable<GroupOverview>> GetGroups()
         {
             // Same five-minute window as the profile cache.
-            if (!_groupsTimestamp.HasValue || SystemTime.Now() >= _groupsTimestamp.Value.AddMinutes(5))
+            if (!_groupsTimestamp.HasValue || SystemTime.Now() >= _groupsTimestamp.Value.AddMinutes(CACHE_MINUTES))
             {
-                _cachedGroups = await _restClient.ExecuteGetWithNonCyretixResponse<IEnumerable<GroupOverviewDto>, IEnumerable<GroupOverview>>("/v3.8/groups");
+                _cachedGroups = await _restClient.ExecuteGetWithNonCyretixResponse<IEnumerable<GroupOverviewDto>, IEnumerable<GroupOverview>>(Constants.Endpoints.GET_GROUPS);
                 _groupsTimestamp = SystemTime.Now();
             }
             return _cachedGroups;
@@ -64,7 +64,7 @@ namespace Library.Contacts
 
         private async Task<ContactDetails> GetContactDetails(string id)
         {
-            return await _restClient.ExecuteGet<ContactDetailsDto, ContactDetails>(string.Format("/v3.8/users/getuser/{0}", id));
+            return await _restClient.ExecuteGet<ContactDetailsDto, ContactDetails>(string.Format(Constants.Endpoints.USER_DETAILS + "/{0}", id));
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace Library.Games
         string site;
         string subsite;
         int distance;
-        InvitationStatus status;
+        InvitationStatus invitationStatus;
         string gameStatus;
         IEnumerable<Official> officials;
         IEnumerable<UserOverview> siteContacts;
@@ -192,13 +192,13 @@ namespace Library.Games
 
         public InvitationStatus InvitationStatus {
             get {
-                return status;
+                return invitationStatus;
             }
             set {
-                if (object.Equals (status, value)) {
+                if (object.Equals (invitationStatus, value)) {
                     return;
                 }
-                status = value;
+                invitationStatus = value;
                 OnPropertyChanged ("InvitationStatus");
             }
         }

@@ -11,7 +11,7 @@ namespace Library.Games
         string level;
         System.DateTime begin;
         System.DateTime end;
-        InvitationStatus status;
+        InvitationStatus invitationStatus;
         string gameStatus;
         string siteName;
         string subsiteName;
@@ -78,17 +78,17 @@ namespace Library.Games
         /// </summary>
         public bool IsEqualForUpdate (Schedule.IScheduleItem item)
         {
-            var details = item as GameOverview;
-            return details != null && details.Id == Id;
+            var overview = item as GameOverview;
+            return overview != null && overview.Id == Id;
         }
 
         public InvitationStatus InvitationStatus
         {
-            get { return this.status; }
+            get { return this.invitationStatus; }
             set
             {
-                if (object.Equals (status, value)) return;
-                this.status = value;
+                if (object.Equals (invitationStatus, value)) return;
+                this.invitationStatus = value;
                 OnPropertyChanged("InvitationStatus");
             }
         }

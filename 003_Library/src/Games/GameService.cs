@@ -15,7 +15,6 @@ namespace Library.Games
         private readonly ICyretixRestClient _restClient;
 
         public GameService(ICyretixRestClient restClient)
-            : base()
         {
             _restClient = restClient;
         }
@@ -24,43 +23,43 @@ namespace Library.Games
         {
             // The filter enum is sent as its integer value, so renumbering GameFilterType changes
             // which schedule the server returns.
-            return await _restClient.ExecuteGet<GamesListDto, GamesList>("/v3.8/games/getschedule/" + (int)gameSearchCriteria.GameFilterType);
+            return await _restClient.ExecuteGet<GamesListDto, GamesList>(Constants.Endpoints.GAMES_SCHEDULE + "/" + (int)gameSearchCriteria.GameFilterType);
         }
 
         public async Task<GameDetails> GetGameDetails(GameOverview gameOverview)
         {
-            return await _restClient.ExecuteGet<GameDetailsDto, GameDetails>("/v3.8/games/getdetails/" + gameOverview.Id);
+            return await _restClient.ExecuteGet<GameDetailsDto, GameDetails>(Constants.Endpoints.GAME_DETAILS + "/" + gameOverview.Id);
         }
 
         public async Task<AcceptGameResponse> AcceptGame(GameDetails game)
         {
-            return await _restClient.ExecutePost<AcceptGameResponseDto, AcceptGameResponse>("/v3.8/games/accept/" + game.UniqueSlotId);
+            return await _restClient.ExecutePost<AcceptGameResponseDto, AcceptGameResponse>(Constants.Endpoints.ACCEPT_GAME + "/" + game.UniqueSlotId);
         }
 
         public async Task DeclineGame(DeclineGameRequest declineRequest)
         {
             // The request object is mapped to DeclineGameRequestDto before posting; no response is
             // returned to the caller.
-            await _restClient.ExecutePost<DeclineGameRequest, DeclineGameRequestDto>("/v3.8/games/decline/" + declineRequest.Game.UniqueSlotId, declineRequest);
+            await _restClient.ExecutePost<DeclineGameRequest, DeclineGameRequestDto>(Constants.Endpoints.DECLINE_GAME + "/" + declineRequest.Game.UniqueSlotId, declineRequest);
         }
 
         public async Task<string> GetiCalUrl(User user)
         {
             // Uses the non-Cyretix path because this endpoint's response does not follow the
             // CyretixResponseDto shape.
-            return await _restClient.ExecuteGetWithNonCyretixResponse<string, string>("/v3.8/games/geticallink?userid=" + user.Id);
+            return await _restClient.ExecuteGetWithNonCyretixResponse<string, string>(Constants.Endpoints.ICAL + "?userid=" + user.Id);
         }
 
         public async Task FilePostgameReport(GameDetails game)
         {
-            await _restClient.ExecutePost<GameDetails, PostgameReportRequestDto>("/v3.8/games/postgame/submit", game);
+            await _restClient.ExecutePost<GameDetails, PostgameReportRequestDto>(Constants.Endpoints.FILE_POSTGAME_REPORT, game);
         }
 
         public async Task<string> GetGameContract(GameDetails game)
         {
             // The contract is addressed by the game's group, so games in one group share contract
             // text.
-            return await _restClient.ExecuteGet<GameContractDto, string>("/v3.8/groups/" + game.GroupId + "/contract");
+            return await _restClient.ExecuteGet<GameContractDto, string>(Constants.Endpoints.GET_GAME_CONTRACT_PART_ONE + game.GroupId + Constants.Endpoints.GET_GAME_CONTRACT_PART_TWO);
         }
     }
 }

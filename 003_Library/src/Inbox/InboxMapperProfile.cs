@@ -43,7 +43,7 @@ namespace Library.Inbox
                   .ForMember(d => d.From, m => m.MapFrom(s => s.Group + " - " + s.PostedBy))
                   .ForMember(d => d.IsHtml, m => m.MapFrom(s => IsMessageHtml(s.Announcement)))
                   .ForMember(d => d.Subject, m => m.Ignore())
-                  .AfterMap(EscapeHtml);
+                  .AfterMap(DecodeHtmlEntities);
 
             //============================================================
             // Emails
@@ -63,7 +63,7 @@ namespace Library.Inbox
             CreateMap<EmailDetailsDto, InboxItemDetails>()
                   .ForMember(d => d.Message, m => m.MapFrom(s => s.Body))
                   .ForMember(d => d.IsHtml, m => m.MapFrom(s => IsMessageHtml(s.Body)))
-                  .AfterMap(EscapeHtml);
+                  .AfterMap(DecodeHtmlEntities);
 
             // Request 
             CreateMap<InboxItemOverview, EmailDetailsRequestDto>();
@@ -73,17 +73,17 @@ namespace Library.Inbox
         /// AfterMap needs an overload whose signature matches each source type; both overloads hand
         /// off to the shared routine.
         /// </summary>
-        static void EscapeHtml(AnnouncementDetailsDto announcement, InboxItemDetails inboxItem)
+        static void DecodeHtmlEntities(AnnouncementDetailsDto announcement, InboxItemDetails inboxItem)
         {
-            EscapeHtml(inboxItem);
+            DecodeHtmlEntities(inboxItem);
         }
 
-        static void EscapeHtml(EmailDetailsDto email, InboxItemDetails inboxItem)
+        static void DecodeHtmlEntities(EmailDetailsDto email, InboxItemDetails inboxItem)
         {
-            EscapeHtml(inboxItem);
+            DecodeHtmlEntities(inboxItem);
         }
 
-        static void EscapeHtml(InboxItemDetails inboxItem)
+        static void DecodeHtmlEntities(InboxItemDetails inboxItem)
         {
             // Only plain-text messages are decoded here; markup is left as received, so an entity
             // in an HTML message reaches the viewer unchanged.

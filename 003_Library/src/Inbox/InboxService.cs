@@ -35,7 +35,7 @@ namespace Library.Inbox
         {
             if (forceRefresh || this._inboxItemsTimestamp == null || this._inboxItemsTimestamp.Value.AddMinutes(CACHE_LIFETIME_MINUTES) < SystemTime.UtcNow())
             {
-                string emailSearchUrl = "/v3.8/emails/getEmailPreviews/0/" + SystemTime.Now().AddDays(emailsDaysRange).ToString(ARBITER_EMAIL_SEARCH_DATE_FORMAT) + "/" + SystemTime.Now().AddDays(1).ToString(ARBITER_EMAIL_SEARCH_DATE_FORMAT);
+                string emailSearchUrl = Constants.Endpoints.GET_EMAILS_FOR_ALL_GROUPS + "/" + SystemTime.Now().AddDays(emailsDaysRange).ToString(ARBITER_EMAIL_SEARCH_DATE_FORMAT) + "/" + SystemTime.Now().AddDays(1).ToString(ARBITER_EMAIL_SEARCH_DATE_FORMAT);
                 var emailsTask = this._restClient.ExecuteGet<EmailSearchResultDto, IEnumerable<InboxItemOverview>>(emailSearchUrl);
                 var announcementsTask = this.GetAnnouncements();
                 await Task.WhenAll(announcementsTask, emailsTask);
@@ -53,9 +53,9 @@ namespace Library.Inbox
         {
             InboxItemDetails result;
             if (itemOverview.Origin == InboxOrigin.Email)
-                result = await this._restClient.ExecutePost<InboxItemOverview, EmailDetailsRequestDto, EmailDetailsDto, InboxItemDetails>("/v3.8/emails/getEmail", itemOverview);
+                result = await this._restClient.ExecutePost<InboxItemOverview, EmailDetailsRequestDto, EmailDetailsDto, InboxItemDetails>(Constants.Endpoints.GET_EMAIL_DETAILS, itemOverview);
             else
-                result = await this._restClient.ExecuteGet<AnnouncementDetailsDto, InboxItemDetails>("/v3.8/announcements/" + itemOverview.Id);
+                result = await this._restClient.ExecuteGet<AnnouncementDetailsDto, InboxItemDetails>(Constants.Endpoints.GET_ANNOUNCEMENT_DETAILS + "/" + itemOverview.Id);
 
             return result;
         }
@@ -67,7 +67,7 @@ namespace Library.Inbox
 
         private async Task<IEnumerable<InboxItemOverview>> GetAnnouncements()
         {
-            var announcements = await this._restClient.ExecuteGet<AnnouncementSearchResultDto, IEnumerable<InboxItemOverview>>("/v3.8/announcements/getAnnouncements/0");
+            var announcements = await this._restClient.ExecuteGet<AnnouncementSearchResultDto, IEnumerable<InboxItemOverview>>(Constants.Endpoints.GET_ANNOUNCEMENTS_FOR_ALL_GROUPS);
 
             var groups = await this._contactService.GetGroups();
             var groupsArray = groups as GroupOverview[] ?? groups.ToArray();

@@ -43,39 +43,8 @@ namespace Library.Notifications
 			}
 		}
 
-		[NonSerialized]
-		private PropertyChangedEventHandler propertyChanged;
-		/// <summary>
-		/// Same lock-free add and remove pattern as NotificationSettings, retrying until the swap
-		/// succeeds.
-		/// </summary>
-		public event PropertyChangedEventHandler PropertyChanged
-		{
-			add
-			{
-				var propertyChangedPrev = propertyChanged;
-				PropertyChangedEventHandler propertyChangedNext;
-				do
-				{
-					propertyChangedNext = propertyChangedPrev;
-					var propertyChangedNew = (PropertyChangedEventHandler)Delegate.Combine((Delegate)propertyChangedNext, (Delegate)value);
-					propertyChangedPrev = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, propertyChangedNew, propertyChangedNext);
-				}
-				while ((object)propertyChangedPrev != (object)propertyChangedNext);
-			}
-			remove
-			{
-				var propertyChangedPrev = propertyChanged;
-				PropertyChangedEventHandler propertyChangedNext;
-				do
-				{
-					propertyChangedNext = propertyChangedPrev;
-					var propertyChangedNew = (PropertyChangedEventHandler)Delegate.Remove((Delegate)propertyChangedNext, (Delegate)value);
-					propertyChangedPrev = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, propertyChangedNew, propertyChangedNext);
-				}
-				while ((object)propertyChangedPrev != (object)propertyChangedNext);
-			}
-		}
+		[field: NonSerialized]
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		/// <summary>
 		/// Virtual so subclasses can add work when a property changes; a snapshot guards against
@@ -83,11 +52,9 @@ namespace Library.Notifications
 		/// </summary>
 		public virtual void OnPropertyChanged(string propertyName)
 		{
-			var propertyChangedCopy = this.propertyChanged;
-			if (propertyChangedCopy != null)
-			{
-				propertyChangedCopy(this, new PropertyChangedEventArgs(propertyName));
-			}
+			var handler = PropertyChanged;
+
+			handler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 	}
 }

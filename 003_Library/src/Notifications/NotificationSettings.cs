@@ -107,51 +107,16 @@ namespace Library.Notifications
 		/// Keeps the handler list out of serialization so listeners are not carried along with the
 		/// data.
 		/// </summary>
-		[NonSerialized]
-		private PropertyChangedEventHandler propertyChanged;
-		public event PropertyChangedEventHandler PropertyChanged
-		{
-			add
-			{
-				// Lock-free subscribe: rebuild the list from a snapshot and retry if another
-				// thread swapped the field first.
-				var propertyChangedPrev = propertyChanged;
-				PropertyChangedEventHandler propertyChangedNext;
-				do
-				{
-					propertyChangedNext = propertyChangedPrev;
-					var propertyChangedNew = (PropertyChangedEventHandler)Delegate.Combine((Delegate)propertyChangedNext, (Delegate)value);
-					// CompareExchange writes only when the field still holds the snapshot; it
-					// returns the value it saw, which drives the retry test.
-					propertyChangedPrev = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, propertyChangedNew, propertyChangedNext);
-				}
-				while ((object)propertyChangedPrev != (object)propertyChangedNext);
-			}
-			remove
-			{
-				// Same retry loop as add; removing a handler that is not present leaves the list
-				// unchanged.
-				var propertyChangedPrev = propertyChanged;
-				PropertyChangedEventHandler propertyChangedNext;
-				do
-				{
-					propertyChangedNext = propertyChangedPrev;
-					var propertyChangedNew = (PropertyChangedEventHandler)Delegate.Remove((Delegate)propertyChangedNext, (Delegate)value);
-					propertyChangedPrev = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, propertyChangedNew, propertyChangedNext);
-				}
-				while ((object)propertyChangedPrev != (object)propertyChangedNext);
-			}
-		}
+		[field: NonSerialized]
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		public void OnPropertyChanged(string propertyName)
 		{
 			// Copying the field first keeps a concurrent unsubscribe from nulling it between the
 			// check and the call.
-			var propertyChangedCopy = this.propertyChanged;
-			if (propertyChangedCopy != null)
-			{
-				propertyChangedCopy(this, new PropertyChangedEventArgs(propertyName));
-			}
+			var handler = PropertyChanged;
+
+			handler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 	}
 }

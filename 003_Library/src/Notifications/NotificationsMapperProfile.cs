@@ -19,13 +19,13 @@ namespace Library.Notifications
         {
             // These map DTOs to Notification Settings
             CreateMap<NotificationPreferencesDto, NotificationSettings>()
-                .ForMember(d => d.GameChangeSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<GameChangeNotificationSetting>(Notifications.NotificationType.GameChange, s, ctx.Mapper)))
-                .ForMember(d => d.GameReminderSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<GameReminderNotificationSetting>(Notifications.NotificationType.GameReminder, s, ctx.Mapper)))
-                .ForMember(d => d.NewGameSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<NewGameAssignmentNotificationSetting>(Notifications.NotificationType.NewGameAssignment, s, ctx.Mapper)))
-                .ForMember(d => d.GroupAnnouncementSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<GroupAnnouncementNotificationSetting>(Notifications.NotificationType.GroupAnnouncement, s, ctx.Mapper)))
-                .ForMember(d => d.GamePaidSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<GamePaidNotificationSetting>(Notifications.NotificationType.GamePaid, s, ctx.Mapper)))
-                .ForMember(d => d.MassEmailSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<MassEmailNotificationSetting>(Notifications.NotificationType.MassEmail, s, ctx.Mapper)))
-                .ForMember(d => d.PostGameReportReminderSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<PostGameReportReminderNotificationSetting>(Notifications.NotificationType.PostGameReportReminder, s, ctx.Mapper)))
+                .ForMember(d => d.GameChangeSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<GameChangeNotificationSetting>(NotificationType.GameChange, s, ctx.Mapper)))
+                .ForMember(d => d.GameReminderSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<GameReminderNotificationSetting>(NotificationType.GameReminder, s, ctx.Mapper)))
+                .ForMember(d => d.NewGameSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<NewGameAssignmentNotificationSetting>(NotificationType.NewGameAssignment, s, ctx.Mapper)))
+                .ForMember(d => d.GroupAnnouncementSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<GroupAnnouncementNotificationSetting>(NotificationType.GroupAnnouncement, s, ctx.Mapper)))
+                .ForMember(d => d.GamePaidSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<GamePaidNotificationSetting>(NotificationType.GamePaid, s, ctx.Mapper)))
+                .ForMember(d => d.MassEmailSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<MassEmailNotificationSetting>(NotificationType.MassEmail, s, ctx.Mapper)))
+                .ForMember(d => d.PostGameReportReminderSetting, m => m.MapFrom((s, d, _, ctx) => GetPreference<PostGameReportReminderNotificationSetting>(NotificationType.PostGameReportReminder, s, ctx.Mapper)))
             ;
 
             // These map DTOs to specific Notification Settings
@@ -62,18 +62,18 @@ namespace Library.Notifications
         }
 
         /// <summary>
-        /// TPreference picks which of the mappings below is used for the entry, so every type
-        /// passed in needs its own map from NotificationPreferenceDto.
+        /// TPreference picks which of the mappings in the constructor is used for the entry, so every
+        /// type passed in needs its own map from NotificationPreferenceDto.
         /// </summary>
         private static TPreference GetPreference<TPreference>(NotificationType type, NotificationPreferencesDto dto, IRuntimeMapper mapper) where TPreference : NotificationSetting
         {
             // Entries are matched by comparing the service's type string with the enum name, so
             // renaming a NotificationType member breaks the match without any error. If several
             // entries share a type, only the first one is used.
-            var update = dto.Preferences.FirstOrDefault(d => d.NotificationType == type.ToString());
+            var preference = dto.Preferences.FirstOrDefault(d => d.NotificationType == type.ToString());
             // A type with no matching entry gives null, so the setting for that type on
             // NotificationSettings stays unset. Callers need to handle a missing setting.
-            return update == null ? default (TPreference) : mapper.Map<TPreference>(update);
+            return preference == null ? default (TPreference) : mapper.Map<TPreference>(preference);
         }
     }
 }

@@ -18,10 +18,10 @@ namespace Library.Notifications
         /// </summary>
         public async Task<bool> RegisterForPushNotifications(PushNotificationRegistrationRequest request)
         {
-            // The request is posted as-is; the second type argument names the response shape,
-            // which is discarded here.
+            // The request is mapped to PushNotificationRegistrationRequestDto and posted; the reply
+            // is only checked for success.
             await _restClient.ExecutePost<PushNotificationRegistrationRequest, PushNotificationRegistrationRequestDto>(
-                "/v3.8/notifications/updatedeviceinformation",
+                Constants.Endpoints.UPDATE_DEVICE_INFORMATION,
                 request);
             return true;     
         }
@@ -30,12 +30,12 @@ namespace Library.Notifications
         {
             // Reads preferences from the fixed "official" path; the client converts the response
             // shape into NotificationSettings.
-            return await _restClient.ExecuteGet<NotificationPreferencesDto, NotificationSettings>("/v3.8/notifications/getPreferences/official");
+            return await _restClient.ExecuteGet<NotificationPreferencesDto, NotificationSettings>(Constants.Endpoints.GET_NOTIFICATION_PREFERENCES);
         }
 
         public async Task UpdateNotificationSetting(NotificationSetting setting)
         {
-            await _restClient.ExecutePost<NotificationSetting, NotificationPreferenceUpdateRequestDto>("/v3.8/notifications/savePreference", setting);
+            await _restClient.ExecutePost<NotificationSetting, NotificationPreferenceUpdateRequestDto>(Constants.Endpoints.UPDATE_NOTIFICATION_PREFERENCE, setting);
         }
 
     }

@@ -24,7 +24,7 @@ namespace Library.Users
 			// than now, e.g. cached at 10:00 stays valid through 10:15.
 			if(forceRefresh || !_cacheTimestamp.HasValue || _cacheTimestamp.Value.AddMinutes(CACHE_INTERVAL_MINUTES) < SystemTime.Now())
 			{
-				_user = await _cyretixRestClient.ExecuteGetWithNonCyretixResponse<UserDto,User>("/v3.8/user");
+				_user = await _cyretixRestClient.ExecuteGetWithNonCyretixResponse<UserDto,User>(Constants.Endpoints.GET_SELF);
 				// Stamped after the await, so a failed request leaves the old timestamp and user
 				// in place.
 				_cacheTimestamp = SystemTime.Now();

@@ -9,28 +9,28 @@ namespace Library.Accounts.Transfers
     /// </summary>
     public sealed class TransferRequest : INotifyPropertyChanged
     {
-        private string _AccountNumber;
+        private string _accountNumber;
 
-        private string _Amount;
+        private string _amount;
 
-        private bool _IsDestinationDebitCard;
+        private bool _isDestinationDebitCard;
 
         public string AccountNumber
         {
             get
             {
-                return _AccountNumber;
+                return _accountNumber;
             }
             set
             {
                 // Ordinal comparison means a change of case alone still counts as a change and
                 // raises the event.
-                if (string.Equals(_AccountNumber, value, StringComparison.Ordinal))
+                if (string.Equals(_accountNumber, value, StringComparison.Ordinal))
                 {
                     return;
                 }
 
-                _AccountNumber = value;
+                _accountNumber = value;
                 OnPropertyChanged("AccountNumber");
             }
         }
@@ -43,16 +43,16 @@ namespace Library.Accounts.Transfers
         {
             get
             {
-                return _Amount;
+                return _amount;
             }
             set
             {
-                if (string.Equals(_Amount, value, StringComparison.Ordinal))
+                if (string.Equals(_amount, value, StringComparison.Ordinal))
                 {
                     return;
                 }
 
-                _Amount = value;
+                _amount = value;
                 OnPropertyChanged("Amount");
             }
         }
@@ -61,17 +61,17 @@ namespace Library.Accounts.Transfers
         { 
             get
             {
-                return _IsDestinationDebitCard;
+                return _isDestinationDebitCard;
             }
                 
 			set
             {
-                if (Equals(_IsDestinationDebitCard, value))
+                if (Equals(_isDestinationDebitCard, value))
                 {
                     return;
                 }
 
-                _IsDestinationDebitCard = value;
+                _isDestinationDebitCard = value;
                 OnPropertyChanged("IsDestinationDebitCard");
             }
         }
