@@ -1,4 +1,5 @@
 using System;
+using Library;
 using Library.Authentication;
 using Library.Common;
 using UI.Common.CustomElements;
@@ -68,7 +69,7 @@ namespace UI
                  
                 // The blocker page model sends "biometricPass" on success. The handler shows the
                 // menu and replays any tapped notification held in the store.
-                _messagingCenter.Subscribe<object>(this, "biometricPass", SetMainPageToMasterDetail);
+                _messagingCenter.Subscribe<object>(this, Constants.MessageKeys.BIOMETRIC_PASS, SetMainPageToMasterDetail);
                 
                 SetMainPage();
             }
@@ -98,7 +99,7 @@ namespace UI
         
         protected override void OnSleep()
         {
-            _messagingCenter.Send(this, "appSleeping");
+            _messagingCenter.Send(this, Constants.MessageKeys.APP_SLEEPING);
             IsRunning = false;
             _isPrepareToAppearNeeded = true;
 
@@ -106,7 +107,7 @@ namespace UI
             // switcher snapshot and the first resumed frame never show the menu. Leaving comes
             // only through the "biometricPass" message. The login page stays: a pass would show the
             // menu without a session.
-            if(MainPage != _loginPage && _hardCache.LoadOrDefault<bool>("foregroundBiometric", false))
+            if(MainPage != _loginPage && _hardCache.LoadOrDefault<bool>(Constants.HardCacheKeys.BIOMETRIC_READ_WHEN_FOREGROUND, false))
             {
                 MainPage = _biometricPage;
             }
@@ -115,7 +116,7 @@ namespace UI
         protected override void OnResume()
         {
             WakeUp();
-            if(!_hardCache.LoadOrDefault<bool>("foregroundBiometric", false))
+            if(!_hardCache.LoadOrDefault<bool>(Constants.HardCacheKeys.BIOMETRIC_READ_WHEN_FOREGROUND, false))
             {
                 // Only refresh the visible page when the app actually slept. NotificationTapped
                 // clears the flag so a tap-driven resume does not refresh a page it is about to
@@ -132,7 +133,7 @@ namespace UI
                 // Only reached when the "foregroundBiometric" flag is set, in which case OnSleep
                 // already put _biometricPage in front unless the login page was shown. The type check
                 // skips the read if the blocker's stack has moved to another page.
-                if (MainPage != _loginPage && ((NavigationPage)_biometricPage).CurrentPage is BiometricBlockerPage biometricBlockerPage)
+                if (MainPage != _loginPage && _biometricPage.CurrentPage is BiometricBlockerPage biometricBlockerPage)
                 {
                     ((BiometricBlockerPageModel)biometricBlockerPage.BindingContext).TriggerBiometricRead();
                 }

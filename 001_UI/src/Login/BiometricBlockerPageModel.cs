@@ -1,4 +1,5 @@
 using System;
+using Library;
 using Library.Common;
 using UI.Common;
 using Xamarin.Forms;
@@ -31,7 +32,7 @@ namespace UI.Login
             _readBiometric = readBiometric;
 
             CancelBiometricCommand = new Command(() => {
-                messagingCenter.Send(new Object(), "authenticationFailure");
+                messagingCenter.Send(new Object(), Constants.MessageKeys.AUTHENTICATION_FAILURE);
             });
         }
 

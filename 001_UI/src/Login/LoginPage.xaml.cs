@@ -1,9 +1,8 @@
+using UI.Common.CustomElements;
 using Xamarin.Forms;
 
 namespace UI.Login
 {
-    using UI.Common.CustomElements;
-
     public partial class LoginPage : BaseContentPage
     {
         /// <summary>
@@ -12,7 +11,7 @@ namespace UI.Login
         public LoginPage()
         {
             // Builds the XAML tree, so the bindings exist only after this call.
-            this.InitializeComponent();
+            InitializeComponent();
         }
     }
 }

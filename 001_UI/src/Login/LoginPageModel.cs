@@ -1,3 +1,4 @@
+using Library;
 using Library.Authentication;
 using Library.Common;
 using Library.Users;
@@ -51,15 +52,15 @@ namespace UI.Login
             TroubleshootCommand = troubleshootCommand;
             ShowVersionsCommand = new Command(async () =>
             {
-                await CoreMethods.DisplayAlert(string.Empty, "/v2/" + " /v3.8/", "OK");
+                await CoreMethods.DisplayAlert(string.Empty, Constants.Endpoints.OAUTH_VERSION + " " + Constants.Endpoints.REST_VERSION, "OK");
             });
             LoginModel = new LoginModel();
             // The same handler is registered for three sender types because Xamarin.Forms
             // messaging matches on the declared sender type, so a message sent as one type does
             // not reach a subscription for another.
-            messagingCenter.Subscribe<Library.Common.CyretixRestClient>(this, "authenticationFailure", Logout);
-            messagingCenter.Subscribe<AuthenticationService>(this, "authenticationFailure", Logout);
-            messagingCenter.Subscribe<object>(this, "authenticationFailure", Logout);
+            messagingCenter.Subscribe<CyretixRestClient>(this, Constants.MessageKeys.AUTHENTICATION_FAILURE, Logout);
+            messagingCenter.Subscribe<AuthenticationService>(this, Constants.MessageKeys.AUTHENTICATION_FAILURE, Logout);
+            messagingCenter.Subscribe<object>(this, Constants.MessageKeys.AUTHENTICATION_FAILURE, Logout);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Library;
 using Library.Common;
 using Plugin.Fingerprint.Abstractions;
 using UI.Common.AsyncCommand;
@@ -12,11 +13,11 @@ namespace UI.Login
             : base(o => PromptForBiometricSettingAsync(biometric, hardCache, analytics, o))
         {}
 
-        private static async Task<bool> PromptForBiometricSettingAsync(IFingerprint biometric, IHardCacheWrapper cacheWrapper, IAnalytics analytics, object o)
+        private static async Task<bool> PromptForBiometricSettingAsync(IFingerprint biometric, IHardCacheWrapper hardCache, IAnalytics analytics, object o)
         {
             var pageModel = (INavigablePageModel)o;
 
-            var isFingerprintOn = cacheWrapper.LoadOrDefault<bool?>("foregroundBiometric", null);
+            var isFingerprintOn = hardCache.LoadOrDefault<bool?>(Constants.HardCacheKeys.BIOMETRIC_READ_WHEN_FOREGROUND, null);
             var isFingerprintAvailable = await biometric.IsAvailableAsync();
 
             //only notify if they haven't had this setting before
@@ -24,17 +25,17 @@ namespace UI.Login
             {
                 var answer = await pageModel.CoreMethods.DisplayAlert($"Require {BiometricCapabilityIdentifier.LowercaseBiometricType} when opened?", $"For additional security, would you like to require {BiometricCapabilityIdentifier.LowercaseBiometricType} whenever ArbiterMobile is opened? You can also change this anytime in settings.", "Activate now", "Maybe later");
 
-                cacheWrapper.Save("foregroundBiometric", answer);
+                hardCache.Save(Constants.HardCacheKeys.BIOMETRIC_READ_WHEN_FOREGROUND, answer);
             }
             else if (isFingerprintOn.HasValue && !isFingerprintOn.Value)
             {
                 if (isFingerprintAvailable)
                 {
-                    analytics.LogUserAction("User Event: Fingerprint", $"User has {BiometricCapabilityIdentifier.LowercaseBiometricType} on open available but turned off", 0);
+                    analytics.LogUserAction(Constants.LoggerEventTypes.FINGERPRINT, $"User has {BiometricCapabilityIdentifier.LowercaseBiometricType} on open available but turned off");
                 }
                 else
                 {
-                    analytics.LogUserAction("User Event: Fingerprint", $"User has {BiometricCapabilityIdentifier.LowercaseBiometricType} on open unavailable and turned off", 0);
+                    analytics.LogUserAction(Constants.LoggerEventTypes.FINGERPRINT, $"User has {BiometricCapabilityIdentifier.LowercaseBiometricType} on open unavailable and turned off");
                 }
             }
 

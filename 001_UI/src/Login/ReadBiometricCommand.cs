@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Library;
 using Library.Common;
 using Plugin.Fingerprint.Abstractions;
 using UI.Common.AsyncCommand;
@@ -22,20 +23,20 @@ namespace UI.Login
                 var isAvailable = await biometric.IsAvailableAsync();
                 if (isAvailable)
                 {
-                    analytics.LogUserAction("User Event: Fingerprint", $"User has {BiometricCapabilityIdentifier.LowercaseBiometricType} on open available and turned on", 0);
+                    analytics.LogUserAction(Constants.LoggerEventTypes.FINGERPRINT, $"User has {BiometricCapabilityIdentifier.LowercaseBiometricType} on open available and turned on");
                     var authResult = await biometric.AuthenticateAsync($"{BiometricCapabilityIdentifier.UppercaseBiometricType} required due to app settings");
 
-                    messagingCenter.Send(new Object(), authResult.Authenticated ? "biometricPass" : "authenticationFailure");
+                    messagingCenter.Send(new Object(), authResult.Authenticated ? Constants.MessageKeys.BIOMETRIC_PASS : Constants.MessageKeys.AUTHENTICATION_FAILURE);
                 }
                 else
                 {
                     var availability = await biometric.GetAvailabilityAsync();
 
-                    analytics.LogUserAction("User Event: Fingerprint", $"User has {BiometricCapabilityIdentifier.LowercaseBiometricType} on open unavailable but still turned on, Error: {availability}", 0);
+                    analytics.LogUserAction(Constants.LoggerEventTypes.FINGERPRINT, $"User has {BiometricCapabilityIdentifier.LowercaseBiometricType} on open unavailable but still turned on, Error: {availability}");
 
                     await pageModel.CoreMethods.DisplayAlert($"{BiometricCapabilityIdentifier.UppercaseBiometricType} not available", "Make sure this capability is enabled in your device settings. Turn this off in app settings.", "OK");
 
-                    messagingCenter.Send(new Object(), "biometricPass");
+                    messagingCenter.Send(new Object(), Constants.MessageKeys.BIOMETRIC_PASS);
                     
                 }
 
@@ -43,7 +44,7 @@ namespace UI.Login
             }
             else
             {
-                messagingCenter.Send(new Object(), "biometricPass");
+                messagingCenter.Send(new Object(), Constants.MessageKeys.BIOMETRIC_PASS);
             }
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Library;
 using Library.Common;
 using UI.Common;
 using UI.Common.AsyncCommand;
@@ -19,7 +20,7 @@ namespace UI.Login
         /// </summary>
         private static async Task<bool> TroubleshootAsync(IAnalytics analytics, object o)
         {
-            analytics.LogUserAction("User Event: Login", "Troubleshoot pressed");
+            analytics.LogUserAction(Constants.LoggerEventTypes.LOGIN, "Troubleshoot pressed");
 
             var targetPage = o as ILoginPageModel;
             if (targetPage != null)

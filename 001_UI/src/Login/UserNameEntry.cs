@@ -8,8 +8,5 @@ namespace UI.Login
     /// </summary>
     public sealed class UserNameEntry : Entry
     {
-        public UserNameEntry() : base()
-        {
-        }
     }
 }

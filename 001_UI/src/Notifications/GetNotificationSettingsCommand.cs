@@ -18,8 +18,8 @@ namespace UI.Notifications
         {
             // The command parameter must be the settings page model; a different type throws
             // InvalidCastException.
-            INotificationSettingsPageModel vm1 = (INotificationSettingsPageModel) o;
-            vm1.Settings = await service.GetNotificationPreferences();
+            var pageModel = (INotificationSettingsPageModel)o;
+            pageModel.Settings = await service.GetNotificationPreferences();
             // The returned value is always false and does not reflect whether loading succeeded.
             return false;
         }

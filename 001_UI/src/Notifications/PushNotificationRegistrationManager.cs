@@ -18,10 +18,8 @@ namespace UI.Notifications
         public PushNotificationRegistrationRequest RegistrationRequest { get; }
 
         /// <summary>
-        ///     Default constructor. The notifications service is supplied
-        ///     through dependency injection.
+        ///     Takes the notifications service by dependency injection.
         /// </summary>
-        /// <param name="notificationsService"></param>
         public PushNotificationRegistrationManager(INotificationsService notificationsService)
         {
             this.RegistrationRequest = new PushNotificationRegistrationRequest();
@@ -45,7 +43,6 @@ namespace UI.Notifications
         ///     Encapsulates the logic of registering for push notifications
         ///     through the notifications service
         /// </summary>
-        /// <returns></returns>
         public async Task ExecuteRegistrationAsync()
         {
             // Registration is skipped until a Firebase token has been set on the request; a null

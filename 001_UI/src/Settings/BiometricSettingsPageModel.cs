@@ -1,3 +1,4 @@
+using Library;
 using Library.Common;
 using UI.Common;
 using UI.Common.Wrappers;
@@ -12,12 +13,12 @@ namespace UI.Settings
         {
             // Reads straight from the hard cache on every get, so a missing key shows the switch
             // off.
-            get { return _hardCache.LoadOrDefault("foregroundBiometric", false); }
+            get { return _hardCache.LoadOrDefault(Constants.HardCacheKeys.BIOMETRIC_READ_WHEN_FOREGROUND, false); }
             set
             {
                 // Skips the save and notification when the stored value already matches.
                 if (Equals(IsBiometricOn, value)) return;
-                _hardCache.Save("foregroundBiometric", value);
+                _hardCache.Save(Constants.HardCacheKeys.BIOMETRIC_READ_WHEN_FOREGROUND, value);
                 RaisePropertyChanged();
             }
         }

@@ -13,8 +13,9 @@ namespace UI.Settings
 
         private static async Task<bool> NavigateAsync(object arg)
         {
-            // The argument must be an INavigablePageModel, otherwise the cast throws; pushes
-            // notification settings modally.
+            // The argument must be an INavigablePageModel, otherwise the cast throws; pushes the
+            // notification settings page onto the section's stack (true is its init data, not the
+            // modal flag).
             await ((INavigablePageModel) arg).CoreMethods.PushPageModel<NotificationSettingsPageModel>(true);
             // Always returns false; no caller-visible result is produced.
             return false;

@@ -1,4 +1,5 @@
 using System;
+using Library;
 using Library.Common;
 using UI.Common.Wrappers;
 
@@ -24,7 +25,7 @@ namespace UI.Settings
         {
             // Opens the feedback page first; the action is logged only if opening does not throw.
             _deviceWrapper.OpenUri("https://feedback.example/");
-            _analytics.LogUserAction("User Event: Feedback", "Feedback link opened", 0);
+            _analytics.LogUserAction(Constants.LoggerEventTypes.FEEDBACK, "Feedback link opened");
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using Library;
 using Library.Common;
 using System;
 using UI.Common;
@@ -19,36 +20,36 @@ namespace UI.Settings
         public IOpenFeedbackCommand OpenFeedbackCommand { get; }
         public Command LogoutCommand { get; }
 
-        Command openPrivacyPolicyCommand;
+        Command _openPrivacyPolicyCommand;
         public Command OpenPrivacyPolicyCommand
         {
-            get => openPrivacyPolicyCommand;
+            get => _openPrivacyPolicyCommand;
             // Skips reassignment and the change notification when the same command instance is set
             // again.
             set
             {
-                if (openPrivacyPolicyCommand == value)
+                if (_openPrivacyPolicyCommand == value)
                 {
                     return;
                 }
 
-                openPrivacyPolicyCommand = value;
+                _openPrivacyPolicyCommand = value;
                 RaisePropertyChanged();
             }
         }
 
-        Command clearMapAppPreference;
-        public Command ClearMapAppPreference
+        Command _clearMapAppPreferenceCommand;
+        public Command ClearMapAppPreferenceCommand
         {
-            get => clearMapAppPreference;
+            get => _clearMapAppPreferenceCommand;
             set
             {
-                if (clearMapAppPreference == value)
+                if (_clearMapAppPreferenceCommand == value)
                 {
                     return;
                 }
 
-                clearMapAppPreference = value;
+                _clearMapAppPreferenceCommand = value;
                 RaisePropertyChanged();
             }
         }
@@ -72,7 +73,7 @@ namespace UI.Settings
             {
                 // The event is logged before signing out, while the analytics context still
                 // belongs to the signed-in user.
-                analytics.LogUserAction("User Event: Login", "User manually logged out");
+                analytics.LogUserAction(Constants.LoggerEventTypes.LOGIN, "User manually logged out");
 
                 // Passes this page model as the parameter to the injected logout command.
                 innerLogoutCommand.Execute(this);
@@ -84,11 +85,11 @@ namespace UI.Settings
             });
 
             // The button for this command is shown only on iOS, as set in the page XAML.
-            ClearMapAppPreference = new Command(async () =>
+            ClearMapAppPreferenceCommand = new Command(async () =>
             {
                 // Removing the stored key means the map-app choice is asked for again on the next
                 // directions request, as the alert tells the user.
-                persistentStorage.RemoveData("mapPreference");
+                persistentStorage.RemoveData(Constants.UserPreferencesKeys.PREFERRED_MAPS_APP);
                 await CoreMethods.DisplayAlert("Success", "Your preference has been reset. " +
                                               "You will be asked for your map preference the next time you request directions.", "OK");
             });

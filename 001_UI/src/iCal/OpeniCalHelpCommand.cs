@@ -1,4 +1,5 @@
 using System;
+using Library;
 using Library.Common;
 using UI.Common.Wrappers;
 
@@ -25,7 +26,7 @@ namespace UI.iCal
         public void Execute(object parameter)
         {
             _device.OpenUri("https://support.example/officials/s/article/Subscribing-to-a-Calendar-Feed");
-            _analytics.LogUserAction("User Event: iCal", "Help link opened", 0);
+            _analytics.LogUserAction(Constants.LoggerEventTypes.ICAL, "Help link opened");
         }
     }
 }

@@ -1,13 +1,9 @@
 using System.Threading.Tasks;
-using System.Windows.Input;
 using UI.Common.AsyncCommand;
 using UI.ContactDetails;
 
 namespace UI.Common.Commands
 {
-    public interface INavigateToContactDetailsCommand : ICommand
-    { }
-
     public sealed class NavigateToContactDetailsCommand : AsyncCommand<bool>, INavigateToContactDetailsCommand
     {
         public NavigateToContactDetailsCommand()

@@ -2,15 +2,13 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using FreshMvvm;
+using Library;
 using Library.Common;
 using UI.Common.AsyncCommand;
 using UI.Common.Wrappers;
 
 namespace UI.Common.Commands
 {
-    public interface IOpenMapToAddressCommand : IAsyncCommand<bool>
-    { }
-
     public sealed class OpenMapToAddressCommand : AsyncCommand<bool>, IOpenMapToAddressCommand
     {
         public OpenMapToAddressCommand(IDeviceWrapper device, IAnalytics analytics, IUrlQueryService urlQueryService, IPersistentStorage persistentStorage)
@@ -47,7 +45,7 @@ namespace UI.Common.Commands
                     break;
             }
 
-            analytics.LogUserAction("User Event: Map", $"Open map to address");
+            analytics.LogUserAction(Constants.LoggerEventTypes.MAP, "Open map to address");
 
             return true;
         }
@@ -55,10 +53,10 @@ namespace UI.Common.Commands
         private static async Task<string> GetiOSMapUrl(IPageModelCoreMethods coreMethods, IUrlQueryService urlQueryService, IPersistentStorage persistentStorage, IAnalytics analytics, string encodedAddress)
         {
             var queries = new[] {
-                new UrlQuery { Name = "Google Maps", Url = "comgooglemaps://?q=" },
-                new UrlQuery { Name = "Waze", Url = "waze://?q=" },
-                new UrlQuery { Name = "Apple Maps", Url = "maps://?q=" },
-                new UrlQuery { Name = "Citymapper", Url = "citymapper://directions?endaddress=" }
+                new UrlQuery { Name = Constants.UserPreferencesValues.MAP_PREFERENCE_GOOGLE, Url = "comgooglemaps://?q=" },
+                new UrlQuery { Name = Constants.UserPreferencesValues.MAP_PREFERENCE_WAZE, Url = "waze://?q=" },
+                new UrlQuery { Name = Constants.UserPreferencesValues.MAP_PREFERENCE_APPLE, Url = "maps://?q=" },
+                new UrlQuery { Name = Constants.UserPreferencesValues.MAP_PREFERENCE_CITYMAPPER, Url = "citymapper://directions?endaddress=" }
             }.ToList();
 
             urlQueryService.AnswerQueries(queries);
@@ -68,9 +66,9 @@ namespace UI.Common.Commands
             // one or none, Apple Maps is used without asking.
             if (queries.Count(q => q.CanOpen) > 1)
             {
-                if (persistentStorage.DoesContainData("mapPreference"))
+                if (persistentStorage.DoesContainData(Constants.UserPreferencesKeys.PREFERRED_MAPS_APP))
                 {
-                    var mapPreference = persistentStorage.GetData<string>("mapPreference");
+                    var mapPreference = persistentStorage.GetData<string>(Constants.UserPreferencesKeys.PREFERRED_MAPS_APP);
                     // A stored preference counts only while that app can still open; otherwise the
                     // user is asked again.
                     if (queries.Where(q => q.CanOpen).Select(q => q.Name).Contains(mapPreference))
@@ -81,8 +79,7 @@ namespace UI.Common.Commands
 
                 if (mapChosen == null)
                 {
-                    var mapQuestion = await coreMethods.DisplayActionSheet("Select app to open for directions:", "Cancel", null, queries.Where(q => q.CanOpen).Select(q => q.Name).ToArray());
-                    mapChosen = mapQuestion;
+                    mapChosen = await coreMethods.DisplayActionSheet("Select app to open for directions:", "Cancel", null, queries.Where(q => q.CanOpen).Select(q => q.Name).ToArray());
                     if (string.Equals(mapChosen, "cancel", StringComparison.OrdinalIgnoreCase))
                         return null;
 
@@ -90,23 +87,22 @@ namespace UI.Common.Commands
                     var persist = await coreMethods.DisplayAlert("Always use " + mapChosen + "?", "Do you want to always open " + mapChosen + " for directions from now on or just once? You can undo this decision in app settings.", "Always", "Just Once");
                     if (persist)
                     {
-                        persistentStorage.SaveData("mapPreference", mapChosen);
+                        persistentStorage.SaveData(Constants.UserPreferencesKeys.PREFERRED_MAPS_APP, mapChosen);
                     }
                 }
             }
             else
             {
-                mapChosen = "Apple Maps";
+                mapChosen = Constants.UserPreferencesValues.MAP_PREFERENCE_APPLE;
             }
 
             var query = queries.FirstOrDefault(q => q.Name == mapChosen);
             if (query == null)
                 return null;
 
-            var querySource = query.Url;
-            analytics.LogUserAction("User Event: Map", $"User prefers {mapChosen}");
+            analytics.LogUserAction(Constants.LoggerEventTypes.MAP, $"User prefers {mapChosen}");
 
-            return string.Format(querySource + encodedAddress);
+            return query.Url + encodedAddress;
         }
     }
 }

@@ -8,8 +8,7 @@ namespace UI.Common.CustomElements
         public BaseContentPage()
         {
             // The cast throws if "basePageStyle" holds something other than a Style.
-            var style = (Style) Application.Current.Resources["basePageStyle"];
-            this.Style = style;
+            Style = (Style)Application.Current.Resources["basePageStyle"];
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 
 using FreshMvvm;
 
+using Library;
 using Library.Common;
 
 using UI.Notifications;
@@ -86,12 +87,12 @@ namespace UI.Common.CustomElements {
           }
         }
 
-        _analytics.LogUserAction("User Event: Notifications", "Notification tapped: " + tappedNotification.NotificationType);
+        _analytics.LogUserAction(Constants.LoggerEventTypes.NOTIFICATIONS, "Notification tapped: " + tappedNotification.NotificationType);
       }
     }
 
     public void CallPrepareToAppearOnCurrentPage() {
-      ((BasePageModel)((Page)((NavigationPage)Detail).Navigation.NavigationStack.Last()).BindingContext).PrepareToAppear();
+      ((BasePageModel)((NavigationPage)Detail).Navigation.NavigationStack.Last().BindingContext).PrepareToAppear();
     }
 
     /// <summary>
@@ -100,18 +101,16 @@ namespace UI.Common.CustomElements {
     /// </summary>
     public void SidebarNotificationReceived(PushNotification notification) {
       var handler = GetNotificationHandler(notification);
-      // True when no existing entry has this id, meaning the notification is new.
-      var alreadySeen = handler.SidebarNotifications.All(n => n.NotificationId != notification.NotificationId);
+      var isNew = handler.SidebarNotifications.All(n => n.NotificationId != notification.NotificationId);
       var wasTapped = _tappedNotificationStore.WasNotificationTapped(notification);
 
-      if( alreadySeen && !wasTapped ) {
+      if( isNew && !wasTapped ) {
         handler.SidebarNotifications.Add(notification);
       }
     }
 
     protected override void CreateMenuPage(string menuPageTitle, string menuIcon = null) {
       var menuPage = new BaseContentPage { Title = menuPageTitle };
-      menuPage.Content = new Label { Text = "hi" };
 
       var listView = new SidebarNavigationListView { ItemsSource = _navItems };
       listView.ItemSelected += (sender, args) => {

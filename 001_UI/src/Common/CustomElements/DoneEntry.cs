@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace UI.Common.CustomElements
 {
 	/// <summary>
-	/// Marker subclass of Entry, likely handled by a platform renderer.
+	/// Entry subclass with no added behaviour; a distinct type for platform renderers.
 	/// </summary>
 	public sealed class DoneEntry : Entry
 	{

@@ -40,43 +40,12 @@ namespace UI.Common.CustomElements {
       }
     }
 
-    [NonSerialized]
-    private PropertyChangedEventHandler _propertyChanged;
-
-    public event PropertyChangedEventHandler PropertyChanged {
-      add {
-        PropertyChangedEventHandler eventHandler = _propertyChanged;
-        PropertyChangedEventHandler eventHandler2;
-
-        // Lock-free add: retry until no other thread replaced the delegate between the read and
-        // the swap, so no concurrent subscription is lost.
-        do {
-          eventHandler2 = eventHandler;
-          PropertyChangedEventHandler eventHandler3 = (PropertyChangedEventHandler)Delegate.Combine(eventHandler2, value);
-          eventHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, eventHandler3, eventHandler2);
-        } while( eventHandler != eventHandler2 );
-      }
-      remove {
-        PropertyChangedEventHandler eventHandler = _propertyChanged;
-        PropertyChangedEventHandler eventHandler2;
-
-        // Same retry loop as add, so a concurrent add or remove is never overwritten.
-        do {
-          eventHandler2 = eventHandler;
-          PropertyChangedEventHandler eventHandler3 = (PropertyChangedEventHandler)Delegate.Remove(eventHandler2, value);
-          eventHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, eventHandler3, eventHandler2);
-        } while( eventHandler != eventHandler2 );
-      }
-    }
+    public event PropertyChangedEventHandler PropertyChanged;
 
     public void OnPropertyChanged(string propertyName) {
-      // Copy to a local first, so a handler removed on another thread between the null check and
-      // the call cannot cause a null invocation.
-      var handler = _propertyChanged;
-
-      if( handler != null ) {
-        handler(this, new PropertyChangedEventArgs(propertyName));
-      }
+      // ?. reads the event once, so a handler removed on another thread between the null check
+      // and the call cannot cause a null invocation.
+      PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
   }
 }

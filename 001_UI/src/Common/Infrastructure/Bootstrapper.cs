@@ -75,7 +75,7 @@ namespace UI.Common.Infrastructure
 
 			// Fetched from the platform's DependencyService as a global instance; the result is
 			// not used further in this constructor.
-			var native = DependencyService.Get<IFirebaseAnalytics>(DependencyFetchTarget.GlobalInstance);
+			DependencyService.Get<IFirebaseAnalytics>(DependencyFetchTarget.GlobalInstance);
 			// Any exception during registration is logged as a startup crash and then rethrown, so
 			// the app still fails to start.
 			try
@@ -175,8 +175,8 @@ namespace UI.Common.Infrastructure
 				FreshIOC.Container.Register<IGetInboxItemDetailsCommand, GetInboxItemDetailsCommand>().AsSingleton();
 
 
-				// Both page models are registered as notification handlers, so a component that
-				// resolves every INotificationHandler reaches each of them.
+				// Registered as INotificationHandler implementations; the menu itself finds handlers
+				// through its section pages.
 				FreshTinyIoCContainer.Current.RegisterMultiple<INotificationHandler>(new[]
 				{
 					typeof(SchedulePageModel),

@@ -15,8 +15,7 @@ namespace UI.Common.Wrappers
             {
                 return defaultValue;
             }
-            var target = Application.Current.Properties[key] as string;
-            return JsonConvert.DeserializeObject<T>(target);
+            return JsonConvert.DeserializeObject<T>(Application.Current.Properties[key] as string);
         }
 
         public void Save(string key, object data)

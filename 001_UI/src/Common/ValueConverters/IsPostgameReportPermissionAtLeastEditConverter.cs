@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace UI.Common.ValueConverters
 {
-    public sealed class IsPostgameReportPermissionAtLeastEdit : IValueConverter, IMarkupExtension
+    public sealed class IsPostgameReportPermissionAtLeastEditConverter : IValueConverter, IMarkupExtension
     {
         /// <summary>
         /// True when the report may be edited and filed (Edit or a higher permission).

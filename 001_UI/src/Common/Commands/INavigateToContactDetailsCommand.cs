@@ -1,0 +1,7 @@
+using System.Windows.Input;
+
+namespace UI.Common.Commands
+{
+    public interface INavigateToContactDetailsCommand : ICommand
+    { }
+}
