@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Library;
 using Library.Blocks;
 using Library.Common;
 using UI.Common.AsyncCommand;
@@ -53,7 +54,7 @@ namespace UI.SaveBlock
                     );
 
                 // Logged after the page pops, so it runs only when navigation succeeds.
-                analytics.LogUserAction("User Event: Blocks", "Block deleted");
+                analytics.LogUserAction(Constants.LoggerEventTypes.BLOCKS, "Block deleted");
             }
 
             return true;

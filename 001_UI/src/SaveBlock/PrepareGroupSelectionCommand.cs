@@ -35,7 +35,6 @@ namespace UI.SaveBlock
                 )
             );
 
-            ////Sets group as unselected if group isn't associated with the block being deleted or edited.
             var block = pageModel.SaveBlockRequest.ExistingBlock;
             // For an existing block, groups it is not linked to get unselected; for a new block
             // all stay selected.

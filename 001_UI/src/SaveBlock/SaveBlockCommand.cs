@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Library;
 using Library.Blocks;
 using Library.Common;
 using UI.Common.AsyncCommand;
@@ -16,12 +17,12 @@ namespace UI.SaveBlock
             IAnalytics analytics
         ) : base
         (
-            o => CreateBlockAsync(scheduleService, blocksService, analytics, o)
+            o => SaveBlockAsync(scheduleService, blocksService, analytics, o)
         )
         {
         }
 
-        private static async Task<bool> CreateBlockAsync
+        private static async Task<bool> SaveBlockAsync
             (
                 IScheduleService scheduleService,
                 IBlocksService blocksService,
@@ -68,23 +69,23 @@ namespace UI.SaveBlock
             // all-day-and-repeat is tested before either flag alone.
             if (request.ExistingBlock != null)
             {
-                analytics.LogUserAction("User Event: Blocks", "Block updated");
+                analytics.LogUserAction(Constants.LoggerEventTypes.BLOCKS, "Block updated");
             }
             else if (request.IsAllDay && request.IsRepeat)
             {
-                analytics.LogUserAction("User Event: Blocks", "Create all day repeating block");
+                analytics.LogUserAction(Constants.LoggerEventTypes.BLOCKS, "Create all day repeating block");
             }
             else if (request.IsAllDay)
             {
-                analytics.LogUserAction("User Event: Blocks", "Create all day block");
+                analytics.LogUserAction(Constants.LoggerEventTypes.BLOCKS, "Create all day block");
             }
             else if (request.IsRepeat)
             {
-                analytics.LogUserAction("User Event: Blocks", "Create repeating block");
+                analytics.LogUserAction(Constants.LoggerEventTypes.BLOCKS, "Create repeating block");
             }
             else
             {
-                analytics.LogUserAction("User Event: Blocks", "Create block");
+                analytics.LogUserAction(Constants.LoggerEventTypes.BLOCKS, "Create block");
             }
 
             return true;

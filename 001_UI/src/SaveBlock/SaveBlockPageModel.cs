@@ -87,12 +87,12 @@ namespace UI.SaveBlock
             base.Init(initData);
             // An existing block arrives as a BlockOverview and replaces the defaults wholesale, so
             // its own dates and flags win.
-            if (initData is BlockOverview id)
+            if (initData is BlockOverview existingBlock)
             {
-                SaveBlockRequest = _mapper.Map<BlockOverview, SaveBlockRequest>(id);
+                SaveBlockRequest = _mapper.Map<BlockOverview, SaveBlockRequest>(existingBlock);
                 // Read-only blocks get no delete toolbar item, so only editable blocks can be
                 // deleted from here.
-                if (id.IsReadOnly)
+                if (existingBlock.IsReadOnly)
                 {
                     CurrentPage.Title = "View Block";
                 }
@@ -112,13 +112,13 @@ namespace UI.SaveBlock
                 CurrentPage.Title = "Add Block";
                 // A bare DateTime means adding on a chosen day; only the start date moves, and the
                 // repeat-through date keeps its default of one day after construction.
-                if (initData is DateTime d)
+                if (initData is DateTime startDate)
                 {
-                    SaveBlockRequest.StartDate = d;
+                    SaveBlockRequest.StartDate = startDate;
                 }
             }
             // Runs last so group selection is prepared against whichever request is now current.
-            PrepareGroupSelectionCommand.Execute((ISaveBlockPageModel) this);
+            PrepareGroupSelectionCommand.Execute(this);
         }
 
         /// <summary>

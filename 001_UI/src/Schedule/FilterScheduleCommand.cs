@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Library;
 using Library.Common;
 using Library.Games;
 using UI.Common.AsyncCommand;
@@ -44,7 +45,7 @@ namespace UI.Schedule
             var selectedFilter = FilterOptions.FirstOrDefault(f => f.SelectingDisplayText == selected);
             if (selectedFilter != null)
             {
-                analytics.LogUserAction("User Event: Schedule", "Filter selected: " + selectedFilter.FilterType, 0);
+                analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, "Filter selected: " + selectedFilter.FilterType);
 
                 // IsFilterChanging is set only when the filter type actually changes, but the
                 // schedule is reloaded either way.

@@ -22,8 +22,7 @@ namespace UI.Schedule
 
             // FullSchedule must be non-null here; SelectedDay is compared by date only.
             var scheduleItemsPerDay = pageModel.FullSchedule.FirstOrDefault(f => f.ScheduleDate == pageModel.SelectedDay.Date);
-			var dayItems = scheduleItemsPerDay?.ToList();
-            pageModel.DaySchedule = new ObservableCollection<Library.Schedule.IScheduleItem>(dayItems ?? new List<Library.Schedule.IScheduleItem>());
+            pageModel.DaySchedule = new ObservableCollection<Library.Schedule.IScheduleItem>(scheduleItemsPerDay?.ToList() ?? new List<Library.Schedule.IScheduleItem>());
         }
 
         public event EventHandler CanExecuteChanged;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Library;
 using UI.Common.AsyncCommand;
 using UI.Common.Wrappers;
 
@@ -61,7 +62,7 @@ namespace UI.Schedule
                 }
 
                 // Always cache what the model contains - group / filter happens afterwards
-                hardCache.Save("schedule", items);
+                hardCache.Save(Constants.HardCacheKeys.SCHEDULE, items);
 
                 // Clear game updated alert
                 pageModel.ClearSidebarNotifications();
@@ -89,7 +90,7 @@ namespace UI.Schedule
         /// </summary>
         public void ClearCache()
         {
-            _hardCache.Save("schedule", new CachedScheduleList());
+            _hardCache.Save(Constants.HardCacheKeys.SCHEDULE, new CachedScheduleList());
         }
     }
 }

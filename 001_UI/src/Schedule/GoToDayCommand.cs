@@ -8,11 +8,11 @@ namespace UI.Schedule
     /// </summary>
     public sealed class GoToDayCommand : IGoToDayCommand
     {
-        private readonly IScrollTargetItemHelper _upcomingHelper;
+        private readonly IScrollTargetItemHelper _scrollTargetItemHelper;
 
-        public GoToDayCommand(IScrollTargetItemHelper upcomingHelper)
+        public GoToDayCommand(IScrollTargetItemHelper scrollTargetItemHelper)
         {
-            _upcomingHelper = upcomingHelper;
+            _scrollTargetItemHelper = scrollTargetItemHelper;
         }
 
         public bool CanExecute(object parameter)
@@ -23,7 +23,7 @@ namespace UI.Schedule
         public void Execute(object parameter)
         {
             var pageModel = (ISchedulePageModel)parameter;
-            pageModel.ScheduleScrollTarget = _upcomingHelper.GetScrollTarget(pageModel.FullSchedule, pageModel.UpdatedScheduleDay ?? Library.Common.SystemTime.Now());
+            pageModel.ScheduleScrollTarget = _scrollTargetItemHelper.GetScrollTarget(pageModel.FullSchedule, pageModel.UpdatedScheduleDay ?? Library.Common.SystemTime.Now());
             // Clearing the pending day makes the next call land on today unless a new day is set.
             pageModel.UpdatedScheduleDay = null;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Library;
 using UI.Common.Wrappers;
 
 namespace UI.Schedule
@@ -36,7 +37,7 @@ namespace UI.Schedule
             // stopping the page load.
             try
             {
-                cachedSchedule = _hardCache.LoadOrDefault("schedule", new CachedScheduleList());
+                cachedSchedule = _hardCache.LoadOrDefault(Constants.HardCacheKeys.SCHEDULE, new CachedScheduleList());
             }
             catch (Exception)
             {

@@ -13,9 +13,9 @@ namespace UI.Schedule
     {
         public DateTime ScheduleDate { get; }
 
-        public ScheduleItemsPerDay(IEnumerable<IScheduleItem> items, DateTime gameDate) : base(items)
+        public ScheduleItemsPerDay(IEnumerable<IScheduleItem> items, DateTime scheduleDate) : base(items)
         {
-            ScheduleDate = gameDate;
+            ScheduleDate = scheduleDate;
         }
     }
 }

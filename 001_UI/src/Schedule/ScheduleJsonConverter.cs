@@ -11,39 +11,6 @@ using Newtonsoft.Json.Linq;
 namespace UI.Schedule
 {
     /// <summary>
-    /// Wraps the cached items so the converter below can write them as a plain array and restore
-    /// concrete types.
-    /// </summary>
-    [JsonConverter(typeof(ScheduleJsonConverter))]
-    public sealed class CachedScheduleList : IEnumerable<IScheduleItem>
-    {
-        private readonly IEnumerable<IScheduleItem> _items;
-
-        public CachedScheduleList()
-        {
-            _items = new List<IScheduleItem>();
-        }
-
-        /// <summary>
-        /// The sequence is stored as given, not copied.
-        /// </summary>
-        public CachedScheduleList(IEnumerable<IScheduleItem> items)
-        {
-            _items = items;
-        }
-
-        public IEnumerator<IScheduleItem> GetEnumerator()
-        {
-            return _items.GetEnumerator();
-        }
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
-        }
-    }
-
-    /// <summary>
     /// Reads each entry back as a concrete schedule type by checking which properties the stored
     /// object has.
     /// </summary>

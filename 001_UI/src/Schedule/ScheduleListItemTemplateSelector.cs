@@ -8,8 +8,8 @@ namespace UI.Schedule
     public sealed class ScheduleListItemTemplateSelector : DataTemplateSelector
     {
         /// <summary>
-        /// Setters are public so templates can be assigned from XAML; reading them is kept inside
-        /// the selector.
+        /// Setters are public so templates can be assigned from the page's InitializeComponent;
+        /// reading them is kept inside the selector.
         /// </summary>
         public DataTemplate GameViewDataTemplate { private get; set; }
         public DataTemplate BlockViewDataTemplate { private get; set; }

@@ -46,15 +46,15 @@ namespace UI.Schedule
                 };
 
                 //Register the tap gesture
-                var tapGestureReconizer = new TapGestureRecognizer();
+                var tapGestureRecognizer = new TapGestureRecognizer();
                 // The command binds to the list's BindingContext rather than the row's, because
                 // the row's BindingContext is the schedule item itself; the item is passed as the
                 // parameter instead.
-                tapGestureReconizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ScheduleItemTappedCommand", source: _fullScheduleList));
-                tapGestureReconizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+                tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ScheduleItemTappedCommand", source: _fullScheduleList));
+                tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
 
                 var gameCell = new GameCell();
-                gameCell.GestureRecognizers.Add(tapGestureReconizer);
+                gameCell.GestureRecognizers.Add(tapGestureRecognizer);
                 gameCell.SetBinding(BindingContextProperty, new Binding("."));
                 rootLayout.Children.Add(gameCell);
 
@@ -93,12 +93,12 @@ namespace UI.Schedule
                 };
 
                 //Register the tap gesture
-                var tapGestureReconizer = new TapGestureRecognizer();
-                tapGestureReconizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ScheduleItemTappedCommand", source: _fullScheduleList));
-                tapGestureReconizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+                var tapGestureRecognizer = new TapGestureRecognizer();
+                tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ScheduleItemTappedCommand", source: _fullScheduleList));
+                tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
 
                 var blockCell = new BlockCell();
-                blockCell.GestureRecognizers.Add(tapGestureReconizer);
+                blockCell.GestureRecognizers.Add(tapGestureRecognizer);
                 blockCell.SetBinding(BindingContextProperty, new Binding("."));
                 rootLayout.Children.Add(blockCell);
 
@@ -196,43 +196,42 @@ namespace UI.Schedule
         /// </summary>
         private abstract class TemplateLoader
         {
-            internal object[] parentValues;
             internal SchedulePage root;
 
             internal abstract object LoadDataTemplate();
         }
 
-        private sealed class co : TemplateLoader
+        private sealed class ListGameTemplateLoader : TemplateLoader
         {
             internal override object LoadDataTemplate() => root._gameTemplate.CreateContent();
         }
 
-        private sealed class cp : TemplateLoader
+        private sealed class CalendarGameTemplateLoader : TemplateLoader
         {
             internal override object LoadDataTemplate() => root._gameRowTemplate.CreateContent();
         }
 
-        private sealed class cq : TemplateLoader
+        private sealed class ListBlockTemplateLoader : TemplateLoader
         {
             internal override object LoadDataTemplate() => root._blockTemplate.CreateContent();
         }
 
-        private sealed class cr : TemplateLoader
+        private sealed class CalendarBlockTemplateLoader : TemplateLoader
         {
             internal override object LoadDataTemplate() => root._blockRowTemplate.CreateContent();
         }
 
-        private sealed class cs : TemplateLoader
+        private sealed class ListNoItemsTemplateLoader : TemplateLoader
         {
             internal override object LoadDataTemplate() => root.CreateNoItemsTodayCellTemplate().CreateContent();
         }
 
-        private sealed class ct : TemplateLoader
+        private sealed class CalendarNoItemsTemplateLoader : TemplateLoader
         {
             internal override object LoadDataTemplate() => root.CreateNoItemsTodayDividedTemplate().CreateContent();
         }
 
-        private sealed class cu : TemplateLoader
+        private sealed class ListDayGroupHeaderTemplateLoader : TemplateLoader
         {
             internal override object LoadDataTemplate() => new ViewCell
             {

@@ -17,32 +17,32 @@ namespace UI.Schedule {
             Resources = scheduleResources;
 
             var listGameDataTemplate = new DataTemplate();
-            var listGameTemplateLoader = new SchedulePage.co { parentValues = new object[] { listGameDataTemplate, scheduleResources, this }, root = this };
+            var listGameTemplateLoader = new ListGameTemplateLoader { root = this };
             ((IDataTemplate)listGameDataTemplate).LoadTemplate = listGameTemplateLoader.LoadDataTemplate;
             scheduleResources.Add("listGameDataTemplate", listGameDataTemplate);
 
             var calendarGameDataTemplate = new DataTemplate();
-            var calendarGameTemplateLoader = new SchedulePage.cp { parentValues = new object[] { calendarGameDataTemplate, scheduleResources, this }, root = this };
+            var calendarGameTemplateLoader = new CalendarGameTemplateLoader { root = this };
             ((IDataTemplate)calendarGameDataTemplate).LoadTemplate = calendarGameTemplateLoader.LoadDataTemplate;
             scheduleResources.Add("calendarGameDataTemplate", calendarGameDataTemplate);
 
             var listBlockDataTemplate = new DataTemplate();
-            var listBlockTemplateLoader = new SchedulePage.cq { parentValues = new object[] { listBlockDataTemplate, scheduleResources, this }, root = this };
+            var listBlockTemplateLoader = new ListBlockTemplateLoader { root = this };
             ((IDataTemplate)listBlockDataTemplate).LoadTemplate = listBlockTemplateLoader.LoadDataTemplate;
             scheduleResources.Add("listBlockDataTemplate", listBlockDataTemplate);
 
             var calendarBlockDataTemplate = new DataTemplate();
-            var calendarBlockTemplateLoader = new SchedulePage.cr { parentValues = new object[] { calendarBlockDataTemplate, scheduleResources, this }, root = this };
+            var calendarBlockTemplateLoader = new CalendarBlockTemplateLoader { root = this };
             ((IDataTemplate)calendarBlockDataTemplate).LoadTemplate = calendarBlockTemplateLoader.LoadDataTemplate;
             scheduleResources.Add("calendarBlockDataTemplate", calendarBlockDataTemplate);
 
             var listNoItemsTemplate = new DataTemplate();
-            var listNoItemsTemplateLoader = new SchedulePage.cs { parentValues = new object[] { listNoItemsTemplate, scheduleResources, this }, root = this };
+            var listNoItemsTemplateLoader = new ListNoItemsTemplateLoader { root = this };
             ((IDataTemplate)listNoItemsTemplate).LoadTemplate = listNoItemsTemplateLoader.LoadDataTemplate;
             scheduleResources.Add("listNoItemsTemplate", listNoItemsTemplate);
 
             var calendarNoItemsTemplate = new DataTemplate();
-            var calendarNoItemsTemplateLoader = new SchedulePage.ct { parentValues = new object[] { calendarNoItemsTemplate, scheduleResources, this }, root = this };
+            var calendarNoItemsTemplateLoader = new CalendarNoItemsTemplateLoader { root = this };
             ((IDataTemplate)calendarNoItemsTemplate).LoadTemplate = calendarNoItemsTemplateLoader.LoadDataTemplate;
             scheduleResources.Add("calendarNoItemsTemplate", calendarNoItemsTemplate);
 
@@ -76,7 +76,7 @@ namespace UI.Schedule {
             scheduleResources.Add("groupHeaderHeight", groupHeaderHeight);
 
             var listDayGroupHeaderTemplate = new DataTemplate();
-            var listDayGroupHeaderTemplateLoader = new SchedulePage.cu { parentValues = new object[] { listDayGroupHeaderTemplate, scheduleResources, this }, root = this };
+            var listDayGroupHeaderTemplateLoader = new ListDayGroupHeaderTemplateLoader { root = this };
             ((IDataTemplate)listDayGroupHeaderTemplate).LoadTemplate = listDayGroupHeaderTemplateLoader.LoadDataTemplate;
             scheduleResources.Add("listDayGroupHeaderTemplate", listDayGroupHeaderTemplate);
 
@@ -90,7 +90,7 @@ namespace UI.Schedule {
 
             var toolbarToggleViewIcon = new ToolbarItem();
             toolbarToggleViewIcon.SetBinding(MenuItem.IconProperty, new Binding("ModeIcon"));
-            toolbarToggleViewIcon.SetBinding(MenuItem.CommandProperty, new Binding("ToggleViewMode"));
+            toolbarToggleViewIcon.SetBinding(MenuItem.CommandProperty, new Binding("ToggleViewModeCommand"));
             ToolbarItems.Add(toolbarToggleViewIcon);
 
             var toolbarAddIcon = new ToolbarItem();

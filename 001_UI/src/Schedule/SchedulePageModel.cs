@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using UI.Common;
+using Library;
 using Library.Schedule;
 using Xamarin.Forms;
 using UI.GameDetails;
@@ -207,14 +208,14 @@ namespace UI.Schedule {
       }
     }
     
-    private ICommand _toggleViewMode;
-    public ICommand ToggleViewMode {
-      get { return _toggleViewMode; }
+    private ICommand _toggleViewModeCommand;
+    public ICommand ToggleViewModeCommand {
+      get { return _toggleViewModeCommand; }
       private set {
-        if (_toggleViewMode == value)
+        if (_toggleViewModeCommand == value)
           return;
-        _toggleViewMode = value;
-        RaisePropertyChanged(nameof(ToggleViewMode));
+        _toggleViewModeCommand = value;
+        RaisePropertyChanged(nameof(ToggleViewModeCommand));
       }
     }
 
@@ -277,24 +278,24 @@ namespace UI.Schedule {
       DaySchedule = new ObservableCollection<IScheduleItem>();
 
       // Defaults to list mode when nothing is cached.
-      IsListMode = hardCache.LoadOrDefault<bool>("scheduleListMode", true);
+      IsListMode = hardCache.LoadOrDefault<bool>(Constants.HardCacheKeys.SCHEDULE_LIST_MODE, true);
       var listIcon = new FileImageSource { File = "list" };
       var calendarIcon = new FileImageSource { File = "calendar" };
       // The icon shows the mode the button will switch to: the calendar icon while in list mode,
       // and the reverse.
       ModeIcon = IsListMode ? calendarIcon : listIcon;
-      analytics.LogUserAction("User Event: Schedule", "App started with " + (IsListMode ? "list" : "calendar") + " mode selected");
-      ToggleViewMode = new Command(() => {
+      analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, "App started with " + (IsListMode ? "list" : "calendar") + " mode selected");
+      ToggleViewModeCommand = new Command(() => {
         IsListMode = !IsListMode;
         ModeIcon = IsListMode ? calendarIcon : listIcon;
-        analytics.LogUserAction("User Event: Schedule", (IsListMode ? "List" : "Calendar") + " mode set");
+        analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, (IsListMode ? "List" : "Calendar") + " mode set");
       });
 
       // If no filter is saved, the first filter option is used. First() throws if a saved value
       // matches no option in FilterOptions.
-      GameFilterType savedFilter = hardCache.LoadOrDefault("filter", UI.Schedule.FilterScheduleCommand.FilterOptions.First().FilterType);
+      GameFilterType savedFilter = hardCache.LoadOrDefault(Constants.HardCacheKeys.FILTER, UI.Schedule.FilterScheduleCommand.FilterOptions.First().FilterType);
       ScheduleFilterOption = UI.Schedule.FilterScheduleCommand.FilterOptions.First(f => f.FilterType == savedFilter);
-      analytics.LogUserAction("User Event: Schedule", "App started with " + savedFilter + " filter selected");
+      analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, "App started with " + savedFilter + " filter selected");
       
       // Accepts either raw ItemTappedEventArgs from the list or an IScheduleItem directly. Any
       // other argument, or an item that is neither a game nor a block, does nothing. It still
@@ -331,7 +332,7 @@ namespace UI.Schedule {
       // is tapped.
       SelectedDay = DateTime.Today;
       CalendarDateTappedCommand = new Command(o => {
-        analytics.LogUserAction("User Event: Schedule", "Date tapped");
+        analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, "Date tapped");
         // The calendar passes the tapped DateTime as the parameter, and any other type throws on
         // this cast.
         SelectedDay = (DateTime)o;
@@ -339,16 +340,16 @@ namespace UI.Schedule {
       });
 
       GoToTodayButtonCommand = new Command(() => {
-        analytics.LogUserAction("User Event: Schedule", "Upcoming button pressed");
+        analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, "Upcoming button pressed");
         // Fetches first and then moves to the day, so the jump lands on data that is as fresh as
         // possible. The fetch is not awaited, so the jump can use the list before the fetch ends.
         GetScheduleCommand.Execute(this);
         GoToDayCommand.Execute(this);
       });
 
-      messagingCenter.Subscribe<CyretixApp>(this, "appSleeping",  app => {
-        hardCache.Save("filter", ScheduleFilterOption.FilterType);
-        hardCache.Save("scheduleListMode", IsListMode);
+      messagingCenter.Subscribe<CyretixApp>(this, Constants.MessageKeys.APP_SLEEPING,  app => {
+        hardCache.Save(Constants.HardCacheKeys.FILTER, ScheduleFilterOption.FilterType);
+        hardCache.Save(Constants.HardCacheKeys.SCHEDULE_LIST_MODE, IsListMode);
       });
     }
 
@@ -399,15 +400,15 @@ namespace UI.Schedule {
       // notification's ResourceId as the game Id. Postgame report reminders switch the filter to All
       // so every item, blocks included, is visible.
       if(_tappedNotificationStore.HasNotification()) {
-        Library.Notifications.NotificationType type = _tappedNotificationStore.GetNotification().NotificationType;
+        NotificationType type = _tappedNotificationStore.GetNotification().NotificationType;
         if(type == NotificationType.GameReminder || type == NotificationType.NewGameAssignment || type == NotificationType.GameChange) {
           NavigationTargetScheduleItem = new GameOverview { Id = _tappedNotificationStore.GetNotification().ResourceId };
           NavigateToGameDetailsCommand.Execute(this);
         } else if(type == NotificationType.PostGameReportReminder) {
           ScheduleFilterOption = UI.Schedule.FilterScheduleCommand.FilterOptions.First(f => f.FilterType == GameFilterType.All);
         }
-        // Set for every handled notification so the fetch below can treat this as a forced refresh
-        // and not reuse what is already loaded.
+        // Set for any tapped notification, whatever its kind, so the fetch below can treat this as a
+        // forced refresh and not reuse what is already loaded.
         IsRequestingForcedRefresh = true;
       }
 
@@ -416,7 +417,6 @@ namespace UI.Schedule {
       // A tap on an item clears this flag, so on return from the details page the list keeps its
       // scroll position. The flag is then re-armed so later appearances scroll again.
       if(_shouldScrollScheduleListOnReappear) {
-        // Need to not reset schedule when going to/from a game page
         GoToDayCommand.Execute(this);
       } else {
         _shouldScrollScheduleListOnReappear = true;

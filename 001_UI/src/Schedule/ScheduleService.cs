@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Library;
 using Library.Blocks;
 using Library.Common;
 using Library.Games;
@@ -57,11 +58,11 @@ namespace UI.Schedule
                 // seconds.
                 if (_scheduleTimestamp != null)
                 {
-                    _analytics.LogUserAction("User Event: Schedule", forceFresh ? "Schedule cache valid, but forced refreshing now" : "Schedule cache invalid, refreshing now", (int)(now - _scheduleTimestamp.Value).TotalSeconds);
+                    _analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, forceFresh ? "Schedule cache valid, but forced refreshing now" : "Schedule cache invalid, refreshing now", (int)(now - _scheduleTimestamp.Value).TotalSeconds);
                 }
                 else
                 {
-                    _analytics.LogUserAction("User Event: Schedule", "Schedule cache absent, fetching now", 0);
+                    _analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, "Schedule cache absent, fetching now", 0);
                 }
 
                 // The timestamp is the time taken before the fetch, so fetch time counts toward
@@ -70,7 +71,7 @@ namespace UI.Schedule
             }
             else
             {
-                _analytics.LogUserAction("User Event: Schedule", "Schedule cache valid, not refreshing", (int)(_scheduleTimestamp != null ? (now - _scheduleTimestamp.Value).TotalSeconds : 0));
+                _analytics.LogUserAction(Constants.LoggerEventTypes.SCHEDULE, "Schedule cache valid, not refreshing", (int)(_scheduleTimestamp != null ? (now - _scheduleTimestamp.Value).TotalSeconds : 0));
             }
 
             return _cachedSchedule;

@@ -91,16 +91,16 @@ namespace UI.Schedule
                 // Runs after every source day, not once at the end.
                 if (destinationDays.Count != sourceDays.Count || dayAdded)
                 {
-                    var removeCadidates = new List<ScheduleItemsPerDay>();
+                    var removeCandidates = new List<ScheduleItemsPerDay>();
                     foreach (var destinationRemovalCandidate in destinationDays)
                     {
                         if (sourceDays.FirstOrDefault(d => d.ScheduleDate == destinationRemovalCandidate.ScheduleDate) == null)
                         {
-                            removeCadidates.Add(destinationRemovalCandidate);
+                            removeCandidates.Add(destinationRemovalCandidate);
                         }
                     }
 
-                    foreach (var removeCandidate in removeCadidates)
+                    foreach (var removeCandidate in removeCandidates)
                     {
                         destinationDays.Remove(removeCandidate);
                     }

@@ -49,7 +49,7 @@ namespace UI.Schedule.Calendar
             // fills each marker from whichever collection is already present.
             if (calendar.DatesWithBlocks == null || calendar.DatesWithGames == null) return;
 
-            foreach (var day in calendar._days)
+            foreach (var day in calendar.Days)
             {
                 day.HasBlocks = calendar.DatesWithBlocks.Contains(day.Date);
                 day.HasGames = calendar.DatesWithGames.Contains(day.Date);
@@ -78,71 +78,71 @@ namespace UI.Schedule.Calendar
             }
         }
 
-        private Day[] _days
+        private Day[] Days
         {
-            get { return __days; }
+            get { return _days; }
             set
             {
-                if (Equals(__days, value)) return;
-                __days = value;
+                if (Equals(_days, value)) return;
+                _days = value;
                 OnPropertyChanged();
             }
         }
-        private Day[] __days;
+        private Day[] _days;
 
-        private DateTime _today
+        private DateTime Today
         {
-            get { return __today; }
+            get { return _today; }
             set
             {
-                if (Equals(__today, value)) return;
-                __today = value;
+                if (Equals(_today, value)) return;
+                _today = value;
                 OnPropertyChanged();
             }
         }
-        private DateTime __today;
+        private DateTime _today;
 
-        private DateTime _firstDayOfTargetMonth
+        private DateTime FirstDayOfTargetMonth
         {
-            get { return __firstDayOfTargetMonth; }
+            get { return _firstDayOfTargetMonth; }
             set
             {
-                if (Equals(__firstDayOfTargetMonth, value)) return;
-                __firstDayOfTargetMonth = value;
+                if (Equals(_firstDayOfTargetMonth, value)) return;
+                _firstDayOfTargetMonth = value;
                 OnPropertyChanged();
             }
         }
-        private DateTime __firstDayOfTargetMonth;
+        private DateTime _firstDayOfTargetMonth;
 
-        private DateTime _tappedDate
+        private DateTime TappedDate
         {
-            get { return __tappedDate; }
+            get { return _tappedDate; }
             set
             {
-                if (Equals(__tappedDate, value)) return;
-                __tappedDate = value;
+                if (Equals(_tappedDate, value)) return;
+                _tappedDate = value;
                 OnPropertyChanged();
             }
         }
-        private DateTime __tappedDate;
+        private DateTime _tappedDate;
 
         public Calendar()
         {
             InitializeComponent();
 
-            _days = new Day[DAYS_IN_CALENDAR];
+            Days = new Day[DAYS_IN_CALENDAR];
             for (int i = 0; i < DAYS_IN_CALENDAR; i++)
             {
-                _days[i] = new Day();
+                Days[i] = new Day();
             }
 
             var firstDay = DateTime.Today;
-            _firstDayOfTargetMonth = new DateTime(firstDay.Year, firstDay.Month, 1);
+            FirstDayOfTargetMonth = new DateTime(firstDay.Year, firstDay.Month, 1);
             SetUpDays();
 
-            // SetUpDays has just set _today, so this finds today's cell when today falls in the
+            // SetUpDays has just set Today, so this finds today's cell when today falls in the
             // shown month, which it does on first build.
-            var todayModel = _days.FirstOrDefault(d => d.Date == _today);
+            var todayModel = Days.FirstOrDefault(d => d.Date == Today);
             if (todayModel != null)
             {
                 // today is tapped by default
@@ -151,7 +151,7 @@ namespace UI.Schedule.Calendar
 
             // The cells bind to the same Day instances for the control's whole life. Paging only
             // changes their properties, so the array must never be replaced.
-            _calendarCells.BindingContext = _days;
+            _calendarCells.BindingContext = Days;
         }
 
         /// <summary>
@@ -161,10 +161,10 @@ namespace UI.Schedule.Calendar
         {
             // Refreshed on every rebuild so the today highlight follows the date when months are
             // paged after midnight.
-            _today = DateTime.Today;
+            Today = DateTime.Today;
 
-            var year = _firstDayOfTargetMonth.Year;
-            var month = _firstDayOfTargetMonth.Month;
+            var year = FirstDayOfTargetMonth.Year;
+            var month = FirstDayOfTargetMonth.Month;
 
             // model for last month gadget
             var yearForLastMonth = month == 1 ? year - 1 : year;
@@ -180,7 +180,7 @@ namespace UI.Schedule.Calendar
 
             for (int i = 0; i < firstDayDayOfWeek; i++)
             {
-                var day = _days[i];
+                var day = Days[i];
                 day.Date = new DateTime(yearForLastMonth, monthForLastMonth, previousMonthFirstDay + i);
                 SetDecorators(day, false);
             }
@@ -192,7 +192,7 @@ namespace UI.Schedule.Calendar
             var previousMonthOffset = firstDayDayOfWeek - 1;
             for (int i = firstDayDayOfWeek; i < targetMonthDaysCount + firstDayDayOfWeek; i++)
             {
-                var day = _days[i];
+                var day = Days[i];
                 day.Date = new DateTime(year, month, i - previousMonthOffset);
                 SetDecorators(day, true);
             }
@@ -205,7 +205,7 @@ namespace UI.Schedule.Calendar
             var nextMonthOffset = targetMonthDaysCount + firstDayDayOfWeek - 1;
             for (int i = targetMonthDaysCount + firstDayDayOfWeek; i < DAYS_IN_CALENDAR; i++)
             {
-                var day = _days[i];
+                var day = Days[i];
                 day.Date = new DateTime(yearForNextMonth, monthForNextMonth, i - nextMonthOffset);
                 SetDecorators(day, false);
             }
@@ -215,16 +215,16 @@ namespace UI.Schedule.Calendar
 
         private void SetTargetMonthAndYearLabel()
         {
-            _monthLabel.Text = _firstDayOfTargetMonth.ToString("MMMM");
-            _yearLabel.Text = _firstDayOfTargetMonth.ToString("yyyy");
+            _monthLabel.Text = FirstDayOfTargetMonth.ToString("MMMM");
+            _yearLabel.Text = FirstDayOfTargetMonth.ToString("yyyy");
         }
 
         private void SetDecorators(Day day, bool isInCurrentMonth)
         {
-            day.IsToday = day.Date == _today;
+            day.IsToday = day.Date == Today;
             // Keeps the highlight on the tapped date across paging. It shows again only when that
             // date's cell is rebuilt.
-            day.IsTapped = day.Date == _tappedDate;
+            day.IsTapped = day.Date == TappedDate;
             day.IsInCurrentMonth = isInCurrentMonth;
 
             if (DatesWithGames != null)
@@ -241,13 +241,13 @@ namespace UI.Schedule.Calendar
         {
             // The value stays on the 1st, so AddMonths never clamps a day, and it rolls the year
             // over at December and January.
-            _firstDayOfTargetMonth = _firstDayOfTargetMonth.AddMonths(1);
+            FirstDayOfTargetMonth = FirstDayOfTargetMonth.AddMonths(1);
             SetUpDays();
         }
 
         private void OnLeftMonthTapped(object sender, EventArgs e)
         {
-            _firstDayOfTargetMonth = _firstDayOfTargetMonth.AddMonths(-1);
+            FirstDayOfTargetMonth = FirstDayOfTargetMonth.AddMonths(-1);
             SetUpDays();
         }
 
@@ -267,8 +267,8 @@ namespace UI.Schedule.Calendar
         {
             // Stored before highlights are cleared so later rebuilds through SetDecorators can
             // restore this highlight.
-            _tappedDate = tappedDay.Date;
-            foreach (var day in _days)
+            TappedDate = tappedDay.Date;
+            foreach (var day in Days)
             {
                 day.IsTapped = false;
             }
@@ -276,7 +276,7 @@ namespace UI.Schedule.Calendar
 
             // Runs from the constructor too, when the page opens on today. DateTappedCommand is
             // read directly, so it has to be set by the time a day is tapped.
-            DateTappedCommand.Execute(_tappedDate);
+            DateTappedCommand.Execute(TappedDate);
         }
     }
 }

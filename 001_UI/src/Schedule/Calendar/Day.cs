@@ -23,16 +23,16 @@ namespace UI.Schedule.Calendar {
 		/// an explicit backing field.
 		/// </summary>
 		[NonSerialized]
-		PropertyChangedEventHandler sPropertyChanged;
+		PropertyChangedEventHandler _propertyChanged;
 		public event PropertyChangedEventHandler PropertyChanged {
-			add { sPropertyChanged += value; }
-			remove { sPropertyChanged -= value; }
+			add { _propertyChanged += value; }
+			remove { _propertyChanged -= value; }
 		}
 
 		public void OnPropertyChanged(string propertyName) {
 			// Copying the delegate first means an unsubscribe on another thread between the null
 			// check and the call cannot cause a null invocation.
-			var changed = sPropertyChanged;
+			var changed = _propertyChanged;
 			if (changed != null)
 				changed(this, new PropertyChangedEventArgs(propertyName));
 		}
