@@ -25,7 +25,7 @@ namespace UI.Accounts
     /// </summary>
     public sealed class AccountsPageModel : BasePageModel, IAccountsPageModel
     {
-        private IZalroVoMoneyHolder _target;
+        private IZalroVoMoneyHolder _targetAccount;
         private readonly ITappedNotificationStore _tappedNotificationStore;
         private readonly ISidebarNotificationStore _sidebarStore;
         private IFindTransactionDetailsCommand _findTransactionDetailsCommand;
@@ -43,7 +43,7 @@ namespace UI.Accounts
         /// Setters return early on an equal value, so bindings only see a change event when the
         /// reference actually changes.
         /// </summary>
-        public IZalroVoMoneyHolder TargetAccount { get { return _target; } private set { if (_target == value) { return; } _target = value; RaisePropertyChanged(); } }
+        public IZalroVoMoneyHolder TargetAccount { get { return _targetAccount; } private set { if (_targetAccount == value) { return; } _targetAccount = value; RaisePropertyChanged(); } }
         public IFindTransactionDetailsCommand FindTransactionDetailsCommand { get { return _findTransactionDetailsCommand; } private set { if (_findTransactionDetailsCommand == value) { return; } _findTransactionDetailsCommand = value; RaisePropertyChanged(); } }
         /// <summary>
         /// Compared with String.Equals, so reassigning the same id text raises no change event.

@@ -56,8 +56,8 @@ namespace UI.Accounts
 
             if (debitCardHistoryTask.Result != null)
             {
-                // Union drops duplicates by the transaction's equality, so a transaction present
-                // in both sources is searched once.
+                // Union compares Transaction instances by reference, so in practice it appends the
+                // debit card history; the search below takes the first match.
                 allTransactions = allTransactions.Union(debitCardHistoryTask.Result);
             }
 

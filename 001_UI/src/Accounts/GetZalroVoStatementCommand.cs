@@ -1,6 +1,6 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Library;
 using Library.Accounts;
 using Library.Common;
 using UI.Common.AsyncCommand;
@@ -9,9 +9,6 @@ using UI.Notifications;
 
 namespace UI.Accounts
 {
-    public interface IGetZalroVoStatementCommand : IAsyncCommand<bool>
-    { }
-
     public sealed class GetZalroVoStatementCommand : AsyncCommand<bool>, IGetZalroVoStatementCommand
     {
         public GetZalroVoStatementCommand(IAccountService accountService, IAnalytics analytics)
@@ -63,24 +60,17 @@ namespace UI.Accounts
             // empty list is never logged as "no debit card".
             if (!statement.Accounts.Any())
             {
-                analytics.LogUserAction("User Event: ZalroVo", "User has no accounts");
+                analytics.LogUserAction(Constants.LoggerEventTypes.ZALROVO, "User has no accounts");
                 return;
             }
 
             if (statement.DebitCard == null)
             {
-                analytics.LogUserAction("User Event: ZalroVo", "User does not have debit card");
+                analytics.LogUserAction(Constants.LoggerEventTypes.ZALROVO, "User does not have debit card");
                 return;
             }
 
-            analytics.LogUserAction("User Event: ZalroVo", "User has debit card");
+            analytics.LogUserAction(Constants.LoggerEventTypes.ZALROVO, "User has debit card");
         }
-    }
-
-    public sealed class ZalroVoStatement
-    {
-        public IEnumerable<ZalroVoAccount> Accounts { get; set; }
-
-        public DebitCard DebitCard { get; set; }
     }
 }

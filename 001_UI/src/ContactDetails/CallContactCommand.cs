@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Library;
 using Library.Common;
 using UI.Common.AsyncCommand;
 using UI.Common.Wrappers;
@@ -10,12 +11,12 @@ namespace UI.ContactDetails
         public CallContactCommand(IDeviceWrapper deviceWrapper, IAnalytics analytics)
             : base
             (
-                o => DialPhoneAsnyc(deviceWrapper, analytics, o)
+                o => DialPhoneAsync(deviceWrapper, analytics, o)
             )
         {
         }
 
-        private static async Task<bool> DialPhoneAsnyc(IDeviceWrapper deviceWrapper, IAnalytics analytics, object o)
+        private static async Task<bool> DialPhoneAsync(IDeviceWrapper deviceWrapper, IAnalytics analytics, object o)
         {
             // The parameter must be an IContactDetailsPageModel with TappedPhoneNumber already
             // set, or the cast or the title text throws.
@@ -25,20 +26,20 @@ namespace UI.ContactDetails
 
             // Cancel, dismissing the sheet, or any other choice leaves this null, so nothing is
             // opened and nothing is logged.
-            string urlParam = null;
+            string uriScheme = null;
             if (tappedOption == "Call")
             {
-                urlParam = "tel:";
+                uriScheme = "tel:";
             }
             else if (tappedOption == "Text")
             {
-                urlParam = "sms:";
+                uriScheme = "sms:";
             }
 
-            if (urlParam != null)
+            if (uriScheme != null)
             {
-                deviceWrapper.OpenUri(urlParam + pageModel.TappedPhoneNumber.Number);
-                analytics.LogUserAction("User Event: Contacts", tappedOption + " contact choice pressed");
+                deviceWrapper.OpenUri(uriScheme + pageModel.TappedPhoneNumber.Number);
+                analytics.LogUserAction(Constants.LoggerEventTypes.CONTACTS, tappedOption + " contact choice pressed");
             }
 
             // Always returns true, including when the user cancels.

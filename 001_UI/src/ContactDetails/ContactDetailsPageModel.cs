@@ -5,7 +5,7 @@ using UI.Common.Commands;
 using UI.Common.Wrappers;
 using UI.ProfilePicture;
 using Xamarin.Forms;
-using analytics = Library.Common.IAnalytics;
+using Library.Common;
 
 namespace UI.ContactDetails
 {
@@ -19,7 +19,7 @@ namespace UI.ContactDetails
         private Library.Contacts.ContactDetails contactDetails;
         private IAddressedEntity mapTarget;
         private Command mapTargetTappedCommand;
-        private ICommand phoneNumberTapped;
+        private ICommand phoneNumberTappedCommand;
         private PhoneNumber tappedPhoneNumber;
 
         public INavigateToProfilePicturePageCommand NavToProfilePictureCommand { get; }
@@ -91,18 +91,18 @@ namespace UI.ContactDetails
             }
         }
 
-        public ICommand PhoneNumberTapped
+        public ICommand PhoneNumberTappedCommand
         {
-            get { return this.phoneNumberTapped; }
+            get { return this.phoneNumberTappedCommand; }
             private set
             {
-                if (this.phoneNumberTapped == value)
+                if (this.phoneNumberTappedCommand == value)
                 {
                     return;
                 }
 
-                this.phoneNumberTapped = value;
-                this.RaisePropertyChanged(nameof(PhoneNumberTapped));
+                this.phoneNumberTappedCommand = value;
+                this.RaisePropertyChanged(nameof(PhoneNumberTappedCommand));
             }
         }
 
@@ -129,7 +129,7 @@ namespace UI.ContactDetails
             IOpenMapToAddressCommand openMapToAddressCommand,
             IGetProfileCommand getProfileCommand,
             INavigateToProfilePicturePageCommand navToProfilePictureCommand,
-            analytics analytics
+            IAnalytics analytics
         ) : base(analytics)
         {
             this.NavToProfilePictureCommand = navToProfilePictureCommand;
@@ -141,7 +141,7 @@ namespace UI.ContactDetails
 
             // The tapped number is stored on the page model before the call command runs, because
             // that command reads TappedPhoneNumber back from this instance.
-            this.PhoneNumberTapped = new Command(o =>
+            this.PhoneNumberTappedCommand = new Command(o =>
             {
                 this.TappedPhoneNumber = (PhoneNumber) o;
                 this.CallContactCommand.Execute(this);

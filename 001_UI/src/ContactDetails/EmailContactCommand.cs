@@ -1,4 +1,5 @@
 using System;
+using Library;
 using Library.Common;
 using UI.Common.Wrappers;
 
@@ -24,12 +25,12 @@ namespace UI.ContactDetails
         {
             // The press is logged before the URI opens, so it is logged even if the cast or the
             // open fails.
-            this._analytics.LogUserAction("User Event: Contacts", "Email contact pressed");
+            this._analytics.LogUserAction(Constants.LoggerEventTypes.CONTACTS, "Email contact pressed");
 
             // Unlike the other commands, this one expects the ContactDetails object itself as its
             // parameter, not the page model.
-            var parameterDetails = (Library.Contacts.ContactDetails) parameter;
-            this._deviceWrapper.OpenUri("mailto:" + parameterDetails.Email);
+            var contactDetails = (Library.Contacts.ContactDetails) parameter;
+            this._deviceWrapper.OpenUri("mailto:" + contactDetails.Email);
         }
 
         public event EventHandler CanExecuteChanged;

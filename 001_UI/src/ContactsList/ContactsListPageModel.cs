@@ -24,7 +24,7 @@ namespace UI.ContactsList
         /// <param name="navCommand">The command to execute to navigate to contact details</param>
         /// <param name="toggleSearchBarCommand">The command to handle toggling query search on a user tap of the query search textbox</param>
         /// <param name="getGroupsCommand">The command to get the groups that a user is a part of</param>
-        /// <param name="filterContactsCommand">The command to handl when a user wants to filter their result by group with a popup menu</param>
+        /// <param name="filterContactsCommand">The command to handle when a user wants to filter their result by group with a popup menu</param>
         /// <param name="analytics">The analytics service</param>
         public ContactsListPageModel(
             ISearchContactsCommand searchContactsCommand,
@@ -95,9 +95,9 @@ namespace UI.ContactsList
 
         private string _queryText;
         /// <summary>
-        /// This must match the literal 1 used to reset paging in the filter and toggle commands.
+        /// The first page to request; paging is 1-based.
         /// </summary>
-        private const int FirstPage = 1;
+        internal const int FirstPage = 1;
 
         /// <summary>
         /// The command to execute SearchContactsCommand from the "search" button of the keyboard

@@ -1,5 +1,6 @@
 using UI.Common.AsyncCommand;
 using UI.Common;
+using Library;
 using Library.Common;
 using System.Threading.Tasks;
 using System.Linq;
@@ -26,7 +27,7 @@ namespace UI.ContactsList
         {
             // The selection is logged as soon as the menu is requested, before the user picks or
             // cancels.
-            analytics.LogUserAction("User Event: Contacts", "Group filter selected");
+            analytics.LogUserAction(Constants.LoggerEventTypes.CONTACTS, "Group filter selected");
             var pageModel = (IContactsListPageModel)o;
             // "All" is listed first and maps to no group filter; it is the only choice while the
             // groups have not loaded. A group named "All" or "Cancel" would be taken as those
@@ -60,7 +61,7 @@ namespace UI.ContactsList
             // The list is cleared and paging restarts at page 1, so results for the new filter
             // replace the list instead of being appended.
             pageModel.Contacts = null;
-            pageModel.PageNumber = 1;
+            pageModel.PageNumber = ContactsListPageModel.FirstPage;
             pageModel.SearchContactsCommand.Execute(pageModel);
             return true;
         }

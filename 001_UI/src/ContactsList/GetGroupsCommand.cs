@@ -25,10 +25,9 @@ namespace UI.ContactsList
             // Groups stays unset until this call finishes; the filter command reads Groups when
             // building its menu.
             var pageModel = (IContactsListPageModel)o;
-            var groups = await contactService.GetGroups();
             // The whole sequence from the service is replaced, and the change notification goes
             // out only when the reference differs.
-            pageModel.Groups = groups;
+            pageModel.Groups = await contactService.GetGroups();
             return true;
         }
     }

@@ -28,7 +28,7 @@ namespace UI.ContactsList
             if (!pageModel.IsTextQueryMode)
             {
                 pageModel.Contacts = null;
-                pageModel.PageNumber = 1;
+                pageModel.PageNumber = ContactsListPageModel.FirstPage;
                 pageModel.QueryText = null;
                 pageModel.SearchContactsCommand.Execute(pageModel);
             }

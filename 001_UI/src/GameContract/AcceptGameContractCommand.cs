@@ -16,8 +16,8 @@ namespace UI.GameContract
         /// </summary>
         private static async Task<bool> AcceptGameContractAsync(object o)
         {
-            var targetPage = (IGameContractPageModel)o;
-            await targetPage.CoreMethods.PopPageModel(true, false, true);
+            var pageModel = (IGameContractPageModel)o;
+            await pageModel.CoreMethods.PopPageModel(true, false, true);
             return true;
         }
     }

@@ -13,20 +13,20 @@ namespace UI.GameContract
     /// </summary>
     public sealed class GameContractPageModel : BasePageModel, IGameContractPageModel 
     {
-        private IGetGameContractCommand _getGameContract;
-        public IGetGameContractCommand GetGameContract
+        private IGetGameContractCommand _getGameContractCommand;
+        public IGetGameContractCommand GetGameContractCommand
         {
             get
             {
-                return _getGameContract;
+                return _getGameContractCommand;
             }
             set
             {
-                if (ReferenceEquals(_getGameContract, value))
+                if (ReferenceEquals(_getGameContractCommand, value))
                 {
                     return;
                 }
-                _getGameContract = value;
+                _getGameContractCommand = value;
                 RaisePropertyChanged();
             }
         }
@@ -70,9 +70,9 @@ namespace UI.GameContract
             }
         }
 
-        public GameContractPageModel(IGetGameContractCommand getGameContract, IAcceptGameContractCommand acceptGameContractCommand, ICancelAndPopCommand cancelAndPopCommand, IAnalytics analytics) : base(analytics)
+        public GameContractPageModel(IGetGameContractCommand getGameContractCommand, IAcceptGameContractCommand acceptGameContractCommand, ICancelAndPopCommand cancelAndPopCommand, IAnalytics analytics) : base(analytics)
         {
-            GetGameContract = getGameContract;
+            GetGameContractCommand = getGameContractCommand;
             AcceptGameContractCommand = acceptGameContractCommand;
             CancelAndPopCommand = cancelAndPopCommand;
             // This instance must exist before the page appears, because the load command writes
@@ -93,7 +93,7 @@ namespace UI.GameContract
             base.PrepareToAppear();
             // Loads the contract every time the page appears; while a load is still running the
             // command waits for it instead of starting another.
-            GetGameContract.Execute(this);
+            GetGameContractCommand.Execute(this);
         }
     }
 }

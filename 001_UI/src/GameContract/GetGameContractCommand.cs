@@ -19,10 +19,9 @@ namespace UI.GameContract
         /// </summary>
         private static async Task<bool> GetGameContractAsync(IGameService gameService, object o)
         {
-            var targetModel = (IGameContractPageModel)o;
-            var htmlWebViewSource = targetModel.GameContract; // Reference type
-            var html = await gameService.GetGameContract(targetModel.TargetGame);
-            htmlWebViewSource.Html = html;
+            var pageModel = (IGameContractPageModel)o;
+            var htmlWebViewSource = pageModel.GameContract;
+            htmlWebViewSource.Html = await gameService.GetGameContract(pageModel.TargetGame);
             return true;
         }
     }

@@ -17,8 +17,8 @@ namespace UI.GameContract
         /// </summary>
         private static async Task<bool> NavigateToGameContractAsync(object o)
         {
-            var targetPage = (IGameDetailsPageModel)o;
-            await targetPage.CoreMethods.PushPageModel<GameContractPageModel>(targetPage.GameDetails, false, true);
+            var pageModel = (IGameDetailsPageModel)o;
+            await pageModel.CoreMethods.PushPageModel<GameContractPageModel>(pageModel.GameDetails, false, true);
             return true;
         }
     }

@@ -25,8 +25,8 @@ namespace UI.GameDetails
             var pageModel = (IGameDetailsPageModel)o;
             AcceptGameResponse acceptGameResponse = await gameService.AcceptGame(pageModel.GameDetails);
 
-            // Update local cache so the schedule list an the game details page show the right state for the game we just accepted
-            // The actual acceptance has already happened against the server via gameService.AcceptGame above (and the cache has already been updated by this update)
+            // Update local cache so the schedule list and the game details page show the right state for the game we just accepted
+            // The actual acceptance has already happened against the server via gameService.AcceptGame above (the lines below update the local models)
             pageModel.GameOverview.InvitationStatus = InvitationStatus.Accepted;
             pageModel.GameDetails.InvitationStatus = InvitationStatus.Accepted;
             // A response with linked games reports how many were accepted. Otherwise only the
@@ -60,7 +60,7 @@ namespace UI.GameDetails
                 pageModel.TotalAcceptedGames = 1;
             }
 
-            // Instruct the schedule list browser to force reload from the cache the next time it appears to get all the updated cache for the above update
+            // Make the schedule list skip its cache and reload from the server the next time it appears
             pageModel.SchedulePageModel.IsRequestingForcedRefresh = true;
 
             // Toggle the accepted trigger so the view lets the user know their acceptance was a success

@@ -5,6 +5,7 @@ namespace UI.GameDetails
     using System.Linq;
     using System.Threading.Tasks;
 
+    using Library;
     using Library.Common;
     using Library.Contacts;
     using Library.Games;
@@ -44,11 +45,11 @@ namespace UI.GameDetails
                 string messageUri = "sms:";
                 if (device.OS == "iOS")
                 {
-                    // iOS uses a slightly different schema than Android for iMessage params.
+                    // iOS uses a slightly different scheme than Android for iMessage params.
                     messageUri += "/open?addresses=";
                 }
 
-                analytics.LogUserAction("User Event: Contacts", "Text all partners tapped");
+                analytics.LogUserAction(Constants.LoggerEventTypes.CONTACTS, "Text all partners tapped");
                 device.OpenUri(messageUri + phoneNumberBody);
             }
 

@@ -37,9 +37,9 @@ namespace UI.Inbox
             // The tap handler casts the parameter to ItemTappedEventArgs and its Item to
             // InboxItemOverview, so it only works when bound to a list view's item tapped event.
             this.InboxItemTappedCommand = new Command(
-                                                 (tappedItem) =>
+                                                 (args) =>
                                                      {
-                                                         this.TargetItem = (InboxItemOverview)((ItemTappedEventArgs)tappedItem).Item;
+                                                         this.TargetItem = (InboxItemOverview)((ItemTappedEventArgs)args).Item;
                                                          // Sidebar notifications for this item are dropped
                                                          // before navigating, because the user has now seen
                                                          // it.

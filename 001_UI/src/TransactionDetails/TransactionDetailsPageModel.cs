@@ -8,10 +8,9 @@ namespace UI.TransactionDetails
     {
         private Transaction _transaction;
         /// <summary>
-        /// Raises PropertyChanged only when a different instance is assigned; reference comparison
-        /// ignores any equality the transaction type may define.
+        /// Raises PropertyChanged only when a different instance is assigned.
         /// </summary>
-        public Transaction Transaction { get { return this._transaction; } private set { if ((object) this._transaction != (object) value) { this._transaction = value; this.RaisePropertyChanged(nameof (Transaction)); } } }
+        public Transaction Transaction { get { return this._transaction; } private set { if (this._transaction != value) { this._transaction = value; this.RaisePropertyChanged(nameof(Transaction)); } } }
 
         public TransactionDetailsPageModel(IAnalytics analytics)
           : base(analytics)
@@ -23,7 +22,7 @@ namespace UI.TransactionDetails
             base.Init(initData);
             // The initData must be a Transaction; any other type throws InvalidCastException here,
             // and null leaves the property unset.
-            this.Transaction = (Transaction) initData;
+            this.Transaction = (Transaction)initData;
         }
     }
 }

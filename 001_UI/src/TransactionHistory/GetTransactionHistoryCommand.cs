@@ -10,10 +10,7 @@ namespace UI.TransactionHistory
 	//Object instantiated by IOC
 	public sealed class GetTransactionHistoryCommand : AsyncCommand<bool>, IGetTransactionHistoryCommand
 	{
-		public GetTransactionHistoryCommand(IAccountService accountService) : base(o =>
-		{
-			return GetTransactionHistoryAsync(accountService, o);
-		})
+		public GetTransactionHistoryCommand(IAccountService accountService) : base(o => GetTransactionHistoryAsync(accountService, o))
 		{
 		}
 		private static async Task<bool> GetTransactionHistoryAsync(IAccountService accountService, object arg)

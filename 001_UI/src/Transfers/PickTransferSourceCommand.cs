@@ -16,16 +16,15 @@ namespace UI.Transfers
             var pageModel = (ITransfersPageModel)arg;
             // Each entry reads "number - balance", with the balance in currency format. A null
             // account number shows as an empty string.
-            var accountString = pageModel.Statement.Accounts.Select( a => string.Format( "{0} - {1:C}", a.AccountNumber ?? "", a.Balance ) ).ToArray();
-            var selectedAccountString = await pageModel.CoreMethods.DisplayActionSheet( "Choose an account to transfer from:", "Cancel", null, accountString );
-            var selectedAccountNumber = selectedAccountString;
+            var accountStrings = pageModel.Statement.Accounts.Select( a => string.Format( "{0} - {1:C}", a.AccountNumber ?? "", a.Balance ) ).ToArray();
+            var selectedAccountString = await pageModel.CoreMethods.DisplayActionSheet( "Choose an account to transfer from:", "Cancel", null, accountStrings );
 
             // A null result or the "Cancel" button means no account was chosen.
-            if ( selectedAccountNumber == null || selectedAccountNumber == "Cancel" ) return false;
+            if ( selectedAccountString == null || selectedAccountString == "Cancel" ) return false;
 
             // The action sheet returns the display text, so the account is the one at that text's
             // position in the list.
-            pageModel.TransferSource = pageModel.Statement.Accounts.ElementAt( Array.IndexOf( accountString, selectedAccountNumber ) );
+            pageModel.TransferSource = pageModel.Statement.Accounts.ElementAt( Array.IndexOf( accountStrings, selectedAccountString ) );
 
             return true;
         }

@@ -13,7 +13,7 @@ namespace UI.Transfers
 {
     public sealed class TransfersPageModel : BasePageModel, ITransfersPageModel
     {
-        private Library.Accounts.ZalroVoAccount _transferSource;
+        private ZalroVoAccount _transferSource;
 
         public IPickTransferSourceCommand PickTransferSourceCommand { get; }
 
@@ -145,7 +145,7 @@ namespace UI.Transfers
 
         void SetDestinationChoices(bool withDebitCard)
         {
-            if (withDebitCard == false)
+            if (!withDebitCard)
             {
                 TransferDestinationChoices = new List<TransferDestination>
                 {

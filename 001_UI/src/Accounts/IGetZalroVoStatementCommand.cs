@@ -1,0 +1,7 @@
+using UI.Common.AsyncCommand;
+
+namespace UI.Accounts
+{
+    public interface IGetZalroVoStatementCommand : IAsyncCommand<bool>
+    { }
+}
