@@ -6,6 +6,7 @@ using Android.Runtime;
 using Android.Views;
 using FFImageLoading.Forms.Droid;
 using ImageCircle.Forms.Plugin.Droid;
+using Library;
 using Plugin.CurrentActivity;
 using Plugin.Fingerprint;
 using UI.Common.Infrastructure;
@@ -44,19 +45,19 @@ namespace UI.Droid {
             string deviceId;
             // The identifier is generated once and reused across launches, so registration keeps
             // the same device id.
-            if (PersistentStorage.DoesContainData("DeviceId")) {
-                deviceId = PersistentStorage.GetData<string>("DeviceId");
+            if (PersistentStorage.DoesContainData(Constants.PushNotificationKeys.DEVICE_ID_KEY)) {
+                deviceId = PersistentStorage.GetData<string>(Constants.PushNotificationKeys.DEVICE_ID_KEY);
             } else {
                 deviceId = Guid.NewGuid().ToString();
-                PersistentStorage.SaveData("DeviceId", deviceId, Android.App.Application.Context);
+                PersistentStorage.SaveData(Constants.PushNotificationKeys.DEVICE_ID_KEY, deviceId, Android.App.Application.Context);
             }
 
             PushNotificationRegistrationManager.RegistrationRequest.DeviceId = deviceId;
 
             // The token is only copied when already stored; on first launch the request keeps
             // whatever value the bootstrapper gave it.
-            if (PersistentStorage.DoesContainData("FirebaseToken")) {
-                PushNotificationRegistrationManager.RegistrationRequest.FirebaseToken = PersistentStorage.GetData<string>("FirebaseToken");
+            if (PersistentStorage.DoesContainData(Constants.PushNotificationKeys.FIREBASE_TOKEN_KEY)) {
+                PushNotificationRegistrationManager.RegistrationRequest.FirebaseToken = PersistentStorage.GetData<string>(Constants.PushNotificationKeys.FIREBASE_TOKEN_KEY);
             }
 
             CyretixApp = bootstrapper.CyretixApp;
@@ -64,7 +65,7 @@ namespace UI.Droid {
             // FLAG_SECURE blocks screenshots and hides the content in the recent-apps preview; it
             // is read once per create, so a changed setting applies only after the activity is
             // recreated.
-            if (bootstrapper.HardCacheWrapper.LoadOrDefault<bool>("foregroundBiometric", false)) {
+            if (bootstrapper.HardCacheWrapper.LoadOrDefault<bool>(Constants.HardCacheKeys.BIOMETRIC_READ_WHEN_FOREGROUND, false)) {
                 this.Window.SetFlags(WindowManagerFlags.Secure, WindowManagerFlags.Secure);
             }
       
@@ -93,7 +94,7 @@ namespace UI.Droid {
         }
 
         public static PushNotification ParsePushNotification(Intent intent) {
-            var notificationType = intent.Extras.Get("notificationType");
+            var notificationType = intent.Extras.Get(Constants.PushNotificationKeys.NOTIFICATION_TYPE_KEY);
             // Enum.TryParse also accepts numeric strings such as "999", yielding an undefined
             // value, so IsDefined rejects those; any missing, unparseable or undefined type yields
             // null and the tap is ignored.
@@ -102,11 +103,11 @@ namespace UI.Droid {
             }
 
             return new PushNotification {
-                    Title = intent.Extras.Get("title")?.ToString(),
-                    Message = intent.Extras.Get("message")?.ToString(),
-                    ResourceId = intent.Extras.Get("id")?.ToString(),
+                    Title = intent.Extras.Get(Constants.PushNotificationKeys.TITLE_KEY)?.ToString(),
+                    Message = intent.Extras.Get(Constants.PushNotificationKeys.MESSAGE_KEY)?.ToString(),
+                    ResourceId = intent.Extras.Get(Constants.PushNotificationKeys.RESOURCE_ID_KEY)?.ToString(),
                     NotificationType = notificationTypeParsed,
-                    NotificationId = intent.Extras.Get("gcm.message_id")?.ToString()
+                    NotificationId = intent.Extras.Get(Constants.PushNotificationKeys.GCM_MESSAGE_ID_KEY)?.ToString()
                 };
         }
     }
